@@ -1,0 +1,371 @@
+namespace be.cyladex.prosoft.forms
+{
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Text;
+    using System.ComponentModel;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+    using System.Linq;
+    using System.Reactive.Concurrency;
+    using System.Reactive;
+    using System.Reactive.Threading.Tasks;
+    using System.Reactive.Linq;
+    using System.Drawing;
+    using Newtonsoft.Json;
+    using RestSharp;
+    using System.Media;
+    using System.Security.Cryptography;
+    using System.Net.NetworkInformation;
+    using Equin.ApplicationFramework;
+    using prosoft;
+    using System.Management;
+    using be.cyladex.nbtfile.doip;
+    using be.cyladex.nbtbase.classes;
+    using be.cyladex.nbtbase.constants;
+    using be.cyladex.guitable.guitable;
+
+    public partial class FormMain : System.Windows.Forms.Form, INotifyPropertyChanged
+    {
+        /// <summary>
+        /// Builds one top-level node per category for central unit cen. Each category node is added
+        /// to trView before it is filled. Each ZoekFunctie call gets notUsed and noOutputs so it
+        /// can record items that nothing references. Relays, dimmers and motors are kept sorted by
+        /// their global number; the other categories keep the order of their source tables.
+        /// </summary>
+        public void FillHList(int cen, TreeView trView, SortedList<int, List<int>> notUsed, SortedList<int, List<int>> noOutputs)
+        {
+            TreeNode node = new TreeNode(RsmText.GetString("LIST_REL"));
+            trView.Nodes.Add(node);
+            foreach (OutputInterface @interface in WorkspaceContext.Current.DoipTableManager.DoipTable.ointerfaces.Values)
+            {
+                // Only interfaces on the requested central unit are listed. Relays do not check a
+                // count first, unlike dimmers and motors.
+                if (@interface.Address.CentralUnit != cen)
+                {
+                    continue;
+                }
+                foreach (KeyValuePair<int, TTRelay> pair in @interface.mRelays)
+                {
+                    // Relays with an empty name are left out of the tree, and ZoekFunctie is never
+                    // called for them.
+                    if (!pair.Value.Name.Equals(""))
+                    {
+                        // On interfaces of kind 0xf9, relays whose Option is set are skipped.
+                        // Relays on special relay interfaces are skipped in every case.
+                        if (((int)@interface.Kind == 0xf9) && pair.Value.Option)
+                        {
+                            continue;
+                        }
+                        if (@interface.IsSpecialRelayInterface())
+                        {
+                            continue;
+                        }
+                        TreeNode itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)pair.Value, true, true), 0, 0);
+                        // The global relay number is the interface's start offset plus the key
+                        // within the interface. For example, mRelStart 16 and key 3 give 19. The
+                        // same number goes in the Tag and is passed to ZoekFunctie.
+                        int num2 = @interface.mRelStart + pair.Key;
+                        // Tag[0] holds the function code and Tag[1] holds the number. The sort
+                        // loop below reads Tag[1] of every sibling, so every child of this node
+                        // must carry an int[] Tag of length 2 or more.
+                        itm.Tag = new int[] { 1, num2 };
+                        bool flag = false;
+                        // Insertion sort. The new node goes before the first sibling whose number
+                        // is at least as large. For example, with siblings 3 and 7, number 5 is
+                        // inserted at index 1. A duplicate number goes before the existing one. If
+                        // no sibling qualifies, the node is appended below.
+                        for (int i = 0; i < node.GetNodeCount(false); i++)
+                        {
+                            if ((((int[])node.Nodes[i].Tag)[1]) < num2)
+                            {
+                                continue;
+                            }
+                            flag = true;
+                            node.Nodes.Insert(i, itm);
+                            break;
+                        }
+                        if (!flag)
+                        {
+                            node.Nodes.Add(itm);
+                        }
+                        // The casts to TTScreenDevice throw InvalidCastException if a relay value
+                        // is not of that type. The same holds for dimmers and motors.
+                        this.ZoekFunctie(1, num2, 0, ((TTScreenDevice)pair.Value).Icon, ((TTScreenDevice)pair.Value).Room, itm, @interface.Address.CentralUnit, notUsed, noOutputs);
+                    }
+                }
+            }
+            TreeNode node1 = new TreeNode(RsmText.GetString("LIST_DIM"));
+            trView.Nodes.Add(node1);
+            foreach (OutputInterface anInterface2 in WorkspaceContext.Current.DoipTableManager.DoipTable.ointerfaces.Values)
+            {
+                // Interfaces with no dimmers, or on another central unit, are skipped.
+                if ((anInterface2.mDimCount <= 0) || (anInterface2.Address.CentralUnit != cen))
+                {
+                    continue;
+                }
+                foreach (KeyValuePair<int, TTDimmer> pair2 in anInterface2.mDimmers)
+                {
+                    if (pair2.Value.Name.Equals(""))
+                    {
+                        continue;
+                    }
+                    TreeNode node9 = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)pair2.Value, true, true), 0, 0);
+                    // Same numbering as for relays: mDimStart plus the key. The same sorted
+                    // insertion is used, keyed on Tag[1].
+                    int num3 = anInterface2.mDimStart + pair2.Key;
+                    node9.Tag = new int[] { 2, num3 };
+                    bool flag2 = false;
+                    for (int j = 0; j < node1.GetNodeCount(false); j++)
+                    {
+                        if ((((int[])node1.Nodes[j].Tag)[1]) < num3)
+                        {
+                            continue;
+                        }
+                        flag2 = true;
+                        node1.Nodes.Insert(j, node9);
+                        break;
+                    }
+                    if (!flag2)
+                    {
+                        node1.Nodes.Add(node9);
+                    }
+                    this.ZoekFunctie(2, num3, 0, ((TTScreenDevice)pair2.Value).Icon, ((TTScreenDevice)pair2.Value).Room, node9, anInterface2.Address.CentralUnit, notUsed, noOutputs);
+                }
+            }
+            TreeNode node20 = new TreeNode(RsmText.GetString("LIST_MOTOR"));
+            trView.Nodes.Add(node20);
+            foreach (OutputInterface anInterface4 in WorkspaceContext.Current.DoipTableManager.DoipTable.ointerfaces.Values)
+            {
+                if ((anInterface4.mMotCount <= 0) || (anInterface4.Address.CentralUnit != cen))
+                {
+                    continue;
+                }
+                foreach (KeyValuePair<int, be.cyladex.nbtfile.doip.motors.TTMotor> pair4 in anInterface4.mMotors)
+                {
+                    if (!pair4.Value.Name.Equals(""))
+                    {
+                        TreeNode node12 = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)pair4.Value, true, true), 0, 0);
+                        // Same numbering as for relays: mMotStart plus the key. The same sorted
+                        // insertion is used.
+                        int num5 = anInterface4.mMotStart + pair4.Key;
+                        node12.Tag = new int[] { 6, num5 };
+                        bool flag3 = false;
+                        for (int k = 0; k < node20.GetNodeCount(false); k++)
+                        {
+                            if ((((int[])node20.Nodes[k].Tag)[1]) < num5)
+                            {
+                                continue;
+                            }
+                            flag3 = true;
+                            node20.Nodes.Insert(k, node12);
+                            break;
+                        }
+                        if (!flag3)
+                        {
+                            node20.Nodes.Add(node12);
+                        }
+                        this.ZoekFunctie(6, num5, 0, ((TTScreenDevice)pair4.Value).Icon, ((TTScreenDevice)pair4.Value).Room, node12, anInterface4.Address.CentralUnit, notUsed, noOutputs);
+                        // Sun and wind entries are added under the motor node after the motor's
+                        // own functions.
+                        this.AddSunAndWindNode(pair4.Value, node12, notUsed, noOutputs);
+                    }
+                }
+            }
+            TreeNode node22 = new TreeNode(RsmText.GetString("LIST_FAN"));
+            trView.Nodes.Add(node22);
+            // Fans are filled by the shared multi-speed helper under node22.
+            this.FillMultiSpeedFansHList<TTVentilation>(WorkspaceContext.Current.DoipTableManager.DoipTable.ventfncs, Functions.VENTCONTROL, cen, node22, notUsed, noOutputs);
+
+            TreeNode node23 = new TreeNode(RsmText.GetString("LIST_FANCOIL"));
+            // Fan coils are filled by the same helper, but into node23.
+            this.FillMultiSpeedFansHList<TTFanCoil>(WorkspaceContext.Current.DoipTableManager.DoipTable.fanCoilFunctions, Functions.FANCOILCONTROL, cen, node23, notUsed, noOutputs);
+
+            TreeNode node25 = new TreeNode(RsmText.GetString("LIST_SENSOR"));
+            trView.Nodes.Add(node25);
+            // Sensors are filtered on their own Centrale rather than on an interface. Each sensor
+            // is looked up under several function codes, all using the sensor's table key.
+            for (int m = 0; m < ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Count; m++)
+            {
+                if (((int)((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale) == cen)
+                {
+                    TreeNode itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]), true, true), 2, 2);
+                    node25.Nodes.Add(itm);
+                    this.ZoekFunctie(0x15, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
+                    this.ZoekFunctie(0x16, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
+                    this.ZoekFunctie(0x17, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
+                    this.ZoekFunctie(0x18, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
+                    this.ZoekFunctie(0x19, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
+                    this.ZoekFunctie(0x1a, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
+                    this.ZoekFunctie(20, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
+                    this.ZoekFunctie(0x41, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
+                }
+            }
+            TreeNode node26 = new TreeNode(RsmText.GetString("LIST_CTC"));
+            trView.Nodes.Add(node26);
+            // Daylight curves are not filtered on cen. A tc-dimmer is listed under a curve when
+            // any of the curve's function sets matches its function, load and central unit. The
+            // same dimmer can therefore appear under more than one curve.
+            foreach (KeyValuePair<int, TTDaylightSinusCurveFunction> curvs in (TTSortedList<int, TTDaylightSinusCurveFunction>)WorkspaceContext.Current.DoipTableManager.DoipTable.daylightCurves)
+            {
+                // ToList takes the matches in a snapshot before the loop runs.
+                foreach (KeyValuePair<int, TTCDimmerBase> ctrlDimmer in WorkspaceContext.Current.DoipTableManager.DoipTable.tcDimmers.Where(tw => curvs.Value.GetAllFunctionSets().Any(x => x.mFnc == tw.Value.Fnc && x.Load == tw.Value.Load && x.mCentrale == tw.Value.Centrale)).ToList())
+                {
+                    TreeNode node29 = new TreeNode(GlbVar.FncShort[220] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((int)ctrlDimmer.Value.Centrale, 220, ctrlDimmer.Value.Load), 2, 2);
+                    node29.Tag = new int[] { 220, ctrlDimmer.Value.Load };
+                    node26.Nodes.Add(node29);
+                }
+            }
+            TreeNode node30 = new TreeNode(RsmText.GetString("LIST_CLC"));
+            trView.Nodes.Add(node30);
+            // CLC functions are not filtered on cen either. Each one lists the tc-dimmers and
+            // plain dimmers matched through its function sets, using function, load and central
+            // unit.
+            foreach (KeyValuePair<int, TTCLCFunction> clc in (TTSortedList<int, TTCLCFunction>)WorkspaceContext.Current.DoipTableManager.DoipTable.clcFunctions)
+            {
+                var itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString(clc.Value, true, true), 0, 0);
+                itm.Tag = new int[] { 25, clc.Value.Load };
+                node30.Nodes.Add(itm);
+
+                foreach (KeyValuePair<int, TTCDimmerBase> ctrlDimmer in WorkspaceContext.Current.DoipTableManager.DoipTable.tcDimmers.Where(tw => clc.Value.GetAllFunctionSets().Any(x => x.mFnc == tw.Value.Fnc && x.Load == tw.Value.Load && x.mCentrale == tw.Value.Centrale)).ToList())
+                {
+                    TreeNode ctrlDimmerNode = new TreeNode(GlbVar.FncShort[220] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((int)ctrlDimmer.Value.Centrale, 220, ctrlDimmer.Value.Load), 2, 2);
+                    ctrlDimmerNode.Tag = new int[] { 220, ctrlDimmer.Value.Load };
+                    itm.Nodes.Add(ctrlDimmerNode);
+                }
+
+                foreach (TTDimmer dimmer in WorkspaceContext.Current.DoipTableManager.GetDimmers(false).Where(dimmer => clc.Value.GetAllFunctionSets().Any(x => x.mFnc == dimmer.Fnc && x.Load == dimmer.Load && x.mCentrale == dimmer.Centrale)).ToList())
+                {
+                    TreeNode dimmerNode = new TreeNode(GlbVar.FncShort[2] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((int)dimmer.Centrale, 2, dimmer.Load), 2, 2);
+                    dimmerNode.Tag = new int[] { 2, dimmer.Load };
+                    itm.Nodes.Add(dimmerNode);
+                }
+
+                // A CLC function with no matching tc-dimmer and no matching dimmer is recorded as
+                // not used under code 26 and its table key.
+                if (itm.Nodes.Count == 0)
+                    AddToNotUsed(26, clc.Key, notUsed);
+            }
+            TreeNode node31 = new TreeNode(RsmText.GetString("LIST_AUDIO"));
+            trView.Nodes.Add(node31);
+            // Audio zones on this central unit are looked up under a fixed set of function codes,
+            // all using the zone's Load as the number.
+            foreach (TTAudioZone zone in ((TTSortedList<int, TTAudioZone>)WorkspaceContext.Current.DoipTableManager.DoipTable.audiozones).Values)
+            {
+                if (((int)zone.Centrale) != cen)
+                {
+                    continue;
+                }
+                TreeNode itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString(zone, true, true), 0, 0);
+                node31.Nodes.Add(itm);
+                this.ZoekFunctie(0x20, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x21, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x22, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x24, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x25, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x26, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x27, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(40, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x29, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x2a, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x47, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x48, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x49, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(90, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x5b, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x5c, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x5d, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x5e, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x5f, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x60, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x61, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x2c, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x1f, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+                this.ZoekFunctie(0x42, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
+            }
+            TreeNode node32 = new TreeNode(RsmText.GetString("LIST_FLAG"));
+            trView.Nodes.Add(node32);
+            // Flags are not filtered on cen. ZoekFunctie gets -1 as the central unit here.
+            for (int n = 0; n < ((TTSortedList<int, TTFlag>)WorkspaceContext.Current.DoipTableManager.DoipTable.flags).Count; n++)
+            {
+                TreeNode itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)((TTFlag)((TTSortedList<int, TTFlag>)WorkspaceContext.Current.DoipTableManager.DoipTable.flags).Values[n]), true, true), 0, 0);
+                node32.Nodes.Add(itm);
+                this.ZoekFunctie(15, ((TTSortedList<int, TTFlag>)WorkspaceContext.Current.DoipTableManager.DoipTable.flags).Keys[n], 0, ((TTFlag)((TTSortedList<int, TTFlag>)WorkspaceContext.Current.DoipTableManager.DoipTable.flags).Values[n]).Icon, ((TTFlag)((TTSortedList<int, TTFlag>)WorkspaceContext.Current.DoipTableManager.DoipTable.flags).Values[n]).Room, itm, -1, notUsed, noOutputs);
+            }
+            TreeNode node33 = new TreeNode(RsmText.GetString("LIST_REGIMES"));
+            trView.Nodes.Add(node33);
+            // Exactly six regimes are listed, numbered 0 to 5, whatever the table contents.
+            for (int num9 = 0; num9 < 6; num9++)
+            {
+                TreeNode itm = new TreeNode(GlbVar.FncShort[14] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.MakeString(14, num9, -1), 0, 0);
+                node33.Nodes.Add(itm);
+                this.ZoekFunctie(14, num9, 0, itm, -1, notUsed, noOutputs);
+            }
+            TreeNode node34 = new TreeNode(RsmText.GetString("BUZ_DISP"));
+            trView.Nodes.Add(node34);
+            for (int num10 = 0; num10 < WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Count; num10++)
+            {
+                // Input interfaces on this central unit are looked up by their table key for codes
+                // 0x33 and 100. For 0xd8 they are looked up by the address value from
+                // GetHashCodeNC instead, so that lookup depends on the address and not on the key.
+                if (((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Address.CentralUnit == cen)
+                {
+                    TreeNode itm = new TreeNode(GlbVar.FncShort[100] + " " + ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Name, 0, 0);
+                    node34.Nodes.Add(itm);
+                    this.ZoekFunctie(0x33, WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Keys[num10], 0, itm, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Address.CentralUnit, notUsed, noOutputs);
+                    this.ZoekFunctie(100, WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Keys[num10], 0, itm, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Address.CentralUnit, notUsed, noOutputs);
+                    this.ZoekFunctie(0xd8, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Address.GetHashCodeNC(), 0, itm, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Address.CentralUnit, notUsed, noOutputs);
+                }
+            }
+            // GUI tables with TDS 0x3b01 are added to the same category for every central unit.
+            // They are looked up with central unit 0 and keyed by their guis key.
+            foreach (KeyValuePair<int, DoipGuiTable> gui in WorkspaceContext.Current.DoipTableManager.DoipTable.guis)
+            {
+                if (gui.Value.TDS == 0x3b01)
+                {
+                    TreeNode itm = new TreeNode(GlbVar.FncShort[100] + " " + gui.Value.GetName(), 0, 0);
+                    node34.Nodes.Add(itm);
+                    this.ZoekFunctie(100, gui.Key, 0, itm, 0, notUsed, noOutputs);
+                    this.ZoekFunctie(0xd8, gui.Key, 0, itm, 0, notUsed, noOutputs);
+                }
+            }
+            // Only this category, Email and Others are pruned by RemoveEmptyNodes. The earlier
+            // categories keep empty entries.
+            this.RemoveEmptyNodes(node34);
+            TreeNode node37 = new TreeNode(RsmText.GetString("Email"));
+            trView.Nodes.Add(node37);
+            for (int num11 = 0; num11 < ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Count; num11++)
+            {
+                // Only messages of type 2 are listed.
+                if (((TTMessage)((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Values[num11]).mMessageType == 2)
+                {
+                    TreeNode itm = new TreeNode(GlbVar.FncShort[0x36] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.MakeString(0x36, ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Keys[num11], -1), 2, 2);
+                    itm.Tag = new int[] { 0x36, ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Keys[num11] };
+                    node37.Nodes.Add(itm);
+                    this.ZoekFunctie(0x36, ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Keys[num11], 0, itm, -1, notUsed, noOutputs);
+                }
+            }
+            this.RemoveEmptyNodes(node37);
+            TreeNode node40 = new TreeNode(RsmText.GetString("Others"));
+            trView.Nodes.Add(node40);
+            // Audio sources and other devices are listed for every central unit, with -1 passed as
+            // the central unit.
+            foreach (KeyValuePair<int, TTAudioSource> source in (TTSortedList<int, TTAudioSource>)WorkspaceContext.Current.DoipTableManager.DoipTable.Audsources)
+            {
+                TreeNode itm = new TreeNode(GlbVar.FncShort[0x77] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)source.Value), 2, 2);
+                itm.Tag = new int[] { 0x77, source.Key };
+                node40.Nodes.Add(itm);
+                this.ZoekFunctie(0x77, source.Key, 0, itm, -1, notUsed, noOutputs);
+            }
+            foreach (KeyValuePair<int, TTOtherDevice> device in (TTSortedList<int, TTOtherDevice>)WorkspaceContext.Current.DoipTableManager.DoipTable.otherdevices)
+            {
+                TreeNode itm = new TreeNode(GlbVar.FncShort[0x81] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)device.Value), 2, 2);
+                itm.Tag = new int[] { 0x81, device.Key };
+                node40.Nodes.Add(itm);
+                this.ZoekFunctie(0x81, device.Key, 0, itm, -1, notUsed, noOutputs);
+            }
+            this.RemoveEmptyNodes(node40);
+        }
+    }
+}
