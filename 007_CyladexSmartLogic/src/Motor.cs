@@ -406,7 +406,7 @@ namespace Cyladex.SmartLogic
 
         public bool IsDirectionEnabled
         {
-            get { return ZeroArrow != MotorArrows.NO_ARROWS; }
+            get { return ZeroArrow != MotorArrows.ARROW_NONE; }
         }
     }
 }

@@ -1,0 +1,2 @@
+// Namespaces that only using lines name; they hold no type.
+namespace be.cyladex.nbtbase.database { }
