@@ -5,6 +5,7 @@ using System.Xml;
 
 using System.IO;
 using System.Drawing;
+using System.Globalization;
 using System.Collections;
 
 using Cyladex.SmartCommunication;
@@ -577,8 +578,8 @@ namespace Cyladex.SmartLogic
                 if (type == 7 || type == 102)
                 {
 
-                    float minVal = float.Parse(m.GetNamedItem("min").Value);
-                    float maxVal = float.Parse(m.GetNamedItem("max").Value);
+                    float minVal = float.Parse(m.GetNamedItem("min").Value, CultureInfo.InvariantCulture);
+                    float maxVal = float.Parse(m.GetNamedItem("max").Value, CultureInfo.InvariantCulture);
                     String unit = m.GetNamedItem("unit").Value;
                     int dec = Int32.Parse(m.GetNamedItem("dec").Value);
                     int sign = Int32.Parse(m.GetNamedItem("sign").Value);
