@@ -203,7 +203,7 @@ namespace be.cyladex.nbtfile.doip
                     Sensors sensType = (Sensors)mType;
                     switch (sensType)
                     {
-                        case Sensors.irCookie: return mExternalAutoSpeed;
+                        case Sensors.IR_SENSOR: return mExternalAutoSpeed;
                     }
                     return true;
                 }
@@ -217,8 +217,8 @@ namespace be.cyladex.nbtfile.doip
             {
                 switch ((Sensors)mType)
                 {
-                    case Sensors.IP: return true;
-                    case Sensors.irCookie: return mHasSwing;
+                    case Sensors.IP_SENSOR: return true;
+                    case Sensors.IR_SENSOR: return mHasSwing;
                     default: return false;
                 }
             }

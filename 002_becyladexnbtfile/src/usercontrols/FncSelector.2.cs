@@ -39,7 +39,7 @@ namespace be.cyladex.nbtfile.usercontrols
             string zeroText = motorTypeForMotor.ZeroText;
             string hundredText = motorTypeForMotor.HundredText;
             // Actions not named here add no level items at all.
-            switch (mFncset.Act) {
+            switch ((Actions)mFncset.Act) {
                 case Actions.ENDPOINT_GO_TO_POSITION:
                     switch (view) {
                         case Views.Module:

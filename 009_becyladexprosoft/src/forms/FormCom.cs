@@ -510,7 +510,7 @@ namespace be.cyladex.prosoft.forms
             {
                 switch (inputIface.Kind)
                 {
-                    case Interfaces.Daikin:
+                    case Interfaces.DAIKIN:
                     case Interfaces.Mitsubishi:
                     case Interfaces.Audio:
                     case Interfaces.ToshibaR410a:

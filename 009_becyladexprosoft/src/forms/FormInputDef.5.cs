@@ -151,7 +151,7 @@ namespace be.cyladex.prosoft.forms
                     MessageBox.Show("The software in the TDS12116, must be V112 or higher, use 'Diagnostics', 'Interfaces' to check the software version. \nIf no version information is available in 'Diagnostics', the TDS12116 is running an older version.", "CYLADEX Domotic system");
                 }
                 InputInterface.DeleteButtonForKey(mInputNr);
-                SetActiveInput(mInputNr, DefForm.Sensoren);
+                SetActiveInput(mInputNr, DefForm.SENSOR);
                 cmbSensorType.SelectedIndex = 1;
             }
         }

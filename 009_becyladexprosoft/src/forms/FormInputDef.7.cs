@@ -87,8 +87,8 @@ namespace be.cyladex.prosoft.forms
             // so the controls show the adjusted values.
             sens.CheckAndUpdatePresetValues(InputInterface);
 
-            InitPresetUpDownControl(udPresetCoolingNight, Presets.COOLING_NIGHT, sens, sens.GetCoolingNight());
-            InitPresetUpDownControl(udPresetHysteris, Presets.STANDBY, sens, sens.GetStandby());
+            InitPresetUpDownControl(udPresetCoolingNight, Presets.COOLNIGHT, sens, sens.GetCoolingNight());
+            InitPresetUpDownControl(udPresetHysteris, Presets.STANDY, sens, sens.GetStandby());
             InitPresetUpDownControl(udPresetDay, Presets.DAY, sens, sens.GetDay());
             InitPresetUpDownControl(udPresetNight, Presets.NIGHT, sens, sens.GetNight());
             InitPresetUpDownControl(udCompensation, Presets.COMPENSATION, sens, sens.GetCompensation());
@@ -649,7 +649,7 @@ namespace be.cyladex.prosoft.forms
             lsbExternalSensors.Items.Clear();
             for (int i = 0; i < InputInterface.Sensors.Count; i++)
             {
-                if (this.InputInterface.GetKind() == Interfaces.HVAC_SENS)
+                if (this.InputInterface.GetKind() == (int)Interfaces.HVAC_SENS)
                 {
                     // For HVAC_SENS the sensor id is built by the converter of the configured
                     // driver; other interfaces build it from the sensor's zone string.

@@ -494,7 +494,7 @@ namespace be.cyladex.prosoft.forms
             // active input.
             if (InputInterface.GetButtonCount() > 0)
             {
-                SetActiveInput(0, DefForm.Button);
+                SetActiveInput(0, DefForm.BUTTONS);
 
                 // The security zones and function data are loaded only when button 0 exists. A
                 // button count above zero alone does not guarantee it.
@@ -513,10 +513,10 @@ namespace be.cyladex.prosoft.forms
 
             }
             else if (InputInterface.mAudZoneCount > 0)
-                SetActiveInput(0, DefForm.Audio);
+                SetActiveInput(0, DefForm.AUDIO);
             else if (InputInterface.mSensCount > 0)
             {
-                SetActiveInput(0, DefForm.Sensor);
+                SetActiveInput(0, DefForm.SENSOR);
                 // An external HVAC interface shows its external sensors in a list. Selecting index
                 // 0 fires the list's change handler to show the sensor. If the list is empty,
                 // ToonDataSensor is called directly so the sensor fields are still filled.

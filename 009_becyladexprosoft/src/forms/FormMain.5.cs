@@ -232,12 +232,12 @@ namespace be.cyladex.prosoft.forms
                 // output.
                 if (fnc == 1)
                 {
-                    if (gm.Values[i].GetRlvl(ld, cen) != (uint)NbtConstants.MoodState.InvalidValueRelay)
+                    if (gm.Values[i].GetRlvl(ld, cen) != (uint)TTGeneralMood.Levels.NotUsed)
                         q = true;
                 }
                 else if (fnc == 2)
                 {
-                    if (gm.Values[i].GetDlvl(ld, cen) != (int)NbtConstants.MoodState.InvalidValueRelay)
+                    if (gm.Values[i].GetDlvl(ld, cen) != (int)TTGeneralMood.Levels.NotUsed)
                         q = true;
                 }
                 else
@@ -410,7 +410,7 @@ namespace be.cyladex.prosoft.forms
                 short loadToSearch = (short)ld;
 
                 //Om de censor te vinden op een CLC functie te vinden, moet je naar de de centrale en load van de sensor zoeken ipv deze van de CLC
-                if (fnc == (int)NbtConstants.FunctionNumber.SENSOR)
+                if (fnc == (int)Functions.SENSOR)
                 {
                     // The indexer expects a sensor with key ld to exist.
                     var sensorDevice = WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors[ld];
@@ -449,7 +449,7 @@ namespace be.cyladex.prosoft.forms
             }
 
             // Multi-speed fan and fan-coil tables are only searched for relay outputs.
-            if (fnc == (int)NbtConstants.FunctionNumber.RELAY)
+            if (fnc == (int)Functions.RELAY)
             {
                 this.SearchRelayInMultiSpeedFans(WorkspaceContext.Current.DoipTableManager.DoipTable.ventfncs, ld, steps, (TreeNode)trnode, cen, notUsed, noOutputs);
                 this.SearchRelayInMultiSpeedFans(WorkspaceContext.Current.DoipTableManager.DoipTable.fanCoilFunctions, ld, steps, (TreeNode)trnode, cen, notUsed, noOutputs);
@@ -491,7 +491,7 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            ZoekFunctieInISearchables(NbtConstants.Functions.FUNC_CLOCK, fnc, ld, steps, (TreeNode)trnode, cen, notUsed, noOutputs);
+            ZoekFunctieInISearchables(Functions.FUNC_CLOCK, fnc, ld, steps, (TreeNode)trnode, cen, notUsed, noOutputs);
 
             TTDeviceList<int, NBTTABLE.TTProcesFnc> procesfncs = WorkspaceContext.Current.DoipTableManager.DoipTable.procesfncs;
             for (int i = 0; i < procesfncs.Count; i++)

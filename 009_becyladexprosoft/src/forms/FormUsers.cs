@@ -440,7 +440,7 @@ namespace be.cyladex.prosoft.forms
                 // by ToString() against the group ID.
                 if (mUsers.Users.Any(u => u.Group.ToString() == model.ID))
                 {
-                    TTMessageBox.Show(String.Format(translationResources.GetString("msbText01"),model.Name,MessageBoxButtons.OK, MessageBoxIcon.Asterisk));
+                    TTMessageBox.Show(String.Format(translationResources.GetString("msbText01"),model.Name),MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
 

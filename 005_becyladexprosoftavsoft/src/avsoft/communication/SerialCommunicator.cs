@@ -25,12 +25,12 @@ namespace be.cyladex.prosoft.avsoft.avsoft.communication
             if (CodeRecorded != null) CodeRecorded(this, codeBytes);
         }
 
-        protected void RaiseInterfaceReplyReceived(nbtbase.constants.InterfaceCommands command, nbtbase.constants.IRCommandResults result)
+        protected void RaiseInterfaceReplyReceived(be.cyladex.nbtbase.constants.InterfaceCommands command, be.cyladex.nbtbase.constants.IRCommandResults result)
         {
             if (InterfaceReplyReceived != null) InterfaceReplyReceived(this, new InterfaceResultEventArgs(command, result));
         }
 
-        protected void RaiseInterfaceReplyReceived(nbtbase.constants.InterfaceCommands command, string  message)
+        protected void RaiseInterfaceReplyReceived(be.cyladex.nbtbase.constants.InterfaceCommands command, string  message)
         {
             if (InterfaceReplyReceived != null) InterfaceReplyReceived(this , new InterfaceResultEventArgs(command, message));
         }

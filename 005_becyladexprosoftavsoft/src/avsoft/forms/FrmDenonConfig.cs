@@ -26,7 +26,7 @@ namespace be.cyladex.prosoft.avsoft.avsoft.forms
         private GroupBox grbZone;
         private TextBox txbRoomname;
         private Label lblRoomname;
-        private nbtbase.usercontrols.OKCancelPanel okCancelPanel1;
+        private be.cyladex.nbtbase.usercontrols.OKCancelPanel okCancelPanel1;
         private TableLayoutPanel tableLayoutPanel1;
 
         public FrmDenonConfig(BusAdres busAdres)
@@ -127,7 +127,7 @@ namespace be.cyladex.prosoft.avsoft.avsoft.forms
             grbZone = new GroupBox();
             txbRoomname = new TextBox();
             lblRoomname = new Label();
-            okCancelPanel1 = new nbtbase.usercontrols.OKCancelPanel();
+            okCancelPanel1 = new be.cyladex.nbtbase.usercontrols.OKCancelPanel();
             tableLayoutPanel1 = new TableLayoutPanel();
             grbAccount.SuspendLayout();
             grbZone.SuspendLayout();

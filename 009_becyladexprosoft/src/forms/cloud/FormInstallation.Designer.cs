@@ -218,7 +218,7 @@ namespace be.cyladex.prosoft.forms.cloud
         #endregion
 
         private System.Windows.Forms.Label label1;
-        private nbtbase.usercontrols.OKCancelPanel okCancelPanel1;
+        private be.cyladex.nbtbase.usercontrols.OKCancelPanel okCancelPanel1;
         private System.Windows.Forms.Panel pnlNotConnected;
         private System.Windows.Forms.Button btnLoginAs;
         private System.Windows.Forms.TextBox txbUserNameNotConnected;

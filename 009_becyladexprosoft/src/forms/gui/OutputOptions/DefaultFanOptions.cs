@@ -87,7 +87,7 @@ namespace be.cyladex.prosoft.forms.gui.OutputOptions
         {
             // The key goes through byte because it started as a FanSpeeds value; only the four
             // keys added in FillFanSpeedModes can be selected.
-            Fan.SupportedFanSpeeds = (nbtbase.constants.FanSupportedSpeeds)(byte)cmbDimmableFan.SelectedKey;
+            Fan.SupportedFanSpeeds = (be.cyladex.nbtbase.constants.FanSupportedSpeeds)(byte)cmbDimmableFan.SelectedKey;
         }
 
         private void txbPower_Leave(object sender, System.EventArgs e)

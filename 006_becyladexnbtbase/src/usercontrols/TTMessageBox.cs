@@ -1,0 +1,40 @@
+using System.Windows.Forms;
+
+namespace be.cyladex.nbtbase.usercontrols
+{
+    /// <summary>
+    /// MessageBox of the program: every message carries the program's name as its caption.
+    /// </summary>
+    public static class TTMessageBox
+    {
+        private static string Caption
+        {
+            get { return Application.ProductName; }
+        }
+
+        public static DialogResult Show(string text)
+        {
+            return MessageBox.Show(text, Caption);
+        }
+
+        public static DialogResult Show(string text, MessageBoxButtons buttons)
+        {
+            return MessageBox.Show(text, Caption, buttons);
+        }
+
+        public static DialogResult Show(string text, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(text, Caption, buttons, icon);
+        }
+
+        public static DialogResult Show(string text, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+        {
+            return MessageBox.Show(text, Caption, buttons, icon, defaultButton);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+        {
+            return MessageBox.Show(owner, text, Caption, buttons, icon, defaultButton);
+        }
+    }
+}
