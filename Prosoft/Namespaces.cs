@@ -25,3 +25,4 @@ namespace be.cyladex.nbtbase.classes.restrictions.events { }
 namespace be.cyladex.nbtbase.classes.restrictions { }
 namespace be.cyladex.nbtbase.SSH { }
 namespace be.cyladex.nbtbase.Enums { }
+namespace be.cyladex.irtable.irtable.doip.irtable { }

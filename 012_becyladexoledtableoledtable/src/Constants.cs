@@ -840,6 +840,12 @@ namespace be.cyladex.oledtable.oledtable
     //*****************************************************************************
     public class OLEDIcon
     {
+        /// <summary>
+        /// Kinds of image compared with mIcon: IMAGES are the user icons (category 0), which go
+        /// with the project; ARROWS is numbered after the highest built-in category (10).
+        /// </summary>
+        public enum Dictionaries { IMAGES = 0, ARROWS = 11 }
+
         public string mName;
         public Image mOnImage;
         public Image mOffImage;
