@@ -26,3 +26,6 @@ namespace be.cyladex.nbtbase.classes.restrictions { }
 namespace be.cyladex.nbtbase.SSH { }
 namespace be.cyladex.nbtbase.Enums { }
 namespace be.cyladex.irtable.irtable.doip.irtable { }
+namespace be.cyladex.nbtfile.doip.bus { }
+namespace AurusTFT.Form { }
+namespace be.cyladex.nbtfile.tables { }

@@ -10,6 +10,25 @@ namespace Cyladex.SmartLogic
     /// </summary>
     public class Sensor
     {
+        /// <summary>
+        /// The mType codes the charts tell apart: 1, 6 and 101 are temperatures (tenths of a
+        /// kelvin), 3 to 5 light, 7 and 102 analog, 8 and 9 pulse and energy meters, as in
+        /// GetDisplayVal.
+        /// </summary>
+        public enum SensorType
+        {
+            eNTCTemerature = 1,
+            eCurrentLux = 3,
+            eMinLux = 4,
+            eMaxLux = 5,
+            eAnalog0To10V = 6,
+            eAnalog0To20mA = 7,
+            eS0Pulse = 8,
+            eEnergyMeter = 9,
+            eHC101V = 101,
+            eH8128mA = 102
+        }
+
         public string mName;
         public string mUnit = "";
         public string mRTUnit = "";

@@ -153,7 +153,14 @@ namespace GUISOFT.Grafieken
                     if (mStop) return;
                     TTLogger.Log("Failed to get Serial number from central unit");
                     //WACHT EEN MINUUT EN PROBEER TERUG
-                    Thread.Sleep(60000);
+                    try
+                    {
+                        Thread.Sleep(60000);
+                    }
+                    catch (ThreadInterruptedException)
+                    {
+                        return;
+                    }
                     continue;
                 }
 

@@ -22,7 +22,7 @@ namespace GUISOFT.Grafieken
     /// four views (exact, week, month, year); the radio buttons switch views and the drill-down
     /// handlers move the shared display dates before switching.
     /// </summary>
-    public class TTGraph : PopUpPanel 
+    public partial class TTGraph : PopUpPanel 
     {
         #region members
         /// <summary>
@@ -77,7 +77,17 @@ namespace GUISOFT.Grafieken
 
         public TTGraph()
         {
+            InitializeComponent();
             this.MouseLeftButtonDown += TTGraph_MouseLeftButtonDown;
+        }
+
+        /// <summary>
+        /// The chart of a chart item (function 216, action 112); the item gives the address.
+        /// </summary>
+        public TTGraph(Item item)
+            : this()
+        {
+            mItem = item;
         }
 
         /// <summary>

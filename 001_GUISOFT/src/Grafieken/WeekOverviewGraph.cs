@@ -9,7 +9,7 @@ namespace GUISOFT.Grafieken
     /// Week view with seven day points per week and one button per weekday. A button raises
     /// DayButtonClicked with a 1-based index, Monday being 1.
     /// </summary>
-    public class WeekOverviewGraph : OverviewGraph 
+    public partial class WeekOverviewGraph : OverviewGraph 
     {
         protected Button btnMonday;
         protected Button btnTuesday;
@@ -24,6 +24,7 @@ namespace GUISOFT.Grafieken
         public WeekOverviewGraph()
         {
             mPointCount = 7;
+            InitializeComponent();
         }
 
         /// <summary>

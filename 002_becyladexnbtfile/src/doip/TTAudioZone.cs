@@ -70,11 +70,10 @@ namespace be.cyladex.nbtfile.doip
         /// </summary>
         public static string getZoneAdres(int key, DoipTable tabel)
         {
-            // This reads the central unit from bits 8-15 and the zone from bits 0-7, which is not
-            // the byte layout GenerateLookUpKey produces; for example 0x0305 gives central 3, zone
-            // 5.
-            int cennr = (key & 0xff00) >> 8;
-            int funnr = (key & 0xff);
+            // Reads the layout GenerateLookUpKey produces: the central unit from bits 24-31 and the
+            // zone from bits 0-15; for example 0x031F0005 gives central 3, zone 5.
+            int cennr = (key >> 24) & 0xff;
+            int funnr = (key & 0xffff);
             // The central unit name is only shown when the table has more than one central unit.
             if (tabel.Centrales.Count > 1)
             {

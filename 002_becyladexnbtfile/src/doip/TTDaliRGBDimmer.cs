@@ -119,7 +119,7 @@ namespace be.cyladex.nbtfile.doip
             string[] data = new string[3];
             data[0] = rsmMan.GetString("RGB");
             data[1] = sn.FncShort[this.DaliDimmer.mFnc];
-            data[2] = tabel.GetDisplayString(this.DaliDimmer.mFnc, this.DaliDimmer.Load, this.DaliDimmer.mCentrale);
+            data[2] = tabel.GetDisplayString(this.DaliDimmer.mCentrale, this.DaliDimmer.mFnc, this.DaliDimmer.Load);
             element.AddText(data, new[] { 10, 100, 140 }, 3);
         }
     }

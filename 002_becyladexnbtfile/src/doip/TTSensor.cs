@@ -429,7 +429,7 @@ namespace be.cyladex.nbtfile.doip
             // Packs the central unit into bits 12 and up and the zone number into the low bits.
             // For example central 2, nr 5 gives 0x2005. getZoneAdres splits a key the same way, so
             // both must keep the same layout.
-            return (short)(cen << 12) | nr;
+            return (cen << 12) | nr;
         }
 
         public int GetSensType()

@@ -144,6 +144,11 @@ namespace be.cyladex.nbtbase.classes
         { 
         }
 
+        public TTFncSet(byte fnc, short ld, byte centrale, byte act, byte lvl)
+            : this(fnc, ld, centrale, act, lvl, (byte)Options.EMPTY)
+        {
+        }
+
         /* admin */
         public TTFncSet(byte fnc, short ld, byte centrale, byte act, byte lvl, byte opt, byte[] data, bool autoFilled)
         {

@@ -1,0 +1,761 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Resources;
+using be.cyladex.irtable.irtable;
+using be.cyladex.nbtbase.classes;
+using be.cyladex.nbtbase.constants;
+using be.cyladex.nbtfile.classes;
+using be.cyladex.print.print;
+using be.cyladex.resources.Resources;
+
+namespace be.cyladex.nbtfile.doip
+{
+    /// <summary>
+    /// An interface with inputs: push buttons, touch keys, digital inputs, sensor zones, audio
+    /// zones and sources. Each kind is a subclass that sets its counts, creates its buttons and
+    /// describes itself (TDS product number, picture, options) through the virtual members.
+    /// A new interface sets its kind, its counts (InitializeCounts), creates its buttons
+    /// (CreateButtons) and, when asked, fills the default function sets of its kind.
+    /// In the project file an input interface is its "I" line, an "o" option line, a "+" line
+    /// per input, sensor zone and audio zone with the function set lines ("-") of each input, and
+    /// the display lines of interfaces with a display.
+    /// </summary>
+    public abstract class InputInterface : Interface, IPrintable
+    {
+        /// <summary>
+        /// Bit of the option byte that holds the orientation (set: landscape).
+        /// </summary>
+        private const int OPTION_ORIENTATION = 0x08;
+
+        private int mOrientation = ORIENTATION.PORTRAIT;
+        private byte mOptions;
+        private byte mLedSettings;
+
+        // Number of inputs, audio zones, audio sources and other devices (the number of sensor
+        // zones is mSensCount).
+        public int mInpCount;
+        public int mAudZoneCount;
+        public int mAudSourceCount;
+        public int mOtherCount;
+
+        // Audio zones, audio sources and other devices of the interface: key in the table, value
+        // the index on the interface.
+        public SortedList<int, int> mAudZones = new SortedList<int, int>();
+        public SortedList<int, int> mAudSources = new SortedList<int, int>();
+        public SortedList<int, int> mOtherDevs = new SortedList<int, int>();
+
+        /// <summary>
+        /// Serial (IR/RS232) devices on the outputs of an audio interface.
+        /// </summary>
+        public SerialTable mIRtable;
+
+        // The audio zone, sensor zone and RGB dimmer the interface itself controls (table keys, 0
+        // for none).
+        public int mAudiozone;
+        public int mSensorzone;
+        public int mRgbZone;
+
+        // Display of the interface: seconds before it dims, feedback LEDs off, and the sensor
+        // zones and audio zones it shows.
+        public int mDisplayTimeOut;
+        public bool mFeedBackLedsOFF;
+        public List<LcdInfo> mSensorDisplayInfo;
+        public List<LcdInfo> mAudioDisplayInfo;
+
+        protected InputInterface(int kind, bool fillDefaults)
+            : base(kind)
+        {
+            InitializeCounts();
+            CreateButtons();
+            if (fillDefaults)
+                FillDefaultFunctionSets();
+        }
+
+        /// <summary>
+        /// ORIENTATION.PORTRAIT (0) or ORIENTATION.LANDSCAPE (1); only panels that turn use it
+        /// (HasRotation).
+        /// </summary>
+        public virtual int Orientation
+        {
+            get { return mOrientation; }
+            set { mOrientation = value; }
+        }
+
+        public virtual int RequiredPages
+        {
+            get { return 1; }
+        }
+
+        public virtual int TotalInputCount
+        {
+            get { return mInpCount; }
+        }
+
+        public virtual int TotalSensorZoneCount
+        {
+            get { return mSensCount; }
+        }
+
+        public virtual int TotalAudioZoneCount
+        {
+            get { return mAudZoneCount; }
+        }
+
+        #region construction and buttons
+
+        /// <summary>
+        /// Eight inputs and nothing else; a kind with other counts sets them after this.
+        /// </summary>
+        protected virtual void InitializeCounts()
+        {
+            mInpCount = 8;
+        }
+
+        /// <summary>
+        /// A button for every input number below mInpCount that has none yet.
+        /// </summary>
+        protected virtual void CreateButtons()
+        {
+            for (int i = 0; i < mInpCount; i++)
+            {
+                if (!mButtons.ContainsKey(i))
+                    mButtons.Add(i, CreateButtonForIndex(i));
+            }
+        }
+
+        /// <summary>
+        /// The button of the right type for input i; each kind with inputs gives its own.
+        /// </summary>
+        internal virtual TTButton CreateButtonForIndex(int i)
+        {
+            throw new InvalidOperationException("Interface kind " + Kind + " has no input " + i);
+        }
+
+        /// <summary>
+        /// The button for input i with the given function sets, texts and options, as a "+" line of
+        /// a binary input describes it.
+        /// </summary>
+        internal TTButton CreateButtonForIndex(int i, TTFncSet shortFnc, TTFncSet longFnc, TTFncSet shortExtra, TTFncSet longExtra, string comment, string engravingTop, string engravingBottom, bool enableRemote, bool enableButton, bool invert, bool isBistable)
+        {
+            TTButton button = CreateButtonForIndex(i);
+            button.Initialize(shortFnc, longFnc, shortExtra, longExtra, comment, engravingTop, engravingBottom, enableRemote, enableButton, invert, isBistable);
+            return button;
+        }
+
+        /// <summary>
+        /// The function sets a new interface of this kind starts with: empty sets on every input.
+        /// </summary>
+        public virtual void FillDefaultFunctionSets()
+        {
+            foreach (TTButton button in mButtons.Values)
+            {
+                if (button == null)
+                    continue;
+                button.SetSFncSet(new TTFncSet());
+                button.SetLFncSet(new TTFncSet());
+                button.ExtraShort = new TTFncSet();
+                button.ExtraLong = new TTFncSet();
+            }
+        }
+
+        /// <summary>
+        /// The button on input index; null when there is none.
+        /// </summary>
+        public virtual TTButton GetButtonAtIndex(int index)
+        {
+            TTButton button;
+            mButtons.TryGetValue(index, out button);
+            return button;
+        }
+
+        /// <summary>
+        /// The button with this key; null when there is none or the input is a pulse counter.
+        /// </summary>
+        public TTButton GetButtonForKey(int key)
+        {
+            TTButton button;
+            mButtons.TryGetValue(key, out button);
+            return button;
+        }
+
+        public int GetButtonCount()
+        {
+            return mButtons.Count;
+        }
+
+        public SortedList<int, TTButton> GetButtons()
+        {
+            return mButtons;
+        }
+
+        /// <summary>
+        /// Puts the sensor zone on input index of the interface.
+        /// </summary>
+        internal virtual void AddSensorForIndex(TTSensor sensor, int index)
+        {
+            Sensors[sensor.GetHashCode()] = index;
+        }
+
+        /// <summary>
+        /// Takes the start numbers of the devices of the interface; each kind takes the ones it
+        /// uses (SetStartOffsets_Internal).
+        /// </summary>
+        public void SetStartOffsets(InputStartOffsets offsets)
+        {
+            SetStartOffsets_Internal(offsets);
+        }
+
+        /// <summary>
+        /// Inputs and sensor zones; kinds with audio zones, sources or other devices take those.
+        /// </summary>
+        protected virtual void SetStartOffsets_Internal(InputStartOffsets offsets)
+        {
+            mInpStart = offsets.InpStart;
+            SensStart = offsets.SensorStart;
+        }
+
+        #endregion
+
+        #region capabilities
+
+        internal virtual bool ButtonHasFeedBack(int i)
+        {
+            return false;
+        }
+
+        internal virtual bool IsBeepTP()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The interface is a module of its own on the bus, not a part of another module or a
+        /// device reached over IP.
+        /// </summary>
+        internal virtual bool IsPhysicalBusLoad()
+        {
+            return true;
+        }
+
+        public virtual bool HasBeepOnIR()
+        {
+            return false;
+        }
+
+        public virtual bool HasAudSens()
+        {
+            return false;
+        }
+
+        public virtual bool IsLCDTP()
+        {
+            return false;
+        }
+
+        public virtual bool IsMessageTP()
+        {
+            return false;
+        }
+
+        public virtual bool HasRotation()
+        {
+            return false;
+        }
+
+        public virtual bool IsIPInterface()
+        {
+            return false;
+        }
+
+        public virtual bool IsExternalHvacInterface()
+        {
+            return false;
+        }
+
+        public virtual bool IsAVSoftInterface()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Input interfaces take the autobus addresses up to 100; above are output interfaces.
+        /// </summary>
+        public virtual bool IsValidAddress(BusAdres ba)
+        {
+            return ba.AutobusAddress <= 100;
+        }
+
+        public virtual bool DigitalInputUsedAsPulseCounter(int key)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Number of extra interfaces (the other addresses of a module with more than one) the
+        /// interface adds.
+        /// </summary>
+        public virtual int GetMaxExtraCount()
+        {
+            return 0;
+        }
+
+        public virtual int GetFirstGroupNr()
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// The function groups the input definition offers for an input: its button functions.
+        /// </summary>
+        public virtual List<ConfigurableInputFunctions> ConfigurableFunctionsForInput(int inputNr, DefForm inputType)
+        {
+            return new List<ConfigurableInputFunctions>() { ConfigurableInputFunctions.IR_BUTTON };
+        }
+
+        #endregion
+
+        #region options
+
+        /// <summary>
+        /// Brightness of the feedback LEDs: day level in the high nibble, night level in the low
+        /// nibble.
+        /// </summary>
+        public virtual int getLedsOn()
+        {
+            return mLedSettings & 0xF0;
+        }
+
+        public virtual void setLedsOn(int val)
+        {
+            mLedSettings = (byte)((mLedSettings & 0x0F) | (val & 0xF0));
+        }
+
+        public virtual int getLedsNight()
+        {
+            return mLedSettings & 0x0F;
+        }
+
+        public virtual void setLedsNight(int val)
+        {
+            mLedSettings = (byte)((mLedSettings & 0xF0) | (val & 0x0F));
+        }
+
+        public virtual byte getLedSettings()
+        {
+            return mLedSettings;
+        }
+
+        public virtual void setLedSettings(byte val)
+        {
+            mLedSettings = val;
+        }
+
+        /// <summary>
+        /// The option byte of the interface; bit 3 holds the orientation.
+        /// </summary>
+        public virtual void setOptions(int temp)
+        {
+            mOptions = (byte)(temp & ~OPTION_ORIENTATION);
+            // The stored orientation is taken as it is: a panel whose buttons follow the
+            // orientation (Orientation setter) must not move them again.
+            mOrientation = (temp & OPTION_ORIENTATION) != 0 ? ORIENTATION.LANDSCAPE : ORIENTATION.PORTRAIT;
+        }
+
+        public virtual byte getOptions()
+        {
+            byte options = mOptions;
+            if (Orientation != ORIENTATION.PORTRAIT)
+                options |= OPTION_ORIENTATION;
+            return options;
+        }
+
+        #endregion
+
+        #region identity
+
+        /// <summary>
+        /// The TDS product number of the interface, 0 for a kind without one.
+        /// </summary>
+        public abstract int GetTDS();
+
+        /// <summary>
+        /// The picture "TDS" + product number.
+        /// </summary>
+        public virtual Image GetImage(ResourceManager RsmPic)
+        {
+            return (Image)RsmPic.GetObject("TDS" + GetTDS());
+        }
+
+        /// <summary>
+        /// The name "TDS" + product number stands for in the interface names.
+        /// </summary>
+        protected virtual string GetInterfaceDefaultName(ResourceManager RsmInt)
+        {
+            return RsmInt.GetString("TDS" + GetTDS());
+        }
+
+        #endregion
+
+        #region address and table
+
+        /// <summary>
+        /// Moves the interface to another address. Kinds whose devices refer to the address move
+        /// those too; the key of the interface in the table is the caller's.
+        /// </summary>
+        internal virtual void SetAddress(BusAdres address, DoipTable table)
+        {
+            Address = address;
+        }
+
+        /// <summary>
+        /// Takes out of the table what belongs to this interface only, before the interface
+        /// itself is removed: its sensor zones and audio zones.
+        /// </summary>
+        public virtual void PrepareForDelete(DoipTable table)
+        {
+            foreach (int key in Sensors.Keys)
+                table.Sensors.Remove(key);
+            foreach (int key in mAudZones.Keys)
+                table.audiozones.Remove(key);
+        }
+
+        /// <summary>
+        /// Adds the extra interfaces a module with more than one address needs; a kind with one
+        /// address adds none.
+        /// </summary>
+        public virtual void AddExtraInterfaces(DoipTable table)
+        {
+            AddExtraInterfaces(table, GetKind(), GetMaxExtraCount());
+        }
+
+        protected void AddExtraInterfaces(DoipTable table, int kind)
+        {
+            AddExtraInterfaces(table, kind, 1);
+        }
+
+        /// <summary>
+        /// Adds count interfaces of kind at the addresses right after this one (address hash + 1 ..
+        /// + count) where there is none yet, each with the name of this interface. The extra
+        /// addresses of a module are parts of the same module, so they are of the class of this
+        /// interface.
+        /// </summary>
+        protected void AddExtraInterfaces(DoipTable table, int kind, int count)
+        {
+            for (int i = 1; i <= count; i++)
+            {
+                BusAdres address = new BusAdres(Address.CentralUnit, Address.Autobus, Address.AutobusAddress + i);
+                if (table.InputInterfaces.ContainsKey(address.GetHashCode()))
+                    continue;
+                InputInterface extra = (InputInterface)Activator.CreateInstance(GetType(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { kind, true }, null);
+                extra.Address = address;
+                extra.Name = Name;
+                table.InputInterfaces.Add(address.GetHashCode(), extra);
+            }
+        }
+
+        #endregion
+
+        #region display
+
+        /// <summary>
+        /// Shows the sensor zone on the display of the interface.
+        /// </summary>
+        protected void AddSensorDisplayInfo(int key)
+        {
+            if (mSensorDisplayInfo == null)
+                mSensorDisplayInfo = new List<LcdInfo>();
+            foreach (LcdInfo info in mSensorDisplayInfo)
+            {
+                if (info.mKey == key)
+                {
+                    info.mVisible = true;
+                    return;
+                }
+            }
+            mSensorDisplayInfo.Add(new LcdInfo(key, true));
+        }
+
+        /// <summary>
+        /// Drops the display entries of sensor zones and audio zones the table no longer has.
+        /// </summary>
+        public void CheckDisplayInfo(DoipTable table)
+        {
+            if (mSensorDisplayInfo != null)
+                mSensorDisplayInfo.RemoveAll(info => !table.Sensors.ContainsKey(info.mKey));
+            if (mAudioDisplayInfo != null)
+                mAudioDisplayInfo.RemoveAll(info => !table.audiozones.ContainsKey(info.mKey));
+        }
+
+        /// <summary>
+        /// The function numbers whose actions the display shows; a new list the caller may extend.
+        /// </summary>
+        protected virtual List<int> GetDisplayActions()
+        {
+            return new List<int>();
+        }
+
+        /// <summary>
+        /// An "o;l;&lt;sensor key&gt;" line of the project file: a sensor zone the display shows.
+        /// </summary>
+        public virtual void ProcessDisplayInfo(string[] data)
+        {
+            if (data[1].Equals("l"))
+                AddSensorDisplayInfo(int.Parse(data[2]));
+        }
+
+        #endregion
+
+        #region project file
+
+        /// <summary>
+        /// Writes the interface to the project file: the "I" line, the option line, the inputs,
+        /// the sensor zones, the audio zones and the display lines.
+        /// </summary>
+        public void WriteToNbt(NbtStreamWriter stwr, DoipTable table)
+        {
+            stwr.WriteData("I", GetKind(), Name, Address.CentralUnit, Address.Autobus, Address.AutobusAddress,
+                mRelStart, mDimStart, mMotStart, mInpStart, SensStart, AudZoneStart, AudSourceStart, OtherDeviceStart, mFanStart);
+            stwr.WriteLine(GetOptionLine());
+            WriteDigInputs(stwr, true, true, table);
+            WriteAnaInputs(stwr, table);
+            WriteAudZones(stwr, table);
+            WriteDisplayInfo(stwr, table);
+        }
+
+        /// <summary>
+        /// An "o" line after the "I" line of the interface: its options, or a display line (tag
+        /// "l" or "d").
+        /// </summary>
+        public void ProcesLineFromNbt(DoipTable table, string line, int version, bool fixAudioZoneLoad = false)
+        {
+            ProcesOptionLineFromNbt(table, line.Split(';'), version, fixAudioZoneLoad);
+        }
+
+        /// <summary>
+        /// "o;options;audio zone;sensor zone;RGB zone"; kinds with more options add fields from 5
+        /// on.
+        /// </summary>
+        protected virtual string GetOptionLine()
+        {
+            return "o;" + getOptions() + ";" + mAudiozone + ";" + mSensorzone + ";" + mRgbZone;
+        }
+
+        protected virtual void ProcesOptionLineFromNbt(DoipTable table, string[] sets, int version, bool fixAudioZoneLoad = false)
+        {
+            if (sets[1].Equals("l") || sets[1].Equals("d"))
+                ProcessDisplayInfo(sets);
+            else
+                ProcessStandardOptions(sets, fixAudioZoneLoad);
+        }
+
+        /// <summary>
+        /// Reads the line GetOptionLine wrote. fixAudioZoneLoad tells kinds that keep audio zone
+        /// loads in their options that the file numbers zones the old way (above 256).
+        /// </summary>
+        protected virtual void ProcessStandardOptions(string[] sets, bool fixAudioZoneLoad = false)
+        {
+            setOptions(int.Parse(sets[1]));
+            mAudiozone = int.Parse(sets[2]);
+            mSensorzone = int.Parse(sets[3]);
+            mRgbZone = int.Parse(sets[4]);
+        }
+
+        /// <summary>
+        /// A "+" line per button (function 52: input number, name, button and remote enabled,
+        /// bistable, inverted, engraving top and bottom) with its function set lines. Pulse
+        /// counter inputs have no button.
+        /// </summary>
+        internal virtual void WriteDigInputs(NbtStreamWriter stwr, bool kort, bool lang, DoipTable table)
+        {
+            foreach (KeyValuePair<int, TTButton> kvp in mButtons)
+            {
+                TTButton button = kvp.Value;
+                if (button == null)
+                    continue;
+                stwr.WriteData("+", kvp.Key, (int)Functions.BUTTON, mInpStart + kvp.Key, stwr.CheckName(button.Comment, " "),
+                    button.EnableButton, button.EnableRemote, button.IsBistable, button.Invert,
+                    stwr.CheckName(button.EngravingTop, " "), stwr.CheckName(button.EngravingBottom, " "));
+                WriteButtonFunctionSets(button, stwr, kort, lang);
+            }
+        }
+
+        /// <summary>
+        /// Short ('k') and extra short ('e') sets when kort, long ('l') and extra long ('f') sets
+        /// when lang; empty sets are left out.
+        /// </summary>
+        protected void WriteButtonFunctionSets(TTButton button, NbtStreamWriter stwr, bool kort, bool lang)
+        {
+            if (kort)
+            {
+                WriteFncSet(button.getSFncSet(), stwr, 'k');
+                if (button.ExtraShort != null)
+                    WriteFncSet(button.ExtraShort, stwr, 'e');
+            }
+            if (lang)
+            {
+                WriteFncSet(button.getLFncSet(), stwr, 'l');
+                if (button.ExtraLong != null)
+                    WriteFncSet(button.ExtraLong, stwr, 'f');
+            }
+        }
+
+        protected virtual void WriteFncSet(TTFncSet fs, NbtStreamWriter stwr, char type)
+        {
+            fs.WriteToNbt(stwr, type);
+        }
+
+        /// <summary>
+        /// The sensor zones of the interface.
+        /// </summary>
+        internal virtual void WriteAnaInputs(NbtStreamWriter stwr, DoipTable table)
+        {
+            foreach (KeyValuePair<int, int> kvp in Sensors)
+                WriteAnaInput(stwr, kvp.Value, table.Sensors[kvp.Key], table);
+        }
+
+        /// <summary>
+        /// "+;input;20;zone number;name;sensor type;chart index" and the lines of the sensor.
+        /// </summary>
+        protected void WriteAnaInput(NbtStreamWriter stwr, int index, TTSensor sensor, DoipTable table)
+        {
+            stwr.WriteData("+", index, (int)Functions.SENSOR_MOMX, sensor.Load, stwr.CheckName(sensor.Name, " "), sensor.GetSensType(), sensor.ChartIndex);
+            sensor.WriteToNbt(stwr, table);
+        }
+
+        /// <summary>
+        /// "+;index;31;zone number;name;kind;parameter" per audio zone of the interface.
+        /// </summary>
+        internal virtual void WriteAudZones(NbtStreamWriter stwr, DoipTable table)
+        {
+            foreach (KeyValuePair<int, int> kvp in mAudZones)
+            {
+                TTAudioZone zone = table.audiozones[kvp.Key];
+                stwr.WriteData("+", kvp.Value, (int)Functions.AV_ZONE, zone.Load, stwr.CheckName(zone.Name, " "), zone.mKind, zone.mParam);
+            }
+        }
+
+        /// <summary>
+        /// "o;l;&lt;sensor key&gt;" per sensor zone the display shows.
+        /// </summary>
+        internal virtual void WriteDisplayInfo(NbtStreamWriter stwr, DoipTable table)
+        {
+            if (mSensorDisplayInfo == null)
+                return;
+            CheckDisplayInfo(table);
+            foreach (LcdInfo info in mSensorDisplayInfo)
+            {
+                if (info.mVisible)
+                    stwr.WriteLine("o;l;" + info.mKey);
+            }
+        }
+
+        /// <summary>
+        /// The serial devices of the interface, brand with its types, for the IR database of the
+        /// project (backupList); kinds whose devices the central unit drives add them to
+        /// centralUnitList as well.
+        /// </summary>
+        internal virtual void AddSerialDevicesToList(SortedList<string, List<string>> backupList, SortedList<string, List<string>> centralUnitList)
+        {
+            if (mIRtable == null)
+                return;
+            foreach (SerialOutput output in mIRtable.mOutputs)
+                foreach (TTSerialDevice device in output.mDevices)
+                    AddSerialDeviceToList(device, backupList);
+        }
+
+        protected void AddSerialDeviceToList(TTSerialDevice device, SortedList<string, List<string>> list)
+        {
+            List<string> types;
+            if (!list.TryGetValue(device.mBrand, out types))
+            {
+                types = new List<string>();
+                list.Add(device.mBrand, types);
+            }
+            if (!types.Contains(device.mType))
+                types.Add(device.mType);
+        }
+
+        #endregion
+
+        #region print
+
+        public void Print(PrintElement element, DoipTable tabel, int key, bool extended, int page)
+        {
+            element.AddData(Address.ToString(tabel.Centrales.Count > 1) + " TDS" + GetTDS(), Name, APrintElement.BOLD, 1);
+            element.AddBlankLine();
+            PrintButtons(element, tabel, page);
+        }
+
+        /// <summary>
+        /// Every button with all its functions and options, then the sensor zones.
+        /// </summary>
+        protected virtual void PrintButtons(PrintElement element, DoipTable tabel, int page)
+        {
+            foreach (int key in mButtons.Keys)
+                PrintButton(element, key, true, true, true, true, true, true, tabel, page);
+            ResourceManager rsm = new ResourceManager("be.cyladex.resources.NBTRes.ProSoftRes", typeof(ProsoftNames).Assembly);
+            foreach (KeyValuePair<int, int> kvp in Sensors)
+            {
+                element.AddBlankLine(6);
+                element.AddData(rsm.GetString("IDS_Sensorzone") + " " + TTSensor.getZoneAdres(kvp.Key, tabel) + ":", tabel.Sensors[kvp.Key].Name, 3, 10);
+            }
+        }
+
+        protected void PrintButton(PrintElement element, int index, bool kort, bool lang, bool remote, bool button, bool inverted, bool edge, DoipTable tabel, int page)
+        {
+            PrintButton(element, index, (index + 1).ToString(), kort, lang, remote, button, inverted, edge, tabel, page);
+        }
+
+        protected void PrintButton(PrintElement element, int index, string printindex, bool kort, bool lang, bool remote, bool button, bool inverted, bool edge, DoipTable tabel, int page)
+        {
+            ResourceManager rsm = new ResourceManager("be.cyladex.resources.NBTRes.ProSoftRes", typeof(ProsoftNames).Assembly);
+            PrintButton(element, index, printindex, kort, lang, remote, button, inverted, edge, tabel,
+                rsm.GetString("Short") + ":", rsm.GetString("Long") + ":", rsm.GetString("Button") + ":");
+        }
+
+        /// <summary>
+        /// The button on input index under "buttonCaption printindex" with its name, its short
+        /// and long function when kort and lang, and the options asked for.
+        /// </summary>
+        protected void PrintButton(PrintElement element, int index, string printindex, bool kort, bool lang, bool remote, bool button, bool inverted, bool edge, DoipTable tabel, string shortCaption, string longCaption, string buttonCaption)
+        {
+            TTButton btn = GetButtonAtIndex(index);
+            if (btn == null)
+                return;
+            element.AddBlankLine(6);
+            element.AddData(buttonCaption + " " + printindex, btn.GetInfo(Name, index + 1), 3, 1);
+            if (kort)
+                element.AddData(shortCaption, tabel.GetDisplayString(btn.getSFncSet()), 3, 10);
+            if (lang)
+                element.AddData(longCaption, tabel.GetDisplayString(btn.getLFncSet()), 3, 10);
+            List<string> options = new List<string>();
+            if (remote && btn.HasRemoteEnable && btn.EnableRemote)
+                options.Add("remote");
+            if (button && btn.HasButtonEnbable && btn.EnableButton)
+                options.Add("button");
+            if (inverted && btn.HasInputInverted && btn.Invert)
+                options.Add("inverted");
+            if (edge && btn.HasEdgeTriggered && btn.IsBistable)
+                options.Add("bistable");
+            if (options.Count > 0)
+                element.AddData("Options:", string.Join(", ", options), 3, 10);
+        }
+
+        #endregion
+
+        public override object Clone()
+        {
+            InputInterface clone = (InputInterface)base.Clone();
+            clone.mAudZones = new SortedList<int, int>(mAudZones);
+            clone.mAudSources = new SortedList<int, int>(mAudSources);
+            clone.mOtherDevs = new SortedList<int, int>(mOtherDevs);
+            if (mSensorDisplayInfo != null)
+                clone.mSensorDisplayInfo = mSensorDisplayInfo.ConvertAll(info => new LcdInfo(info.mKey, info.mVisible));
+            if (mAudioDisplayInfo != null)
+                clone.mAudioDisplayInfo = mAudioDisplayInfo.ConvertAll(info => new LcdInfo(info.mKey, info.mVisible));
+            return clone;
+        }
+    }
+}

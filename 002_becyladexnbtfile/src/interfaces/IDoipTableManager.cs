@@ -1,0 +1,13 @@
+using be.cyladex.nbtfile.doip;
+
+namespace be.cyladex.nbtfile.interfaces
+{
+    /// <summary>
+    /// Gives access to the installation table being edited; the writers and the screen builders
+    /// take it instead of the table itself.
+    /// </summary>
+    public interface IDoipTableManager
+    {
+        DoipTable DoipTable { get; }
+    }
+}
