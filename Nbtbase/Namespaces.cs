@@ -1,3 +1,4 @@
 // Namespaces that only using lines name; they hold no type.
 namespace CZcomp { }
 namespace be.cyladex.nbtbase.helper { }
+namespace be.cyladex.nbtbase.nbt { }

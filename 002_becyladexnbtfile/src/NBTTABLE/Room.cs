@@ -9,9 +9,8 @@ namespace NBTTABLE
     /// that have no room (IsDummyRoom); it can be chosen but not edited.
     /// </summary>
     [Serializable]
-    public class Room
+    public class Room : TTObject
     {
-        private string mName;
         private int mAudioZone;
         private int[] mSensorZones;
         private bool mIsDummyRoom;
@@ -20,16 +19,10 @@ namespace NBTTABLE
         /// The project file holds five sensor zones, the old binary file six.
         /// </summary>
         public Room(string name, int audioZone, int[] sensorZones)
+            : base(name)
         {
-            mName = name;
             mAudioZone = audioZone;
             mSensorZones = sensorZones;
-        }
-
-        public string Name
-        {
-            get { return mName; }
-            set { mName = value; }
         }
 
         public bool IsDummyRoom

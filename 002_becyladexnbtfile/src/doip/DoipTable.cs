@@ -1,19 +1,24 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Resources;
-using be.cyladex.nbtbase.classes;
-using be.cyladex.nbtbase.constants;
-using be.cyladex.nbtfile.exceptions;
-using be.cyladex.resources.Resources;
+using be.cyladex.guitable.guitable;
+using be.cyladex.nbtbase.MetaData;
+using be.cyladex.nbtfile.doip.motors;
+using be.cyladex.nbtfile.users;
+using NBTTABLE;
 
 namespace be.cyladex.nbtfile.doip
 {
     /// <summary>
     /// The installation being edited: its central units, their interfaces and the devices and
-    /// functions on them, the rooms and the global settings. It resolves a function address
-    /// (central unit, function, load) to its device and to the text that names it.
+    /// functions on them, the rooms, the GUIs and the global settings. It resolves a function
+    /// address (central unit, function, number) to its device and to the text that names it, and
+    /// hands out the free numbers and bus addresses for new devices and interfaces.
+    /// Functions that belong to no central unit (moods, timed and trans functions, flags, ...)
+    /// keep central unit 0 in their address and are keyed by their number; the others are keyed
+    /// by a key that packs their central unit (sensors central &lt;&lt; 12 | number, audio zones
+    /// and sources, the colour and light functions, motor functions central &lt;&lt; 16 | number).
     /// </summary>
-    public class DoipTable
+    public partial class DoipTable
     {
         // Types of a central unit (CentralUnit.Type); the system of a table (mSystem) is the type
         // of its central units: 3 MICROS, 5 NANOS, 6 PICOS.
@@ -22,16 +27,32 @@ namespace be.cyladex.nbtfile.doip
         public const int TYPE_MICROS_PLUS = 5;
         public const int TYPE_PICOS = 6;
 
-        // Function numbers of the interfaces and the rooms in function sets and lists.
-        private const int FNC_INTERFACE = 100;
-        private const int FNC_ROOM = 101;
-
         /// <summary>
-        /// Resources with the names of the icons (ICON_...).
+        /// Number of the central unit a new table starts with.
         /// </summary>
-        private static readonly ResourceManager IconNames = new ResourceManager("be.cyladex.resources.Resources.ProsoftNames", typeof(ProsoftNames).Assembly);
+        private const byte FIRST_CENTRAL_UNIT = 1;
 
         public int mSystem;
+
+        /// <summary>
+        /// The central unit type and autobus of a project converted from the older MICROS
+        /// formats; 0 for a project made as it is.
+        /// </summary>
+        public int mOldCentral;
+        public int mOldCentralBus;
+
+        // Settings of the older binary formats, taken over as they are.
+        public int baudrate;
+        public int taal;
+        public int res1;
+        public int res2;
+        public int res3;
+        public int active;
+        public int type;
+        /// <summary>
+        /// Addresses of the Servus panels in the older binary format.
+        /// </summary>
+        public List<byte> SrvAdr = new List<byte>();
 
         /// <summary>
         /// Central units by their number.
@@ -49,252 +70,206 @@ namespace be.cyladex.nbtfile.doip
         /// </summary>
         public TTDeviceList<int, TTSensor> Sensors = new TTDeviceList<int, TTSensor>();
 
-        /// <summary>
-        /// Audio zones by TTAudioZone.GenerateLookUpKey (central &lt;&lt; 24 | 31 &lt;&lt; 16 | number).
-        /// </summary>
+        // Audio zones, sources and other AV devices by their lookup key (central &lt;&lt; 24 |
+        // function &lt;&lt; 16 | number).
         public TTDeviceList<int, TTAudioZone> audiozones = new TTDeviceList<int, TTAudioZone>();
+        public TTDeviceList<int, TTAudioSource> Audsources = new TTDeviceList<int, TTAudioSource>();
+        public TTDeviceList<int, TTOtherDevice> otherdevices = new TTDeviceList<int, TTOtherDevice>();
+
+        // Functions by their number.
+        public TTDeviceList<int, TTTransFnc> transfncs = new TTDeviceList<int, TTTransFnc>();
+        public TTDeviceList<int, TTTimedFnc> timedfncs = new TTDeviceList<int, TTTimedFnc>();
+        public TTDeviceList<int, TTIfElseFnc> ifelsefncs = new TTDeviceList<int, TTIfElseFnc>();
+        public TTDeviceList<int, TTFanFnc> fanfncs = new TTDeviceList<int, TTFanFnc>();
+        public TTDeviceList<int, TTLocalMood> localmoods = new TTDeviceList<int, TTLocalMood>();
+        public TTDeviceList<int, TTLocalMood> timedlmoods = new TTDeviceList<int, TTLocalMood>();
+        public TTDeviceList<int, TTLocalMood> stepfuncties = new TTDeviceList<int, TTLocalMood>();
+        public TTDeviceList<int, TTGeneralMood> generalmoods = new TTDeviceList<int, TTGeneralMood>();
+        public TTDeviceList<int, TTCondition> conditions = new TTDeviceList<int, TTCondition>();
+        public TTDeviceList<int, TTMessage> messages = new TTDeviceList<int, TTMessage>();
+        public TTDeviceList<int, TTProcesFnc> procesfncs = new TTDeviceList<int, TTProcesFnc>();
+        public TTDeviceList<int, TTFlag> flags = new TTDeviceList<int, TTFlag>();
+        public TTDeviceList<int, TTMotionDetector> motionDetectors = new TTDeviceList<int, TTMotionDetector>();
+        public TTDeviceList<int, TTCalculation> calculations = new TTDeviceList<int, TTCalculation>();
+        public TTDeviceList<int, TTVentilation> ventfncs = new TTDeviceList<int, TTVentilation>();
+        public TTDeviceList<int, TTFanCoil> fanCoilFunctions = new TTDeviceList<int, TTFanCoil>();
+        /// <summary>
+        /// Dimmer groups, keyed by the number of the dimmable local mood they belong to.
+        /// </summary>
+        public TTDeviceList<int, TTDimGroup> dimmerGroups = new TTDeviceList<int, TTDimGroup>();
+        /// <summary>
+        /// Video door phones and IP cameras by their number.
+        /// </summary>
+        public TTDeviceList<int, TTVideoDoorPhone> videoDoorPhones = new TTDeviceList<int, TTVideoDoorPhone>();
 
         /// <summary>
-        /// Fan coil functions by their load.
+        /// Motor functions by central &lt;&lt; 16 | number.
         /// </summary>
-        public TTDeviceList<int, TTFanCoil> fanCoilFunctions = new TTDeviceList<int, TTFanCoil>();
+        public TTDeviceList<int, TTMotorFnc> motorfncs = new TTDeviceList<int, TTMotorFnc>();
+
+        // The colour, tunable-white, constant light and day light curve functions by their hash
+        // code (GenerateLookUpKey of central and number).
+        public TTDeviceList<int, TTRGBDimmerBase> rgbDimmers = new TTDeviceList<int, TTRGBDimmerBase>();
+        public TTDeviceList<int, TTCDimmerBase> tcDimmers = new TTDeviceList<int, TTCDimmerBase>();
+        public TTDeviceList<int, TTCLCFunction> clcFunctions = new TTDeviceList<int, TTCLCFunction>();
+        public TTDeviceList<int, TTDaylightSinusCurveFunction> daylightCurves = new TTDeviceList<int, TTDaylightSinusCurveFunction>();
+
+        /// <summary>
+        /// Names of the security zones of the alarm interfaces, by zone number.
+        /// </summary>
+        public ObjectList<int, SecZone> seczones = new ObjectList<int, SecZone>();
 
         /// <summary>
         /// Rooms by their number; room 0 is the placeholder room.
         /// </summary>
-        public TTSortedList<int, NBTTABLE.Room> rooms = new TTSortedList<int, NBTTABLE.Room>();
+        public TTSortedList<int, Room> rooms = new TTSortedList<int, Room>();
+
+        /// <summary>
+        /// The Servus panel pages by the address hash of their interface.
+        /// </summary>
+        public SortedList<int, Servus> servussen = new SortedList<int, Servus>();
+
+        // The TV and radio presets and the door cameras of the older formats.
+        public Tuner tvs = new Tuner();
+        public Tuner radios = new Tuner();
+        public Camera cameras = new Camera();
+
+        /// <summary>
+        /// Clock lines by the hash code of their address (function 69).
+        /// </summary>
+        public SortedList<int, TTClockLine> clocks = new SortedList<int, TTClockLine>();
+        public List<TTCard> cards = new List<TTCard>();
+
+        /// <summary>
+        /// The GUIs of the installation by their index.
+        /// </summary>
+        public SortedList<int, DoipGuiTable> guis = new SortedList<int, DoipGuiTable>();
+        public List<GuiLicense> guilics = new List<GuiLicense>();
+        public List<TTLicense> licenties = new List<TTLicense>();
+
+        public UserTable users = new UserTable();
+        public MitsubishiSpeedTable mitsubishiSpeeds = new MitsubishiSpeedTable();
+        public EnergyManagement mEnergyManagement = new EnergyManagement();
+        public NbtMetaData NbtMetaData = new NbtMetaData();
 
         public TTGlobalVar GlbVar = new TTGlobalVar();
 
+        /// <summary>
+        /// A table of the system with its first central unit (A) of that type; the readers clear
+        /// the central units and put those of the file in their place.
+        /// </summary>
         public DoipTable(int system)
         {
             mSystem = system;
+            Centrales.Add(FIRST_CENTRAL_UNIT, new CentralUnit(FIRST_CENTRAL_UNIT, system, "Central unit " + CentralUnit.GetCentralUnitName(FIRST_CENTRAL_UNIT)));
         }
 
-        #region devices
+        /// <summary>
+        /// Makes the table a new project: the placeholder room 0 and the default heating and
+        /// cooling types.
+        /// </summary>
+        public void InitTabel()
+        {
+            CheckTable();
+        }
 
         /// <summary>
-        /// Every device of the table: sensor zones, audio zones, fan coils and the motors and fans
-        /// of the output interfaces.
+        /// Brings a table that was read or converted to a usable state: the placeholder room 0
+        /// (devices without a room), the default heating and cooling types where the file gave
+        /// none, the display entries of the interfaces to the zones the table has, and the
+        /// dimmer groups of the dimmable local moods.
         /// </summary>
-        private IEnumerable<TTDevice> GetAllDevices()
+        public void CheckTable()
         {
-            foreach (TTSensor sensor in Sensors.Values)
-                yield return sensor;
-            foreach (TTAudioZone zone in audiozones.Values)
-                yield return zone;
-            foreach (TTFanCoil fanCoil in fanCoilFunctions.Values)
-                yield return fanCoil;
-            foreach (OutputInterface output in ointerfaces.Values)
+            if (!rooms.ContainsKey(0))
+                rooms.Add(0, new Room("", 0, new int[5]));
+            rooms[0].IsDummyRoom = true;
+            if (GlbVar.verwarming == null)
+                GlbVar.verwarming = new HeatingSystemTypeService().GetHeatingSystemTypes().First(x => x.IsDefault);
+            if (GlbVar.koeling == null)
+                GlbVar.koeling = new CoolingSystemTypeService().GetCoolingSystemTypes().First(x => x.IsDefault);
+            foreach (InputInterface inputInterface in InputInterfaces.Values)
+                inputInterface.CheckDisplayInfo(this);
+            foreach (KeyValuePair<int, TTLocalMood> kvp in localmoods)
             {
-                foreach (TTDevice motor in output.mMotors.Values)
-                    yield return motor;
-                foreach (TTDevice fan in output.mFans.Values)
-                    yield return fan;
+                if (kvp.Value.Dimmable && !dimmerGroups.ContainsKey(kvp.Key))
+                    UpdateDimmableGroup(kvp.Key);
             }
         }
 
         /// <summary>
-        /// The device at the address; null when the table has none. Addresses compare as
-        /// TTAdres.Equals does: a sensor load may carry its central unit, the motor functions are
-        /// one address.
+        /// Adds the GUI under the next free index.
         /// </summary>
-        public TTDevice GetDevice(TTAdres adres)
+        public void AddGUI(DoipGuiTable gui)
         {
-            return GetAllDevices().FirstOrDefault(device => device.mAdres.Equals(adres));
-        }
-
-        public TTDevice GetDevice(byte cen, byte fnc, short nr)
-        {
-            return GetDevice(new TTAdres(cen, fnc, nr));
+            int index = 0;
+            while (guis.ContainsKey(index))
+                index++;
+            guis.Add(index, gui);
         }
 
         /// <summary>
-        /// The device at the address, or null.
+        /// True when a licence of the type ("TDS" + product number) is registered for the central
+        /// unit with this serial number.
         /// </summary>
-        public TTDevice TryGetDevice(byte cen, byte fnc, short nr)
+        public bool CheckLicense(string centralUnitSerial, string licenseType)
         {
-            return GetDevice(cen, fnc, nr);
+            return licenties.Any(l => l.getType() == licenseType && l.getCentraleSn() == centralUnitSerial);
         }
 
         /// <summary>
-        /// The interface that has the sensor zone; null when none has it.
+        /// True when the project is tied to no real central unit: none has a serial number.
+        /// Screens of such a project show the sensor charts as a demonstration.
         /// </summary>
-        public InputInterface GetInputInterface(TTSensor sensor)
+        public bool GetDemo()
         {
-            int key = sensor.GetHashCode();
-            return InputInterfaces.Values.FirstOrDefault(ii => ii.Sensors.ContainsKey(key));
-        }
-
-        public InputInterface GetInputInterface(BusAdres address)
-        {
-            return GetInputInterface(address.GetHashCode());
+            return Centrales.Values.All(c => c.GetSerialNumberAsInt() == 0);
         }
 
         /// <summary>
-        /// The interface with this key (bus address hash code); null when there is none.
+        /// The cloud services the installation needs: the camera access through the cloud for
+        /// video door phones and cameras that have a cloud access port.
         /// </summary>
-        public InputInterface GetInputInterface(int key)
+        public IEnumerable<TTServiceSubScription> RequiredServiceSubScriptions
         {
-            InputInterface inputInterface;
-            InputInterfaces.TryGetValue(key, out inputInterface);
-            return inputInterface;
-        }
-
-        #endregion
-
-        #region display strings
-
-        /// <summary>
-        /// Function, number and name of the device, as lists and printouts show it.
-        /// </summary>
-        public string GetDisplayString(TTDevice device)
-        {
-            return GetDisplayString(device, true, true);
-        }
-
-        public string GetDisplayString(TTDevice device, bool addFunction, bool addNumber)
-        {
-            return device.GetDisplayString(addFunction, addNumber, this);
-        }
-
-        /// <summary>
-        /// What the function set addresses; the short name of "no function" for an empty set.
-        /// </summary>
-        public string GetDisplayString(TTFncSet functionSet)
-        {
-            if (functionSet.mFnc == 0)
-                return new ShortNames().FncShort[0];
-            return GetDisplayString(functionSet.mCentrale, functionSet.mFnc, functionSet.Load);
-        }
-
-        /// <summary>
-        /// The display string of the device at the address; without a device the function short
-        /// name and MakeString.
-        /// </summary>
-        public string GetDisplayString(int cen, int fnc, int load)
-        {
-            TTDevice device = GetDevice((byte)cen, (byte)fnc, (short)load);
-            if (device != null)
-                return GetDisplayString(device);
-            return MakeString(fnc, load, true, cen);
-        }
-
-        public string MakeString(int fnc, int ld)
-        {
-            return MakeString(fnc, ld, -1);
-        }
-
-        /// <summary>
-        /// Number and name of what function fnc with load ld addresses: the central unit letter
-        /// when the table has more than one central unit and cen is one (-1 for the functions
-        /// that belong to no central unit, which the table keeps on central unit 0), the number
-        /// and, when the table knows it, the name. Sensor loads may carry their central unit in
-        /// the top four bits; interface loads are the bus address hash code.
-        /// </summary>
-        public string MakeString(int fnc, int ld, int cen)
-        {
-            string name = null;
-            string number;
-            switch (fnc)
+            get
             {
-                case FNC_INTERFACE:
-                    InputInterface inputInterface = GetInputInterface(ld);
-                    if (inputInterface != null)
-                        name = inputInterface.Name;
-                    number = new BusAdres(ld).ToString();
-                    break;
-                case FNC_ROOM:
-                    if (rooms.ContainsKey(ld))
-                        name = rooms[ld].Name;
-                    number = ld.ToString();
-                    break;
-                default:
-                    if (fnc == (int)Functions.SENSOR_MOMX && (ld & 0xF000) != 0)
-                    {
-                        cen = (ld & 0xF000) >> 12;
-                        ld &= 0xFFF;
-                    }
-                    TTDevice device = GetDevice((byte)(cen >= 0 ? cen : 0), (byte)fnc, (short)ld);
-                    if (device != null)
-                        name = device.Name;
-                    number = ld.ToString();
-                    break;
+                List<TTServiceSubScription> services = new List<TTServiceSubScription>();
+                if (videoDoorPhones.Values.Any(v => v.CloudPort != ""))
+                    services.Add(new TTServiceSubScription(CLOUD_CAMERA_SERVICE));
+                return services;
             }
-            string str = "";
-            if (cen >= 0 && Centrales.Count > 1)
+        }
+
+        /// <summary>
+        /// Name of the cloud service that relays the cameras (video door phones with a cloud
+        /// access port).
+        /// </summary>
+        private const string CLOUD_CAMERA_SERVICE = "CameraAccess";
+
+        /// <summary>
+        /// The technical messages: data link outputs (message type DataLinkOutput), which the
+        /// installation sends out itself instead of showing them on interfaces.
+        /// </summary>
+        public IEnumerable<KeyValuePair<int, TTMessage>> GetTechnicalMessages()
+        {
+            return messages.Where(kvp => kvp.Value.mMessageType == (byte)be.cyladex.nbtbase.constants.MessageType.DataLinkOutput);
+        }
+
+        /// <summary>
+        /// Numbers the clock lines from 1 in the order of the list, as the clock file numbers
+        /// them, and keys them by their new address.
+        /// </summary>
+        public void RecalculateClocks()
+        {
+            List<TTClockLine> lines = new List<TTClockLine>(clocks.Values);
+            clocks.Clear();
+            short nr = 1;
+            foreach (TTClockLine line in lines)
             {
-                string centralUnitName = CentralUnit.GetCentralUnitName(cen);
-                if (centralUnitName != "")
-                    str += centralUnitName + " ";
+                line.Load = nr++;
+                clocks.Add(line.mAdres.GetHashCode(), line);
             }
-            str += number;
-            if (!string.IsNullOrEmpty(name))
-                str += " " + name;
-            return str;
         }
-
-        /// <summary>
-        /// MakeString with the function short name in front when addFunction.
-        /// </summary>
-        public string MakeString(int fnc, int ld, bool addFunction, int cen)
-        {
-            if (addFunction)
-                return MakeString(fnc, ld, new ShortNames().FncShort[fnc], cen);
-            return MakeString(fnc, ld, cen);
-        }
-
-        public string MakeString(int fnc, int ld, string functionName, int cen)
-        {
-            return functionName + " " + MakeString(fnc, ld, cen);
-        }
-
-        /// <summary>
-        /// The room name followed by a space, to put in front of a device name when the lists are
-        /// sorted by room or icon (ClsGlb.sortorder 1 or 2); "" for a room the table does not
-        /// have. In another sort order the name is not needed, unless always: then it throws
-        /// IconRoomNotNeededException.
-        /// </summary>
-        public string GetRoomDisplayName(int room, bool always)
-        {
-            CheckIconRoomNeeded(always);
-            if (!rooms.ContainsKey(room))
-                return "";
-            return rooms[room].Name + " ";
-        }
-
-        /// <summary>
-        /// The icon name followed by a space, under the same rule as GetRoomDisplayName; "" for no
-        /// icon (0) or an icon without a name.
-        /// </summary>
-        public string GetIconDisplayName(int icon, bool always)
-        {
-            CheckIconRoomNeeded(always);
-            string key;
-            switch (icon)
-            {
-                case 1: key = "ICON_Device"; break;
-                case 2: key = "ICON_Light"; break;
-                case 3:
-                case 11: key = "ICON_Heat"; break;
-                case 4: key = "ICON_MotorP"; break;
-                case 5: key = "ICON_MotorD"; break;
-                case 6: key = "ICON_Motor"; break;
-                case 7: key = "ICON_Mood"; break;
-                default: return "";
-            }
-            string name = IconNames.GetString(key);
-            if (string.IsNullOrEmpty(name))
-                return "";
-            return name + " ";
-        }
-
-        private static void CheckIconRoomNeeded(bool always)
-        {
-            if (!always && ClsGlb.sortorder != 1 && ClsGlb.sortorder != 2)
-                throw new IconRoomNotNeededException();
-        }
-
-        #endregion
     }
 }

@@ -1787,12 +1787,12 @@ namespace be.cyladex.nbtfile.doip
                                         case 8:
                                         case 9:
                                             {
-                                                mTTSensor.PulseCountPerTotalUnit = int.Parse(xPartsFile[1]);
+                                                mTTSensor.PulseCountPerTotalUnit = float.Parse(xPartsFile[1], CultureInfo.InvariantCulture);
                                                 mTTSensor.mDecimals = int.Parse(xPartsFile[2]);
                                                 mTTSensor.mUnit = xPartsFile[3];
                                                 mTTSensor.mRTUnit = xPartsFile[4];
                                                 mTTSensor.ShowRealTime = bool.Parse(xPartsFile[5]);
-                                                mTTSensor.RTUnitsPerTotalUnit = int.Parse(xPartsFile[6]);
+                                                mTTSensor.RTUnitsPerTotalUnit = float.Parse(xPartsFile[6], CultureInfo.InvariantCulture);
                                                 mTTSensor.TimeBase = int.Parse(xPartsFile[7]);
                                             }
                                             break;

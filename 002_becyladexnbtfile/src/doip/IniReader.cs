@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using be.cyladex.Classes;
 using be.cyladex.nbtbase.classes;
 using be.cyladex.nbtbase.usercontrols;
@@ -19,11 +19,6 @@ namespace be.cyladex.nbtfile.doip
 {
 	public partial class IniReader : IPassWordRequester, ILogProvider, IDisposable
 	{
-		public delegate void IRDB_Duplicates_Read_Handler(object sender, IRDB_Duplicates_Read_Event_Args e);
-		public delegate void OLED_Duplicates_Read_Handler(object sender, OLED_Duplicates_Read_Event_Args e);
-		public delegate void GUI_Button_V1_Read_Handler(object sender, GUI_Button_V1_Read_Event_Args e);
-		public delegate void Protected_File_Handler(object sender, int count);
-
 		private ReplaySubject<LogEntry> _relayLogStream = new ReplaySubject<LogEntry>(new TimeSpan(0, 0, 30));
 		public IObservable<LogEntry> LogStream
 		{

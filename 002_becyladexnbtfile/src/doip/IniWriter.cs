@@ -41,7 +41,7 @@ using be.cyladex.nbtfile.screentables;
 using be.cyladex.resources.Resources;
 using Microsoft.Win32;
 using System.Xml.Linq;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace be.cyladex.nbtfile.doip
@@ -725,7 +725,7 @@ namespace be.cyladex.nbtfile.doip
                     }
                     string delaystr = "";
                     for (int i = 0; i < yesdelay.Count; i++)
-                        if (yesdelay.Contains(i)) delaystr += ";" + fnc.mDelay[i];
+                        delaystr += ";" + fnc.mDelay[yesdelay[i]];
                     file.WriteLine("o;" + fnc.Room + ";" + fnc.Icon + delaystr);
                 }
                 foreach (KeyValuePair<int, TTLocalMood> kvp in tabel.stepfuncties)
@@ -850,7 +850,7 @@ namespace be.cyladex.nbtfile.doip
                     }
                     string delaystr = "o";
                     for (int i = 0; i < yesdelay.Count; i++)
-                        if (yesdelay.Contains(i)) delaystr += ";" + fnc.GetLogic(i);
+                        delaystr += ";" + fnc.GetLogic(yesdelay[i]);
                     file.WriteLine(delaystr);
                 }
 
@@ -2282,7 +2282,7 @@ namespace be.cyladex.nbtfile.doip
             {
                 int take = 28;
                 if (i + take > extraStrings.Count) take = extraStrings.Count - i;
-                int newSum = WriteOledExtraStrings(DirName + "\\aurus\\aurus" + ii.Address.GetHashCode() + "\\strings" + (i % 28) + ".cfg", extraStrings.GetRange(i, take));
+                int newSum = WriteOledExtraStrings(DirName + "\\aurus\\aurus" + ii.Address.GetHashCode() + "\\strings" + (i / 28) + ".cfg", extraStrings.GetRange(i, take));
                 funcSums.Add(newSum);
             }
 
@@ -3203,12 +3203,14 @@ namespace be.cyladex.nbtfile.doip
                 writer.WriteStartElement("AUDIOSOURCES");
                 foreach (int sr in Sources)
                 {
+                    Boolean written = false;
                     try
                     {
                         if (doipTableManager.DoipTable.Audsources.ContainsKey(sr))
                         {
                             TTAudioSource tas = doipTableManager.DoipTable.Audsources[sr];
                             writer.WriteStartElement("AUDIOSOURCE");
+                            written = true;
                             writer.WriteAttributeString("name", tas.Name);
                             writer.WriteAttributeString("nr", sr.ToString());
                             writer.WriteAttributeString("preset" + (int)FunctionAction.Preset1, tas.GetPresetDisplayName(1));
@@ -3281,8 +3283,8 @@ namespace be.cyladex.nbtfile.doip
                     { }
                     finally
                     {
-                        // Every source gets an end element, even when no AUDIOSOURCE was started.
-                        writer.WriteEndElement();
+                        // Only a started AUDIOSOURCE gets its end element.
+                        if (written) writer.WriteEndElement();
                     }
                 }
                 writer.WriteEndElement();
@@ -3362,10 +3364,9 @@ namespace be.cyladex.nbtfile.doip
             try
             {
                 mst.Position = 0;
-                // The stream was written as UTF-16, but this decodes it with ASCII. Characters
-                // outside ASCII therefore do not come through as written in this copy. Only
-                // output.gui keeps the original bytes.
-                File.WriteAllText(fpath + "\\" + fname + "\\" + "output.xml", Encoding.ASCII.GetString(mst.ToArray()));
+                // output.xml gets the UTF-16 bytes as written, which its declaration names, so it
+                // holds the same text as output.gui.
+                File.WriteAllBytes(fpath + "\\" + fname + "\\" + "output.xml", mst.ToArray());
                 FileStream outfile = new FileStream(fpath + "\\" + fname + "\\" + "output.gui", FileMode.Create);
                 // The GUI definition is written byte-inverted (XOR 255), the same way as the
                 // diagnostics file. output.xml next to it holds the plain text.

@@ -6,7 +6,10 @@ using System.Resources;
 using be.cyladex.irtable.irtable;
 using be.cyladex.nbtbase.classes;
 using be.cyladex.nbtbase.constants;
+using be.cyladex.nbtbase.exceptions;
 using be.cyladex.nbtfile.classes;
+using be.cyladex.nbtfile.doip.interfaces;
+using be.cyladex.nbtfile.doip.interfaces.audio;
 using be.cyladex.print.print;
 using be.cyladex.resources.Resources;
 
@@ -28,6 +31,19 @@ namespace be.cyladex.nbtfile.doip
         /// Bit of the option byte that holds the orientation (set: landscape).
         /// </summary>
         private const int OPTION_ORIENTATION = 0x08;
+
+        // Bits of the option byte: IR receiver on, beep when an IR code is received, beep on a
+        // touch (auditive feedback). Bit 7 is kind specific (AURUS SENSE: motion detector
+        // feedback on the IR LED).
+        private const int OPTION_IR_ENABLE = 0x01;
+        private const int OPTION_BEEP_ON_IR = 0x02;
+        private const int OPTION_AUDITIVE_FEEDBACK = 0x04;
+
+        /// <summary>
+        /// Resources with the names of the interfaces ("TDS" + product number and the names of
+        /// the parts of multi-part modules).
+        /// </summary>
+        private static readonly ResourceManager RsmInterfaceNames = new ResourceManager("be.cyladex.resources.Resources.InputDefForm", typeof(ProsoftNames).Assembly);
 
         private int mOrientation = ORIENTATION.PORTRAIT;
         private byte mOptions;
@@ -67,6 +83,7 @@ namespace be.cyladex.nbtfile.doip
         protected InputInterface(int kind, bool fillDefaults)
             : base(kind)
         {
+            mOptions = OPTION_IR_ENABLE | OPTION_BEEP_ON_IR;
             InitializeCounts();
             CreateButtons();
             if (fillDefaults)
@@ -102,6 +119,183 @@ namespace be.cyladex.nbtfile.doip
         {
             get { return mAudZoneCount; }
         }
+
+
+        #region creation
+
+        /// <summary>
+        /// The interface of a kind as the "I" line of the project file gives it: name, kind,
+        /// address and the first input, sensor zone, audio zone, audio source and other-device
+        /// number. Its inputs start without function sets; the lines after the "I" line fill them.
+        /// </summary>
+        public static InputInterface CreateInputInterface(string name, int kind, BusAdres address, int inpStart, int sensStart, int audZoneStart, int audSourceStart, int otherStart)
+        {
+            InputInterface inputInterface = CreateInputInterface(kind, false);
+            inputInterface.Name = name;
+            inputInterface.Address = address;
+            inputInterface.SetStartOffsets(new InputStartOffsets(new int[] { inpStart, sensStart, audZoneStart, audSourceStart, otherStart }));
+            return inputInterface;
+        }
+
+        /// <summary>
+        /// A new interface of the kind, with the default function sets of its kind when
+        /// fillDefaults; no address, no name. Throws a TTException for a kind that has no
+        /// interface class.
+        /// </summary>
+        internal static InputInterface CreateInputInterface(int kind, bool fillDefaults)
+        {
+            switch ((Interfaces)kind)
+            {
+                case Interfaces.AURUS_TP1:
+                case Interfaces.AURUS_TP2:
+                case Interfaces.AURUS_TP4:
+                case Interfaces.AURUS_TP4r:
+                    return new AURUSInterface(kind, fillDefaults);
+                case Interfaces.AURUS_TFT:
+                case Interfaces.WIFI_APP:
+                    return new AURUS_TFT_Interface(kind, fillDefaults);
+                case Interfaces.AURUS_4_S:
+                    return new AURUS_SENSE_Interface(kind, fillDefaults);
+                case Interfaces.AURUS_OLED_4_S:
+                    return new AURUS_OLED_Interface(kind, fillDefaults);
+                case Interfaces.AURUS_OLED_1:
+                    return new AURUS_OLED_PLUS_Interface(kind, fillDefaults);
+                case Interfaces.AURUS_4_TEMP:
+                    return new AURUS_4_TEMP_Interface(kind, fillDefaults);
+                case Interfaces.OLED_REV10_AI:
+                    // The analog inputs of the TDS10009 (PICOS) number their two sensors the other
+                    // way round.
+                    return new AnalogPicosInputInterface(fillDefaults);
+                case Interfaces.OLED_10_AI:
+                case Interfaces.TS_8_AI:
+                case Interfaces.OLED_4_SENSOR:
+                case Interfaces.OLED_2_SENSOR:
+                case Interfaces.OLED_4_MIX:
+                case Interfaces.TS_10_MIX:
+                    return new AnalogInputInterface(kind, fillDefaults);
+                case Interfaces.CARD_6:
+                case Interfaces.CARD_IO:
+                    return new CardInputInterface(kind, fillDefaults);
+                case Interfaces.DIGITAL_INTERFACE:
+                case Interfaces.AUDIO_INTERFACE:
+                    return new CookieInputInterface(kind, fillDefaults);
+                case Interfaces.DIGITALINPUT:
+                case Interfaces.PULSE_COUNTER:
+                case Interfaces.DIGITAL_INPUT_8I_EXTRA20016:
+                case Interfaces.DIGITAL_INPUT_8I2E_EXTRA20016:
+                case Interfaces.DIGITAL_AUDIO_INPUT_OLD:
+                case Interfaces.AUDIO_INPUT_OLD:
+                case Interfaces.SHUTTER_REMOTE:
+                case Interfaces.OUTPUT_INTERFACE_8CH:
+                case Interfaces.SHUTTER_8I8O_20019:
+                case Interfaces.SHUTTER_8I4O_20020:
+                case Interfaces.SHUTTER_8IA2O_21026:
+                case Interfaces.DIGITAL_AUDIO_INPUT:
+                case Interfaces.AUDIO_INPUT:
+                case Interfaces.DIGITAL_INPUT_IA:
+                case Interfaces.SHUTTER_OUTPUT_O4:
+                    return new DigitalInputInterface(kind, fillDefaults);
+                case Interfaces.GALAXY_INTERFACE_RJ45:
+                    return new GalaxyInputInterface(kind, fillDefaults);
+                case Interfaces.HVAC_INTERFACE:
+                case Interfaces.HVAC_INTERFACE_2:
+                case Interfaces.HVAC_INTERFACE_MODBUS:
+                case Interfaces.SHADE_INTERFACE:
+                case Interfaces.OUTPUT_INTERFACE_4CH:
+                    return new HVACInputInterface(kind, fillDefaults);
+                case Interfaces.Cookie_HVAC_2:
+                case Interfaces.IR_Cookie_HVAC:
+                    return new IR_Cookie_HVAC(kind, fillDefaults);
+                case Interfaces.SERVUS_AUDIO:
+                case Interfaces.ILLU_TOUCH:
+                case Interfaces.SERVUS_TOUCH:
+                    return new ServusIllusInterface(kind, fillDefaults);
+                case Interfaces.Ip_Interface:
+                case Interfaces.Interface15260:
+                    return new AVSoftInterface(kind, fillDefaults);
+                case Interfaces.Audio_IR_Soft_2_Interface:
+                case Interfaces.Audio_IR_Soft_3_Interface:
+                case Interfaces.Audio_IR_Soft_5_Interface:
+                case Interfaces.Audio_IR_Soft_4_Interface:
+                case Interfaces.Audio_IR_Soft_1E_Interface:
+                case Interfaces.NBT_Room_Interface:
+                case Interfaces.Audio_RS232_1E_MBED:
+                case Interfaces.TSU_Audio_Interface:
+                case Interfaces.IR_Soft_1A_Interface:
+                case Interfaces.Audio_RS232_2E_MBED:
+                    return new IRSoftInterface(kind, fillDefaults);
+                case KIND_TELETOUCH:
+                    return new TeletouchInterface(kind, fillDefaults);
+            }
+            throw new TTException("No input interface class for interface kind " + kind);
+        }
+
+        /// <summary>
+        /// Kind of the Teletouch interface TDS14000 (interface catalogue).
+        /// </summary>
+        private const Interfaces KIND_TELETOUCH = (Interfaces)13;
+
+        /// <summary>
+        /// True when input inputNr of an interface of the kind is a digital input; false for a kind
+        /// without that input or without an interface class.
+        /// </summary>
+        public static bool IsDigitalInput(int kind, int inputNr)
+        {
+            InputInterface inputInterface;
+            try
+            {
+                inputInterface = CreateInputInterface(kind, false);
+            }
+            catch (TTException)
+            {
+                return false;
+            }
+            TTButton button = inputInterface.GetButtonAtIndex(inputNr);
+            return button != null && button.IsDigitalInput;
+        }
+
+        /// <summary>
+        /// The first address on the central unit where this interface can be put: an autobus of
+        /// the central unit, an address up to 99 that the kind accepts (IsValidAddress), free in
+        /// the table together with the extra addresses the interface takes after it
+        /// (GetMaxExtraCount). Null when the central unit has no such address.
+        /// </summary>
+        public BusAdres CreateAddress(CentralUnit centralUnit, DoipTable table)
+        {
+            int extra = GetMaxExtraCount();
+            foreach (int autobus in centralUnit.GetAvailableAutobusNumbers())
+            {
+                for (int address = 1; address + extra <= 99; address++)
+                {
+                    BusAdres busAdres = new BusAdres(centralUnit.Nr, autobus, address);
+                    if (!IsValidAddress(busAdres))
+                        continue;
+                    bool free = true;
+                    for (int i = 0; i <= extra && free; i++)
+                        free = table.InterfaceFree(busAdres.GetHashCode() + i, true);
+                    if (free)
+                        return busAdres;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Sensor key (central unit &lt;&lt; 12 | number) of the sensor zone on sensor input index:
+        /// the zone the interface has there, else the number the interface gives that input
+        /// (SensStart + index).
+        /// </summary>
+        public int GetSensNumberForIndex(int index)
+        {
+            foreach (KeyValuePair<int, int> kvp in Sensors)
+            {
+                if (kvp.Value == index)
+                    return kvp.Key;
+            }
+            return Address.CentralUnit << 12 | (SensStart + index);
+        }
+
+        #endregion
 
         #region construction and buttons
 
@@ -183,6 +377,82 @@ namespace be.cyladex.nbtfile.doip
         public int GetButtonCount()
         {
             return mButtons.Count;
+        }
+
+        /// <summary>
+        /// The short (kort, the default) or long function set of the button with this key; a set
+        /// of its own, not kept, for an input without a button.
+        /// </summary>
+        public TTFncSet GetFncSet(int key, bool kort = true)
+        {
+            TTButton button = GetButtonForKey(key);
+            if (button == null)
+                return new TTFncSet();
+            return kort ? button.getSFncSet() : button.getLFncSet();
+        }
+
+        /// <summary>
+        /// Gives the button with this key its short (kort) or long function set. The table is
+        /// that of the function set's addresses; kinds whose buttons show the device they address
+        /// (OLED panels) take it from there.
+        /// </summary>
+        public virtual void SetFncSet(int key, bool kort, TTFncSet fs, DoipTable table)
+        {
+            TTButton button = GetButtonForKey(key);
+            if (button == null)
+                return;
+            if (kort)
+                button.SetSFncSet(fs);
+            else
+                button.SetLFncSet(fs);
+        }
+
+        /// <summary>
+        /// Gives the button with this key its extra short (kort) or extra long function set.
+        /// </summary>
+        public void SetExtraFncSet(int key, bool kort, TTFncSet fs)
+        {
+            TTButton button = GetButtonForKey(key);
+            if (button == null)
+                return;
+            if (kort)
+                button.ExtraShort = fs;
+            else
+                button.ExtraLong = fs;
+        }
+
+        /// <summary>
+        /// Drops the extra function sets that hold no function, so that only the extra functions
+        /// in use are written.
+        /// </summary>
+        public void CheckRemoveExtraFunctions()
+        {
+            foreach (TTButton button in mButtons.Values)
+            {
+                if (button == null)
+                    continue;
+                if (button.ExtraShort != null && button.ExtraShort.mFnc == 0)
+                    button.ExtraShort = null;
+                if (button.ExtraLong != null && button.ExtraLong.mFnc == 0)
+                    button.ExtraLong = null;
+            }
+        }
+
+        /// <summary>
+        /// The input with this key is used otherwise (a pulse counter): it keeps its place
+        /// without a button.
+        /// </summary>
+        public void DeleteButtonForKey(int key)
+        {
+            mButtons[key] = null;
+        }
+
+        /// <summary>
+        /// The input with this key becomes a button again, without functions.
+        /// </summary>
+        public void CreateAndAddButtonForKey(int key)
+        {
+            mButtons[key] = CreateButtonForIndex(key, new TTFncSet(), new TTFncSet(), new TTFncSet(), new TTFncSet(), "", "", "", false, true, false, false);
         }
 
         public SortedList<int, TTButton> GetButtons()
@@ -371,6 +641,44 @@ namespace be.cyladex.nbtfile.doip
             return options;
         }
 
+        public bool GetIREnable()
+        {
+            return (mOptions & OPTION_IR_ENABLE) != 0;
+        }
+
+        public void SetIREnable(bool enable)
+        {
+            SetOptionBit(OPTION_IR_ENABLE, enable);
+        }
+
+        public bool GetBeepOnIR()
+        {
+            return (mOptions & OPTION_BEEP_ON_IR) != 0;
+        }
+
+        public void SetBeepOnIR(bool beep)
+        {
+            SetOptionBit(OPTION_BEEP_ON_IR, beep);
+        }
+
+        public bool GetAuditiveFeedback()
+        {
+            return (mOptions & OPTION_AUDITIVE_FEEDBACK) != 0;
+        }
+
+        public void SetAuditiveFeedback(bool feedback)
+        {
+            SetOptionBit(OPTION_AUDITIVE_FEEDBACK, feedback);
+        }
+
+        private void SetOptionBit(int bit, bool set)
+        {
+            if (set)
+                mOptions = (byte)(mOptions | bit);
+            else
+                mOptions = (byte)(mOptions & ~bit);
+        }
+
         #endregion
 
         #region identity
@@ -394,6 +702,22 @@ namespace be.cyladex.nbtfile.doip
         protected virtual string GetInterfaceDefaultName(ResourceManager RsmInt)
         {
             return RsmInt.GetString("TDS" + GetTDS());
+        }
+
+        /// <summary>
+        /// "TDS" + product number and the name of the interface, as the interface lists show it.
+        /// </summary>
+        public string GetInterfaceTDSName()
+        {
+            return "TDS" + GetTDS() + ": " + GetInterfaceDefaultName(RsmInterfaceNames);
+        }
+
+        /// <summary>
+        /// The name a new interface of this kind gets.
+        /// </summary>
+        internal string GetInterfaceDefaultName()
+        {
+            return GetInterfaceDefaultName(RsmInterfaceNames);
         }
 
         #endregion

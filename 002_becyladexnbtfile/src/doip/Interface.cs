@@ -20,7 +20,7 @@ namespace be.cyladex.nbtfile.doip
     /// their data next to the project files and read it back (WriteInterfaceData,
     /// ReadInterfaceData).
     /// </summary>
-    public abstract class Interface : ICloneable
+    public abstract class Interface : NbtObject, ICloneable
     {
         /// <summary>
         /// GetIOType of a kind that is neither an input nor an output interface.
@@ -36,7 +36,6 @@ namespace be.cyladex.nbtfile.doip
 
         private readonly int mKind;
 
-        public string Name { get; set; }
         public BusAdres Address { get; set; }
         /// <summary>
         /// Interface specific value, e.g. the brand of a Modbus HVAC interface or the number of
@@ -51,7 +50,9 @@ namespace be.cyladex.nbtfile.doip
         public int mFanStart;
         public int mInpStart;
 
-        // First sensor zone, audio zone, audio source and other-device number of the interface.
+        // First sensor zone, audio zone, audio source and other-device number of the interface;
+        // -1 for the audio zones, sources and other devices while the interface keeps no range
+        // of numbers for them (they then get their numbers one by one).
         public int SensStart { get; set; }
         public int AudZoneStart { get; set; }
         public int AudSourceStart { get; set; }
@@ -75,6 +76,8 @@ namespace be.cyladex.nbtfile.doip
         protected SortedList<int, TTButton> mButtons = new SortedList<int, TTButton>();
 
         // Outputs of the interface by their number on the interface.
+        public SortedList<int, TTRelay> mRelays = new SortedList<int, TTRelay>();
+        public SortedList<int, TTDimmer> mDimmers = new SortedList<int, TTDimmer>();
         public SortedList<int, TTMotor> mMotors = new SortedList<int, TTMotor>();
         public SortedList<int, TTMultiSpeedFanBase> mFans = new SortedList<int, TTMultiSpeedFanBase>();
 
@@ -82,6 +85,9 @@ namespace be.cyladex.nbtfile.doip
         {
             mKind = kind;
             Name = "";
+            AudZoneStart = -1;
+            AudSourceStart = -1;
+            OtherDeviceStart = -1;
         }
 
         public Interfaces Kind
@@ -146,6 +152,12 @@ namespace be.cyladex.nbtfile.doip
             clone.mButtons = new SortedList<int, TTButton>();
             foreach (KeyValuePair<int, TTButton> kvp in mButtons)
                 clone.mButtons.Add(kvp.Key, kvp.Value == null ? null : kvp.Value.Clone());
+            clone.mRelays = new SortedList<int, TTRelay>();
+            foreach (KeyValuePair<int, TTRelay> kvp in mRelays)
+                clone.mRelays.Add(kvp.Key, (TTRelay)kvp.Value.Clone());
+            clone.mDimmers = new SortedList<int, TTDimmer>();
+            foreach (KeyValuePair<int, TTDimmer> kvp in mDimmers)
+                clone.mDimmers.Add(kvp.Key, (TTDimmer)kvp.Value.Clone());
             clone.mMotors = new SortedList<int, TTMotor>();
             foreach (KeyValuePair<int, TTMotor> kvp in mMotors)
                 clone.mMotors.Add(kvp.Key, (TTMotor)kvp.Value.Clone());

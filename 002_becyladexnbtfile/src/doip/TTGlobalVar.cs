@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using be.cyladex.nbtbase.classes;
+using be.cyladex.nbtfile.interfaces;
 
 namespace be.cyladex.nbtfile.doip
 {
@@ -123,6 +125,65 @@ namespace be.cyladex.nbtfile.doip
         public byte getVriesTempTDS()
         {
             return (byte)Math.Round(mVriesTemp * 2 + 80);
+        }
+
+        /// <summary>
+        /// Sensors may switch between heating and cooling by themselves when the automatic
+        /// temperature zones are on.
+        /// </summary>
+        public bool AutoModeEnabled
+        {
+            get { return AutoTempZoneON; }
+        }
+
+        /// <summary>
+        /// The days of the week the workdays table marks, as a mask: bit d for day d (0 to 6) whose
+        /// entry is set. Clock lines taken over from the old clock files run on these days.
+        /// </summary>
+        public int GetWorkWeekendDays()
+        {
+            int days = 0;
+            for (int d = 0; d < workdays.Length; d++)
+            {
+                if (workdays[d] != 0)
+                    days |= 1 << d;
+            }
+            return days;
+        }
+
+        /// <summary>
+        /// Takes over the settings of the older file model: the heating and cooling types by their
+        /// number (the default type for a number the catalogue does not know), the temperature
+        /// settings, the days, delays and fades, the names and addresses, the first six
+        /// telephone digits, and the alarm and output start function sets converted to the
+        /// project model.
+        /// </summary>
+        public void UpdateOldValues(NBTTABLE.GlbVar old, DoipTable table, IHeatingSystemTypeService heatingSystemTypes, ICoolingSystemTypeService coolingSystemTypes)
+        {
+            verwarming = heatingSystemTypes.GetHeatingSystemTypes().FirstOrDefault(x => x.Value == old.verwarming)
+                ?? heatingSystemTypes.GetHeatingSystemTypes().FirstOrDefault(x => x.IsDefault);
+            koeling = coolingSystemTypes.GetCoolingSystemTypes().FirstOrDefault(x => x.Value == old.koeling)
+                ?? coolingSystemTypes.GetCoolingSystemTypes().FirstOrDefault(x => x.IsDefault);
+            SetAnalogDelta(old.getAnalogDeltaVal());
+            SetDeltaTemp(old.getDeltaTempVal());
+            SetVriesTemp(old.getVriesTempVal());
+            hysHum = old.hysHum;
+            hysLux = old.hysLux;
+            outpWait = old.outpWait;
+            dlaLong = old.dlaLong;
+            fadeIn = old.fadeIn;
+            fadeOut = old.fadeOut;
+            Array.Copy(old.workdays, workdays, Math.Min(old.workdays.Length, workdays.Length));
+            autoZomertijd = old.autoZomertijd;
+            nameKl = old.nameKl;
+            nameIns = old.nameIns;
+            adres1Kl = old.adres1Kl;
+            adres2Kl = old.adres2Kl;
+            adres1Ins = old.adres1Ins;
+            adres2Ins = old.adres2Ins;
+            Array.Copy(old.TeltoNummer, TeltoNummer, Math.Min(old.TeltoNummer.Length, TeltoNummer.Length));
+            service = new TTService(GConvertor.ConvertFncSet(old.service.mAlarm, table), old.service.mNoactiondla);
+            outpStart = GConvertor.ConvertFncSet(old.outpStart, table);
         }
 
         public void setTimeZone(string timeZone)

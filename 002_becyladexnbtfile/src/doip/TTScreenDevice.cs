@@ -111,5 +111,13 @@ namespace be.cyladex.nbtfile.doip
         {
             return Encoding.Unicode.GetBytes(Name);
         }
+
+        /// <summary>
+        /// The label of the device's screen record, for the screen file writer.
+        /// </summary>
+        internal IEnumerable<byte> GetScreenLabelBytes()
+        {
+            return GetScreenNameBytes();
+        }
     }
 }

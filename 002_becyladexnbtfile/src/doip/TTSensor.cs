@@ -1553,7 +1553,7 @@ namespace be.cyladex.nbtfile.doip
                     break;
                 case 8:
                 case 9:
-                    stwr.WriteData("o", PulseCountPerTotalUnit, mDecimals, mUnit, mRTUnit, ShowRealTime, RTUnitsPerTotalUnit, TimeBase);
+                    stwr.WriteData("o", NumberHelper.FloatToCultureInvariantString(PulseCountPerTotalUnit), mDecimals, mUnit, mRTUnit, ShowRealTime, NumberHelper.FloatToCultureInvariantString(RTUnitsPerTotalUnit), TimeBase);
                     WriteSensorFunctionSet(stwr);
                     break;
                 case 10:

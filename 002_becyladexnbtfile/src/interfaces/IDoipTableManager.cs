@@ -9,5 +9,11 @@ namespace be.cyladex.nbtfile.interfaces
     public interface IDoipTableManager
     {
         DoipTable DoipTable { get; }
+
+        /// <summary>
+        /// True when a control function (a colour or tunable-white function) drives the dimmer;
+        /// the screens then show that function instead of the dimmer.
+        /// </summary>
+        bool IsDimmerUsedInControlFunction(TTDimmer dimmer);
     }
 }

@@ -55,7 +55,7 @@ namespace be.cyladex.nbtfile.usercontrols
             if (view == Views.VIEW_OFFLINE) cmbLevel.Enabled = false;
             cmbLevel.Visible = true; //moet zichtbaar zijn!
 
-            var index = mFncset.Lvl;
+            int index = mFncset.Lvl;
             switch (mFncset.mFnc)
             {
                 case 0:
@@ -454,7 +454,7 @@ namespace be.cyladex.nbtfile.usercontrols
                             cmbLevel.Items.Add(new CmbObject(255, RsmPSTxt.GetString("ON_OFF")));
                             break;
                         case Views.VIEW_TOGGLE:
-                            cmbLevel.Items.Add(new CmbObject(255, RsmPSTxt.GetString("ON/ -")));
+                            cmbLevel.Items.Add(new CmbObject(255, RsmPSTxt.GetString("ON") + "/ -"));
                             break;
                         default:
                             cmbLevel.Items.Add(new CmbObject(255, RsmPSTxt.GetString("ON")));

@@ -516,9 +516,10 @@ namespace be.cyladex.nbtbase.constants
         DATALINK_SINGLE = 311,
         /// <summary>
         /// Output interface left out of the project file when relays 0 and 4 have their option set
-        /// (IniWriter).
+        /// (IniWriter): the relay part (ShortNames TLR 249) at the address after a TWIN_DIMMER,
+        /// which the reader creates as kind 249; diagnostics index 2 of TDS13610.
         /// </summary>
-        I31_DI4_DIG_OUT = 312,
+        I31_DI4_DIG_OUT = 249,
         /// <summary>
         /// Interface whose inputs are not listed in the diagnostics file (IniWriter).
         /// </summary>
@@ -536,9 +537,11 @@ namespace be.cyladex.nbtbase.constants
         /// </summary>
         STATUS_REGIME_H08 = 316,
         /// <summary>
-        /// Output interface that writes its dimmer options as a bit mask line (IniWriter).
+        /// Output interface that writes its dimmer options as a bit mask line (IniWriter): the
+        /// TDS13610 dimmer (catalogue 250, ShortNames TLD) whose relay part 249 sits at the next
+        /// address.
         /// </summary>
-        TWIN_DIMMER = 317,
+        TWIN_DIMMER = 250,
         /// <summary>
         /// Same kind as TWIN_DIMMER: its 'o' line is the bit mask of dimmer options that
         /// TWIN_DIMMER writes.

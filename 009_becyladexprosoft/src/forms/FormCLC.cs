@@ -515,7 +515,7 @@ namespace be.cyladex.prosoft.forms
             // These indexes match the ids added in FillPIDMode. Adding a speed there needs a
             // branch here, or selecting it throws.
             if (index == 0)
-                TTCLCFunction.PidMode = PIDMode.Normaal;
+                TTCLCFunction.PidMode = PIDMode.Normal;
             else if (index == 1)
                 TTCLCFunction.PidMode = PIDMode.Slow;
             else if (index == 2)

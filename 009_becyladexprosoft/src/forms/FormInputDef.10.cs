@@ -689,7 +689,7 @@ namespace be.cyladex.prosoft.forms
 			SelectDisplayOffTimeout();
 			chbOledLedsOff.Checked = InputInterface.mFeedBackLedsOFF;
 			// The ID code is built from TeltoNummer in reverse index order, element 5 first.
-			txbIDCode.Text = WorkspaceContext.Current.DoipTableManager.DoipTable.GlbVar.TeltoNummer[5]
+			txbIDCode.Text = "" + WorkspaceContext.Current.DoipTableManager.DoipTable.GlbVar.TeltoNummer[5]
 				+ WorkspaceContext.Current.DoipTableManager.DoipTable.GlbVar.TeltoNummer[4]
 				+ WorkspaceContext.Current.DoipTableManager.DoipTable.GlbVar.TeltoNummer[3]
 				+ WorkspaceContext.Current.DoipTableManager.DoipTable.GlbVar.TeltoNummer[2]

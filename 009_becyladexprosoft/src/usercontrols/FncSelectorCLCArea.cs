@@ -200,7 +200,7 @@ namespace be.cyladex.prosoft.usercontrols
 
         private void OnClcCorrectionModeChanged()
         {
-            if(ClcCorrectionMode == CLCCorrectionMode.none)
+            if(ClcCorrectionMode == CLCCorrectionMode.Off)
                 pnlCorrection.Visible = false;
             else
                 pnlCorrection.Visible = true;
@@ -253,10 +253,10 @@ namespace be.cyladex.prosoft.usercontrols
             upLevel.Items.Clear();
             upLevel.Text = null;
 
-            if (ClcCorrectionMode == CLCCorrectionMode.none)
+            if (ClcCorrectionMode == CLCCorrectionMode.Off)
                 return;
 
-            if (ClcCorrectionMode == CLCCorrectionMode.correction)
+            if (ClcCorrectionMode == CLCCorrectionMode.ExtraLux)
             {
                 // 101 entries, index 0 to 100, shown relative to referenceValue, e.g. index 30
                 // shows -20% and 75 shows +25%.
@@ -272,7 +272,7 @@ namespace be.cyladex.prosoft.usercontrols
 
                 lblCorrection.Text = "Correction: ";
             }
-            else if (ClcCorrectionMode == CLCCorrectionMode.point)
+            else if (ClcCorrectionMode == CLCCorrectionMode.ReduceLux)
             {
                 // Point mode shows the index itself, from 10% to 100%; values below 10 have no
                 // entry.

@@ -68,6 +68,15 @@ namespace be.cyladex.nbtfile.doip.interfaces.audio
         }
 				
 				/// <summary>
+        /// <summary>
+        /// Takes the UUID of another AV interface whose driver may share it, so both reach the
+        /// same device.
+        /// </summary>
+        internal void CopyUUIDFromOtherInterface(AVSoftInterface other)
+        {
+            Address.UUID = other.Address.UUID;
+        }
+
 				/// Any failure in the lookup (empty outputs or devices, unknown serial type) is
 				/// swallowed, leaving the stored port unchanged.
 				/// </summary>

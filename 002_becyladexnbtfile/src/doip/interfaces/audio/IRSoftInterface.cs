@@ -87,7 +87,7 @@ namespace be.cyladex.nbtfile.doip.interfaces.audio
             }
         }
 
-        internal override void WriteAudZones(be.cyladex.nbtfile.classes.NbtStreamWriter stwr, be.cyladex.nbtfile.doip.bus.DoipTable tabel)
+        internal override void WriteAudZones(be.cyladex.nbtfile.classes.NbtStreamWriter stwr, be.cyladex.nbtfile.doip.DoipTable tabel)
         {
             // Unlike AVSoftInterface, zones are written without brand, type, output or input
             // lines.
