@@ -52,11 +52,7 @@ namespace be.cyladex.Classes { }
 namespace be.cyladex.Localisation { }
 namespace be.cyladex.aurus_oled { }
 namespace be.cyladex.aurus_tft { }
-namespace be.cyladex.communication.Exceptions { }
-namespace be.cyladex.communication.Extensions { }
-namespace be.cyladex.communication.Interfaces { }
 namespace be.cyladex.communication.Master.Extensions { }
-namespace be.cyladex.communication.Messages { }
 namespace be.cyladex.communication.doip { }
 namespace be.cyladex.dalitable.prototcol.Discoverer { }
 namespace be.cyladex.dalitable.prototcol.Service { }
@@ -140,7 +136,6 @@ namespace be.cyladex.prosoft.Models { }
 namespace be.cyladex.prosoft.OLED { }
 namespace be.cyladex.prosoft.Utils { }
 namespace be.cyladex.prosoft.aurustft { }
-namespace be.cyladex.prosoft.avsoft.avsoft.classes { }
 namespace be.cyladex.prosoft.avsoft.avsoft.interfaces { }
 namespace be.cyladex.prosoft.avsoft.avsoft.userControls { }
 namespace be.cyladex.prosoft.base64 { }

@@ -927,9 +927,13 @@ namespace be.cyladex.oledtable.oledtable
         {
             // Writes to the shared user icon folder that OLEDInit reads from, as "<name>-on.png"
             // and, when there is an off-image, "<name>-off.png".
-            mOnImage.Save(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)+ "\\CYLADEX\\PROSOFT\\OLED Icons\\" + mName + "-on.png", System.Drawing.Imaging.ImageFormat.Png);
+            // Saved through a file stream: the file API maps the backslash paths under Mono,
+            // Image.Save(string) would not.
+            using (System.IO.Stream file = System.IO.File.Create(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)+ "\\CYLADEX\\PROSOFT\\OLED Icons\\" + mName + "-on.png"))
+                mOnImage.Save(file, System.Drawing.Imaging.ImageFormat.Png);
             if (mOffImage != null)
-                mOffImage.Save(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\CYLADEX\\PROSOFT\\OLED Icons\\" + mName + "-off.png", System.Drawing.Imaging.ImageFormat.Png);
+                using (System.IO.Stream file = System.IO.File.Create(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\CYLADEX\\PROSOFT\\OLED Icons\\" + mName + "-off.png"))
+                    mOffImage.Save(file, System.Drawing.Imaging.ImageFormat.Png);
 
         }
     }

@@ -524,7 +524,7 @@ namespace be.cyladex.communication
                 }
 
                 //pause to have no conflict when full pocessor use
-                TaskEx.Delay(2000).Wait();
+                System.Threading.Tasks.Task.Delay(2000).Wait();
 
                 try
                 {

@@ -27,7 +27,9 @@ namespace be.cyladex.nbtfile.classes
 
         /// <summary>
         /// One line of the values joined by ';', each written as its ToString() (a bool as
-        /// True/False, a null as an empty field); WriteData("F", 23, 4, "Calc") gives "F;23;4;Calc".
+        /// True/False); WriteData("F", 23, 4, "Calc") gives "F;23;4;Calc". A null or empty value
+        /// is written as one space, as the writers do by hand elsewhere ("; ;"): the first pass of
+        /// the local.ini reader drops empty fields, which would shift the fields after it.
         /// </summary>
         public void WriteData(params object[] values)
         {
@@ -36,8 +38,8 @@ namespace be.cyladex.nbtfile.classes
             {
                 if (i > 0)
                     line.Append(SEPARATOR);
-                if (values[i] != null)
-                    line.Append(values[i].ToString());
+                string text = values[i] == null ? "" : values[i].ToString();
+                line.Append(text.Length == 0 ? " " : text);
             }
             WriteLine(line.ToString());
         }

@@ -10,8 +10,10 @@ namespace be.cyladex.nbtfile.doip
     /// The hash code is the key of the interface tables: central unit in bits 16-23, autobus in
     /// bits 8-15 and the autobus address in bits 0-7, so hash + 1 is the next address on the same
     /// autobus. GetHashCodeNC leaves the central unit out; it is the load number of the functions
-    /// that address an interface.
+    /// that address an interface. Serializable: the interfaces of the older file model (MICROS+
+    /// tables) keep their address in it.
     /// </summary>
+    [Serializable]
     public class BusAdres : IComparable, ICloneable
     {
         private string mIpAddress = "";

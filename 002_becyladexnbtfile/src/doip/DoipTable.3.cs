@@ -213,7 +213,8 @@ namespace be.cyladex.nbtfile.doip
 
         /// <summary>
         /// A new input interface of the kind for the central unit, with the default function sets
-        /// and name of its kind and its first numbers (GetNextILatch); it has no address yet.
+        /// and name of its kind and its first numbers (GetNextILatch); it has no bus address yet,
+        /// only the provisional one of no central unit its defaults were filled on.
         /// </summary>
         public InputInterface CreateInterfaceWithoutAddress(int type, CentralUnit centrale)
         {

@@ -252,7 +252,7 @@ namespace be.cyladex.nbtfile.doip
 		private static bool IsInsideFolder(string baseDir, string path)
 		{
 			string root = Path.GetFullPath(baseDir + "\\");
-			if (!root.EndsWith("\\")) root += "\\";
+			if (!root.EndsWith(Path.DirectorySeparatorChar.ToString())) root += Path.DirectorySeparatorChar;
 			return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
 		}
 

@@ -315,6 +315,9 @@ namespace be.cyladex.nbtfile.doip
             crc.Reset();
             crc.Update(buffer);
             entry.Crc = crc.Value;
+            // Names keep their backslashes ("GUI_0\output.xml"), which the readers look for;
+            // newer SharpZipLib versions would turn them into '/' by default.
+            s.NameTransform = null;
             s.PutNextEntry(entry);
             s.Write(buffer, 0, buffer.Length);
             if (deletefile) File.Delete(diskfilename);
@@ -1773,8 +1776,9 @@ namespace be.cyladex.nbtfile.doip
                                     break;
                                 case (int)OLEDIcon.Dictionaries.IMAGES:
                                     if (!Directory.Exists(str)) Directory.CreateDirectory(str);
-                                    if (oi.mOnImage != null) oi.mOnImage.Save(str + "\\" + oi.mName + "-on.png", ImageFormat.Png);
-                                    if (oi.mOffImage != null) oi.mOffImage.Save(str + "\\" + oi.mName + "-off.png", ImageFormat.Png);
+                                    // Saved through file streams, which map the backslash paths under Mono.
+                                    if (oi.mOnImage != null) using (Stream file = File.Create(str + "\\" + oi.mName + "-on.png")) oi.mOnImage.Save(file, ImageFormat.Png);
+                                    if (oi.mOffImage != null) using (Stream file = File.Create(str + "\\" + oi.mName + "-off.png")) oi.mOffImage.Save(file, ImageFormat.Png);
                                     break;
                             }
 

@@ -34,10 +34,11 @@ namespace be.cyladex.nbtfile.doip
 
         // Bits of the option byte: IR receiver on, beep when an IR code is received, beep on a
         // touch (auditive feedback). Bit 7 is kind specific (AURUS SENSE: motion detector
-        // feedback on the IR LED).
+        // feedback on the IR LED): the kind keeps it, not this byte.
         private const int OPTION_IR_ENABLE = 0x01;
         private const int OPTION_BEEP_ON_IR = 0x02;
         private const int OPTION_AUDITIVE_FEEDBACK = 0x04;
+        private const int OPTION_KIND_SPECIFIC = 0x80;
 
         /// <summary>
         /// Resources with the names of the interfaces ("TDS" + product number and the names of
@@ -87,7 +88,14 @@ namespace be.cyladex.nbtfile.doip
             InitializeCounts();
             CreateButtons();
             if (fillDefaults)
+            {
+                // A new interface fills its default function sets (the OLED panels their display
+                // actions on Address.CentralUnit) before the table gives it a bus address
+                // (DoipTable.CreateInterface); until then it stands on no central unit (0).
+                if (Address == null)
+                    Address = new BusAdres(0, 0, 0);
                 FillDefaultFunctionSets();
+            }
         }
 
         /// <summary>
@@ -623,11 +631,11 @@ namespace be.cyladex.nbtfile.doip
         }
 
         /// <summary>
-        /// The option byte of the interface; bit 3 holds the orientation.
+        /// The option byte of the interface; bit 3 holds the orientation, bit 7 is the kind's.
         /// </summary>
         public virtual void setOptions(int temp)
         {
-            mOptions = (byte)(temp & ~OPTION_ORIENTATION);
+            mOptions = (byte)(temp & ~(OPTION_ORIENTATION | OPTION_KIND_SPECIFIC));
             // The stored orientation is taken as it is: a panel whose buttons follow the
             // orientation (Orientation setter) must not move them again.
             mOrientation = (temp & OPTION_ORIENTATION) != 0 ? ORIENTATION.LANDSCAPE : ORIENTATION.PORTRAIT;

@@ -96,8 +96,7 @@ namespace be.cyladex.nbtfile.doip
         }
 
         /// <summary>
-        /// Function sets are cloned per key. The target must not already hold those keys, or Add
-        /// throws.
+        /// Function sets are cloned per key and take the place of those the target had.
         /// </summary>
         internal void CopyStateTo(TTFanCoil fcu)
         {
@@ -117,6 +116,7 @@ namespace be.cyladex.nbtfile.doip
 
             // The keys are reused and the values are cloned, so the copy and the source do not
             // share function sets.
+            fcu.mFunctionSetList.Clear();
             foreach (var keyValuePair in mFunctionSetList)
             {
                 fcu.mFunctionSetList.Add(keyValuePair.Key, keyValuePair.Value.Clone());

@@ -158,20 +158,21 @@ namespace be.cyladex.nbtfile.users
                         break;
                     case "g":
                         parts = line.Split(new char[] { ';' }, 4);
-                        UserGroup group = new UserGroup(int.Parse(parts[1]), parts[3], parts[2]);
+                        UserGroup group = new UserGroup(int.Parse(parts[1]), parts[3], parts[2].Trim());
                         Groups.Add(group);
                         owner = group;
                         rule = null;
                         break;
                     case "u":
                         parts = line.Split(new char[] { ';' }, 5);
-                        User user = new User(parts[4], int.Parse(parts[1]), parts[2], uint.Parse(parts[3]));
+                        User user = new User(parts[4], int.Parse(parts[1]), parts[2].Trim(), uint.Parse(parts[3]));
                         Users.Add(user);
                         owner = user;
                         rule = null;
                         break;
                     case "a":
-                        string schedule = parts[5] == "" ? null : parts[5];
+                        // An empty field is written as one space (NbtStreamWriter.WriteData).
+                        string schedule = parts[5].Trim() == "" ? null : parts[5];
                         rule = new AccessRule(new BusAdres(int.Parse(parts[1]), int.Parse(parts[2]), int.Parse(parts[3])), bool.Parse(parts[4]), schedule, null);
                         owner.AccessRules.Add(rule);
                         break;

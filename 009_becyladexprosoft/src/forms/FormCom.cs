@@ -115,11 +115,11 @@ namespace be.cyladex.prosoft.forms
                 // USB is preselected only in local mode with exactly one central already set for
                 // USB. Relay needs an installation and cloud credentials. Everything else falls
                 // back to IP.
-                if (WorkspaceContext.Current.ConnectionMode == ConnectionMode.LOCAL &&
+                if (WorkspaceContext.Current.ConnectionMode == ConnectionMode.Offline &&
                     WorkspaceContext.Current.DoipTableManager.DoipTable.Centrales.Count == 1 &&
                     WorkspaceContext.Current.DoipTableManager.DoipTable.Centrales.Values[0].IsUSBCom)
                     rdbUSBCom.Checked = true;
-                else if (WorkspaceContext.Current.ConnectionMode == ConnectionMode.RELAY &&
+                else if (WorkspaceContext.Current.ConnectionMode == ConnectionMode.Remote &&
                          WorkspaceContext.Current.Installation != null &&
                          WorkspaceContext.Current.CredentialManager.HasCloudUserCredentialsAvailable())
                     rbRemoteConnection.Checked = true;
@@ -833,7 +833,7 @@ namespace be.cyladex.prosoft.forms
         {
             foreach (CentraleConnection c in FrmMain.mConnector.GetConnections())
             {
-                if (c.ConnectionStatus == ConnectionStatus.CONNECTING || c.ConnectionStatus == ConnectionStatus.SEARCHING)
+                if (c.ConnectionStatus == ConnectionStatus.Connecting || c.ConnectionStatus == ConnectionStatus.SEARCHING)
                     return true;
             }
             return false;
@@ -1418,7 +1418,7 @@ namespace be.cyladex.prosoft.forms
                     var conDisplay = GetDisplayForConnetion(cc);
                     if(conDisplay != null)
                     {
-                        if (conDisplay.Connection.ConnectionStatus == ConnectionStatus.CONNECTED)
+                        if (conDisplay.Connection.ConnectionStatus == ConnectionStatus.Connected)
                         {
                             conDisplay.UpdateClbTables();
                         }

@@ -2243,7 +2243,7 @@ namespace be.cyladex.prosoft.forms
                         int log = GetOutputFnc(mFnc);
                         int level = mLd;
                         level = GetOutputLd(log, level);
-                        if (mPort != null && mPort.ConnectionStatus == be.cyladex.communication.ConnectionStatus.CONNECTED)
+                        if (mPort != null && mPort.ConnectionStatus == be.cyladex.communication.ConnectionStatus.Connected)
                         {
                             int ret = 0;
                             // The first request registers for reports on log with level 255. When
@@ -2623,7 +2623,7 @@ namespace be.cyladex.prosoft.forms
             // ON and 0 is OFF.
             int level = ((CmbObject)dudLevel.SelectedItem).Index;
 
-            if (mPort != null && mPort.ConnectionStatus == be.cyladex.communication.ConnectionStatus.CONNECTED)
+            if (mPort != null && mPort.ConnectionStatus == be.cyladex.communication.ConnectionStatus.Connected)
             {
                 int ret = mPort.SendFunctionSet((byte)Centrale, (byte)fnc, key, new Byte[1] { (Byte)level });
             }

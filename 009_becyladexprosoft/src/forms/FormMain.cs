@@ -12,6 +12,7 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using be.cyladex.communication;
 using be.cyladex.communication.Interfaces;
 using be.cyladex.nbtfile.classes;
 using be.cyladex.nbtbase.classes;
@@ -248,7 +249,7 @@ namespace be.cyladex.prosoft.forms
         /// status missing here, so a new ConnectionStatus value needs an entry.
         /// </summary>
         Dictionary<ConnectionStatus, string> _connectionStatusLabels = new Dictionary<ConnectionStatus, string> {
-            {ConnectionStatus.Disconnected, "Disconnected"},
+            {ConnectionStatus.NotConnected, "Disconnected"},
             {ConnectionStatus.Connected, "Connected"},
             {ConnectionStatus.RestoredConnected, "Restored"},
             {ConnectionStatus.Connecting, "Connecting"},

@@ -95,6 +95,11 @@ namespace be.cyladex.nbtfile.doip.interfaces
                     Address.IpAddress = sets[2];
                     Address.IpPort = int.Parse(sets[3]);
                     break;
+                case Interfaces.HVAC_INTERFACE:
+                case Interfaces.HVAC_INTERFACE_2:
+                    Address.IpAddress = sets[1];
+                    Address.IpPort = int.Parse(sets[2]);
+                    break;
                 default:
                     base.ProcesOptionLineFromNbt(table, sets, version, fixAudioZoneLoad);
                     break;
