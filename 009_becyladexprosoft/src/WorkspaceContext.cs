@@ -82,8 +82,8 @@ namespace be.cyladex.prosoft
         }
 
         /// <summary>
-        /// Ends the workspace when the program closes: stops following the log streams and lets
-        /// the table manager go.
+        /// Ends the workspace when the program closes: stops following the log streams, lets the
+        /// table manager go and stops asking whether the cloud is available.
         /// </summary>
         public void Close()
         {
@@ -96,6 +96,11 @@ namespace be.cyladex.prosoft
             foreach (IDisposable subscription in subscriptions)
                 subscription.Dispose();
             DoipTableManager.Dispose();
+            lock (mCloudLock)
+            {
+                if (mCloudAvailabilityService != null)
+                    mCloudAvailabilityService.Dispose();
+            }
         }
 
         void IObserver<LogEntry>.OnNext(LogEntry value)

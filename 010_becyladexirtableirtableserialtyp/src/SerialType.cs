@@ -342,6 +342,14 @@ namespace be.cyladex.irtable.irtable.serialtype
         }
 
         /// <summary>
+        /// The description lines of what this kind of type has, for the dialogs that show a type.
+        /// </summary>
+        public IEnumerable<string> GetDescriptionLines()
+        {
+            return GetTypeSpecificDescriptionLines();
+        }
+
+        /// <summary>
         /// Description lines of what this kind of type has (counts, source control); a type with
         /// nothing of its own gives none.
         /// </summary>

@@ -1724,7 +1724,7 @@ namespace NBTTABLE
 								dt = new System.DateTime(ll, lm, ld, lu, ln, 0, 0);
 								if(ttfs.mFnc != (int)TTFunctionTypes.FNTBlank)
 								{
-									int nwadr = (int) tabel.GetNextFunctionAdress(69, 1);
+									int nwadr = (int) tabel.GetNextFunctionAdress(69, 1) + klokken.Count;
 									TTClockLine ttcl = new TTClockLine(dt, ttfs, lc, lw, lf, 0, 1, (short) nwadr, false, "");
 									ttcl.SetDays(tabel.GlbVar.GetWorkWeekendDays());
 									klokken.Add(ttcl.mAdres.GetHashCode(), ttcl);
@@ -1773,7 +1773,7 @@ namespace NBTTABLE
 
 								if(fs.GetFnc() != (int)TTFunctionTypes.FNTBlank)
 								{
-									int nwadr = (int) tabel.GetNextFunctionAdress(69, 1);
+									int nwadr = (int) tabel.GetNextFunctionAdress(69, 1) + klokken.Count;
 									TTClockLine ttcl = new TTClockLine(dt, GConvertor.ConvertFncSet(fs, tabel), lc, lw, lf, 0, 1, (short) nwadr, false, "");
 									ttcl.SetDays(tabel.GlbVar.GetWorkWeekendDays());
 									klokken.Add(ttcl.mAdres.GetHashCode(), ttcl);
@@ -1869,7 +1869,7 @@ namespace NBTTABLE
 			catch (Exception) { return new FncSet(); }
 		}
 
-        private sealed class VersionBinder : SerializationBinder
+        internal sealed class VersionBinder : SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {

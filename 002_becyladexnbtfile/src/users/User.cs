@@ -11,10 +11,37 @@ namespace be.cyladex.nbtfile.users
         {
             Group = group;
             ProximityCard = proximityCard;
+            EmailAddress = "";
+            CloudRole = "";
         }
 
         public int Group { get; set; }
 
         public uint ProximityCard { get; set; }
+
+        /// <summary>
+        /// The ID of the user's proximity tag (key fob); 0 for none.
+        /// </summary>
+        public uint ProximityTag { get; set; }
+
+        /// <summary>
+        /// The user's e-mail address, the user's name in the cloud; empty for none.
+        /// </summary>
+        public string EmailAddress { get; set; }
+
+        /// <summary>
+        /// The Id of the user's cloud role (CloudRoleBase); empty for none.
+        /// </summary>
+        public string CloudRole { get; set; }
+
+        /// <summary>
+        /// True for the system integrator who looks after the installation.
+        /// </summary>
+        public bool IsSystemIntegrator { get; set; }
+
+        /// <summary>
+        /// True when the user's actions are logged.
+        /// </summary>
+        public bool AllowLogging { get; set; }
     }
 }

@@ -7,6 +7,7 @@ using System.Xml;
 using be.cyladex.nbtbase.classes;
 using be.cyladex.nbtfile.classes;
 using be.cyladex.nbtfile.doip;
+using be.cyladex.nbtfile.exceptions;
 
 namespace be.cyladex.nbtfile.users
 {
@@ -15,7 +16,8 @@ namespace be.cyladex.nbtfile.users
     /// managed, and their card access rules.
     /// In the project it is users.ini, between the TTHIF lines of the NbtStreamWriter:
     /// "p;management", one "g;id;password;name" per group, one "u;group;password;card;name" per
-    /// user (the name last, as it may hold ';'), and after a group or user line its rules, each
+    /// user (the name last, as it may hold ';') followed by its "e;tag;systemintegrator;logging;
+    /// cloudrole;email" line, and after a group or user line its rules, each
     /// "a;central;bus;address;allowed;schedule" followed by the rule's function set ("-;a;…")
     /// when it has one.
     /// </summary>
@@ -66,6 +68,33 @@ namespace be.cyladex.nbtfile.users
             {
                 return Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(password)));
             }
+        }
+
+        /// <summary>
+        /// What the users form edits: a row per user and per group, and the table as it is now,
+        /// to be put back when the form is cancelled.
+        /// </summary>
+        public UserTableModel getModel()
+        {
+            return new UserTableModel(this);
+        }
+
+        /// <summary>
+        /// Sets the password of a group (group 1 holds the one password of basic password
+        /// management), making the group when there is none with that number yet. An empty
+        /// password cannot be set.
+        /// </summary>
+        public void SetPassWordForGroup(int group, string password)
+        {
+            if (string.IsNullOrEmpty(password))
+                throw new InvalidPassWordException("The password cannot be empty.");
+            UserGroup found = Groups.Find(g => g.ID == group);
+            if (found == null)
+            {
+                found = new UserGroup(group, "Group " + group, "");
+                Groups.Add(found);
+            }
+            found.Password = GetEncrypted(password);
         }
 
         /// <summary>
@@ -121,6 +150,7 @@ namespace be.cyladex.nbtfile.users
             foreach (User user in Users)
             {
                 writer.WriteData("u", user.Group, user.Password, user.ProximityCard, user.Name);
+                writer.WriteData("e", user.ProximityTag, user.IsSystemIntegrator, user.AllowLogging, user.CloudRole, user.EmailAddress);
                 WriteRules(writer, user);
             }
         }
@@ -169,6 +199,19 @@ namespace be.cyladex.nbtfile.users
                         Users.Add(user);
                         owner = user;
                         rule = null;
+                        break;
+                    case "e":
+                        // The e-mail address is last: it is the field that could hold ';'.
+                        parts = line.Split(new char[] { ';' }, 6);
+                        User extended = owner as User;
+                        if (extended != null)
+                        {
+                            extended.ProximityTag = uint.Parse(parts[1]);
+                            extended.IsSystemIntegrator = bool.Parse(parts[2]);
+                            extended.AllowLogging = bool.Parse(parts[3]);
+                            extended.CloudRole = parts[4].Trim();
+                            extended.EmailAddress = parts[5].Trim();
+                        }
                         break;
                     case "a":
                         // An empty field is written as one space (NbtStreamWriter.WriteData).

@@ -18,6 +18,7 @@ namespace be.cyladex.nbtbase.classes
         private const string KEY_IR_SOFT_PORT = "IrSoftPort";
         private const string KEY_TEMP_SCALE = "TempScale";
         private const string KEY_AT_CYLADEX = "AtCyladex";
+        private const string KEY_CLOUD_SERVICE_URL = "CloudServiceUrl";
 
         /// <summary>
         /// Sort order of the lists: 0 number, 1 room, 2 icon, 3 name.
@@ -34,6 +35,13 @@ namespace be.cyladex.nbtbase.classes
         /// setting in the file turns it on.
         /// </summary>
         public static bool AT_CYLADEX = false;
+
+        /// <summary>
+        /// Address of the cloud service (sign-in, installations, relay), e.g.
+        /// "http://127.0.0.1:8480/"; empty when no cloud is set up, which keeps the program
+        /// offline.
+        /// </summary>
+        public static string CloudServiceUrl = "";
 
         /// <summary>
         /// Temperature scale sent to the central unit with temperature sensors; the default 1 is
@@ -91,6 +99,7 @@ namespace be.cyladex.nbtbase.classes
             lines.Add(KEY_IR_SOFT_PORT + "=" + mIrSoftPort.ToString(CultureInfo.InvariantCulture));
             lines.Add(KEY_TEMP_SCALE + "=" + mTempScale.ToString(CultureInfo.InvariantCulture));
             lines.Add(KEY_AT_CYLADEX + "=" + AT_CYLADEX.ToString(CultureInfo.InvariantCulture));
+            lines.Add(KEY_CLOUD_SERVICE_URL + "=" + CloudServiceUrl);
             File.WriteAllLines(filename, lines, Encoding.UTF8);
         }
 
@@ -123,6 +132,9 @@ namespace be.cyladex.nbtbase.classes
                     case KEY_AT_CYLADEX:
                         if (bool.TryParse(value, out boolValue))
                             AT_CYLADEX = boolValue;
+                        break;
+                    case KEY_CLOUD_SERVICE_URL:
+                        CloudServiceUrl = value;
                         break;
                 }
             }

@@ -162,7 +162,7 @@ namespace be.cyladex.nbtbase.classes
             this.mAutoFilled = autoFilled;
         }
 
-        public TTFncSet(byte fnc, short ld, byte centrale, byte act, byte lvl, byte opt, byte[] data) : this(fnc, ld, centrale, act, lvl, opt, data, false)
+        public TTFncSet(byte fnc, short ld, byte centrale, byte act, byte lvl, byte opt, params byte[] data) : this(fnc, ld, centrale, act, lvl, opt, data, false)
         {
         }   
         

@@ -509,7 +509,7 @@ namespace be.cyladex.prosoft.forms
                     // If no combo entry has this zone number, the previous selection is left as it
                     // was.
                     for (int i = 0; i < cmbGalaxyZoneNr.Items.Count; i++)
-                        if (((nbtbase.classes.CmbObject)cmbGalaxyZoneNr.Items[i]).Index == zoneNr)
+                        if (((be.cyladex.nbtbase.classes.CmbObject)cmbGalaxyZoneNr.Items[i]).Index == zoneNr)
                         {
                             cmbGalaxyZoneNr.SelectedIndex = i;
                             break;

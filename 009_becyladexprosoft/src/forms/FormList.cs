@@ -178,6 +178,12 @@ namespace be.cyladex.prosoft.forms
         public FormList(FormMain parent, int type) : this(parent, type, null)
         { }
 
+        /// <summary>
+        /// Hidden host of the editors another dialog opens: screen 205 shows no list.
+        /// </summary>
+        public FormList(FormMain parent) : this(parent, (int)FormMode.F_INPUT_DEFINITION)
+        { }
+
         private void FillList()
         {
             this.cmbList.Items.Clear();

@@ -26,6 +26,10 @@ namespace be.cyladex.prosoft.forms
 	using System.Net.Sockets;
 	using Communication;
 	using be.cyladex.communication.Messages;
+	// The diagnostics tiles, not the model classes of the same names in be.cyladex.nbtfile.doip.
+	using TTDimmer = be.cyladex.prosoft.diagnostics.TTDimmer;
+	using TTCalculation = be.cyladex.prosoft.diagnostics.TTCalculation;
+	using TTAudioZone = be.cyladex.prosoft.diagnostics.TTAudioZone;
 
 	/// <summary>
 	/// Main form and Mainprogram NBT

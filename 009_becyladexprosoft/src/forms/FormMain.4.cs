@@ -179,6 +179,7 @@ namespace be.cyladex.prosoft.forms
             this.FillMultiSpeedFansHList<TTVentilation>(WorkspaceContext.Current.DoipTableManager.DoipTable.ventfncs, Functions.VENTCONTROL, cen, node22, notUsed, noOutputs);
 
             TreeNode node23 = new TreeNode(RsmText.GetString("LIST_FANCOIL"));
+            trView.Nodes.Add(node23);
             // Fan coils are filled by the same helper, but into node23.
             this.FillMultiSpeedFansHList<TTFanCoil>(WorkspaceContext.Current.DoipTableManager.DoipTable.fanCoilFunctions, Functions.FANCOILCONTROL, cen, node23, notUsed, noOutputs);
 

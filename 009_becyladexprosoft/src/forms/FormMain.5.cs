@@ -9,7 +9,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using DATANET = be.cyladex.communication.doip.datanet;
-using NBTTABLE = be.cyladex.nbtfile.doip;
 using be.cyladex.prosoft.helpers;
 using be.cyladex.prosoft.forms;
 using be.cyladex.nbtbase.constants;
@@ -26,16 +25,10 @@ using PRESENCE = be.cyladex.presence;
 using be.cyladex.nbtfile.constants;
 using be.cyladex.prosoft.forms.addresse.actieknop;
 using be.cyladex.nbtfile.doip.motiondetector;
-using static be.cyladex.prosoft.helpers.NbtTableHelper;
 using be.cyladex.doipserver;
 using be.cyladex.prosoft.interfaces;
-using static be.cyladex.prosoft.forms.ListenModeHelper;
-using static be.cyladex.prosoft.forms.DoipHelper;
-using static be.cyladex.prosoft.forms.SqlHelper;
 using be.cyladex.prosoft.ee.eebase;
 
-using FILETOOLS = be.cyladex.filetools.FolderEx;
-using FolderEx = be.cyladex.filetools.FolderEx;
 
 namespace be.cyladex.prosoft.forms
 {
@@ -143,10 +136,10 @@ namespace be.cyladex.prosoft.forms
 
             ZoekFunctieInUsersAndGroups(fnc, ld, steps, icon, room, trnode, cen, notUsed, noOutputs);
 
-            TTDeviceList<int, NBTTABLE.TTSensor> ts = WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors;
+            TTDeviceList<int, TTSensor> ts = WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors;
             for (int i = 0; i < ts.Count; i++)
             {
-                NBTTABLE.TTSensor b = ts.Values[i];
+                TTSensor b = ts.Values[i];
 
                 if (b.IsCyladexTemperatureSensor())
                 {
@@ -222,7 +215,7 @@ namespace be.cyladex.prosoft.forms
 				}
             }
 
-            TTDeviceList<int, NBTTABLE.TTGeneralMood> gm = WorkspaceContext.Current.DoipTableManager.DoipTable.generalmoods;
+            TTDeviceList<int, TTGeneralMood> gm = WorkspaceContext.Current.DoipTableManager.DoipTable.generalmoods;
             for (int i = 0; i < gm.Count; i++)
             {
                 bool q = false;
@@ -268,7 +261,7 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTDeviceList<int, NBTTABLE.TTLocalMood> tm = WorkspaceContext.Current.DoipTableManager.DoipTable.timedlmoods;
+            TTDeviceList<int, TTLocalMood> tm = WorkspaceContext.Current.DoipTableManager.DoipTable.timedlmoods;
             for (int i = 0; i < tm.Count; i++)
             {
                 bool q = false;
@@ -309,7 +302,7 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTDeviceList<int, NBTTABLE.TTLocalMood> sf = WorkspaceContext.Current.DoipTableManager.DoipTable.stepfuncties;
+            TTDeviceList<int, TTLocalMood> sf = WorkspaceContext.Current.DoipTableManager.DoipTable.stepfuncties;
             for (int i = 0; i < sf.Count; i++)
             {
                 bool q = false;
@@ -332,7 +325,7 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTDeviceList<int, NBTTABLE.TTLocalMood> lm = WorkspaceContext.Current.DoipTableManager.DoipTable.localmoods;
+            TTDeviceList<int, TTLocalMood> lm = WorkspaceContext.Current.DoipTableManager.DoipTable.localmoods;
             for (int i = 0; i < lm.Count; i++)
             {
                 bool q = false;
@@ -355,8 +348,8 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTDeviceList<int, NBTTABLE.TTRGBDimmerBase> rgbDimmers = WorkspaceContext.Current.DoipTableManager.DoipTable.rgbDimmers;
-            foreach (KeyValuePair<int, NBTTABLE.TTRGBDimmerBase> kvp in rgbDimmers)
+            TTDeviceList<int, TTRGBDimmerBase> rgbDimmers = WorkspaceContext.Current.DoipTableManager.DoipTable.rgbDimmers;
+            foreach (KeyValuePair<int, TTRGBDimmerBase> kvp in rgbDimmers)
             {
                 if (fnc == 2)
                 {
@@ -380,8 +373,8 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTDeviceList<int, NBTTABLE.TTCDimmerBase> tcDimmers = WorkspaceContext.Current.DoipTableManager.DoipTable.tcDimmers;
-            foreach (KeyValuePair<int, NBTTABLE.TTCDimmerBase> kvp in tcDimmers)
+            TTDeviceList<int, TTCDimmerBase> tcDimmers = WorkspaceContext.Current.DoipTableManager.DoipTable.tcDimmers;
+            foreach (KeyValuePair<int, TTCDimmerBase> kvp in tcDimmers)
             {
                 if (fnc == 2)
                 {
@@ -401,8 +394,8 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTDeviceList<int, NBTTABLE.TTCLCFunction> clcFunctions = WorkspaceContext.Current.DoipTableManager.DoipTable.clcFunctions;
-            foreach (KeyValuePair<int, NBTTABLE.TTCLCFunction> kvp in clcFunctions)
+            TTDeviceList<int, TTCLCFunction> clcFunctions = WorkspaceContext.Current.DoipTableManager.DoipTable.clcFunctions;
+            foreach (KeyValuePair<int, TTCLCFunction> kvp in clcFunctions)
             {
                 bool q = false;
                 // The casts are unchecked, so cen -1 becomes byte 255.
@@ -433,7 +426,7 @@ namespace be.cyladex.prosoft.forms
 
             ZoekFunctieInMotors(fnc, ld, steps, icon, room, trnode, cen, notUsed, noOutputs);
 
-            TTDeviceList<int, NBTTABLE.TTFanFnc> fanfncs = WorkspaceContext.Current.DoipTableManager.DoipTable.fanfncs;
+            TTDeviceList<int, TTFanFnc> fanfncs = WorkspaceContext.Current.DoipTableManager.DoipTable.fanfncs;
             for (int i = 0; i < fanfncs.Count; i++)
             {
                 if ((fanfncs.Values[i].mOutplight.mFnc == fnc && fanfncs.Values[i].mOutplight.Load == ld && (fanfncs.Values[i].mOutplight.mCentrale == cen || cen == -1))
@@ -455,7 +448,7 @@ namespace be.cyladex.prosoft.forms
                 this.SearchRelayInMultiSpeedFans(WorkspaceContext.Current.DoipTableManager.DoipTable.fanCoilFunctions, ld, steps, (TreeNode)trnode, cen, notUsed, noOutputs);
             }
 
-            TTDeviceList<int, NBTTABLE.TTCondition> conditions = WorkspaceContext.Current.DoipTableManager.DoipTable.conditions;
+            TTDeviceList<int, TTCondition> conditions = WorkspaceContext.Current.DoipTableManager.DoipTable.conditions;
             for (int i = 0; i < conditions.Count; i++)
             {
                 if ((conditions.Values[i].GetOutput(0).mFnc == fnc && conditions.Values[i].GetOutput(0).Load == ld && (conditions.Values[i].GetOutput(0).mCentrale == cen || cen == -1)) ||
@@ -473,7 +466,7 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTDeviceList<int, NBTTABLE.TTIfElseFnc> ifelsefncs = WorkspaceContext.Current.DoipTableManager.DoipTable.ifelsefncs;
+            TTDeviceList<int, TTIfElseFnc> ifelsefncs = WorkspaceContext.Current.DoipTableManager.DoipTable.ifelsefncs;
             for (int i = 0; i < ifelsefncs.Count; i++)
             {
                 // An if/else function counts when the output is its condition or either of its
@@ -493,7 +486,7 @@ namespace be.cyladex.prosoft.forms
 
             ZoekFunctieInISearchables(Functions.FUNC_CLOCK, fnc, ld, steps, (TreeNode)trnode, cen, notUsed, noOutputs);
 
-            TTDeviceList<int, NBTTABLE.TTProcesFnc> procesfncs = WorkspaceContext.Current.DoipTableManager.DoipTable.procesfncs;
+            TTDeviceList<int, TTProcesFnc> procesfncs = WorkspaceContext.Current.DoipTableManager.DoipTable.procesfncs;
             for (int i = 0; i < procesfncs.Count; i++)
             {
                 bool q1 = false;
@@ -530,7 +523,7 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTDeviceList<int, NBTTABLE.TTMessage> messages = WorkspaceContext.Current.DoipTableManager.DoipTable.messages;
+            TTDeviceList<int, TTMessage> messages = WorkspaceContext.Current.DoipTableManager.DoipTable.messages;
             // Messages are only listed under a wall interface. The message must be visible on that
             // interface, and the interface or GUI must support messages.
             if (fnc == 100)
@@ -552,7 +545,7 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTDeviceList<int, NBTTABLE.TTTimedFnc> timedfncs = WorkspaceContext.Current.DoipTableManager.DoipTable.timedfncs;
+            TTDeviceList<int, TTTimedFnc> timedfncs = WorkspaceContext.Current.DoipTableManager.DoipTable.timedfncs;
             for (int i = 0; i < timedfncs.Count; i++)
             {
                 if ((timedfncs.Values[i].mOutput.mFnc == fnc && timedfncs.Values[i].mOutput.Load == ld && (timedfncs.Values[i].mOutput.mCentrale == cen || cen == -1)))
@@ -581,7 +574,7 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTDeviceList<int, NBTTABLE.TTTransFnc> transfncs = WorkspaceContext.Current.DoipTableManager.DoipTable.transfncs;
+            TTDeviceList<int, TTTransFnc> transfncs = WorkspaceContext.Current.DoipTableManager.DoipTable.transfncs;
             for (int i = 0; i < transfncs.Count; i++)
             {
                 if ((transfncs.Values[i].mOutput.mFnc == fnc && transfncs.Values[i].mOutput.Load == ld && (transfncs.Values[i].mOutput.mCentrale == cen || cen == -1)))
@@ -595,7 +588,7 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            foreach (KeyValuePair<int, NBTTABLE.TTVideoDoorPhone> vvdp in WorkspaceContext.Current.DoipTableManager.DoipTable.videoDoorPhones)
+            foreach (KeyValuePair<int, TTVideoDoorPhone> vvdp in WorkspaceContext.Current.DoipTableManager.DoipTable.videoDoorPhones)
             {
                 if (vvdp.Value.mFncSet.AddresEquals(cen, fnc, ld))
                 {
@@ -611,7 +604,7 @@ namespace be.cyladex.prosoft.forms
                 }
             }
 
-            TTSortedList<int, NBTTABLE.InputInterface> iin = WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces;
+            TTSortedList<int, InputInterface> iin = WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces;
             for (int i = 0; i < iin.Count; i++)
             {
                 InputInterface ib = iin.Values[i];

@@ -49,7 +49,6 @@ using be.cyladex.prosoft.timesoft;
 using be.cyladex.prosoft.Classes.ToolstripBuilder;
 using be.cyladex.prosoft.usercontrols;
 using be.cyladex.prosoft.clouds;
-using ColorBox = be.cyladex.prosoft.usercontrols.ColorBox;
 using Resources = be.cyladex.prosoft.Properties.Resources;
 using TextBox = System.Windows.Forms.TextBox;
 using PopupControl;

@@ -176,7 +176,7 @@ namespace be.cyladex.prosoft.usercontrols
         }
         public bool MotionHasOutput
         {
-            get { return this.mInterface.DefineMotionDetector && this.GetMotionDetector().HasOutput(); }
+            get { return this.mInterface != null && this.mInterface.DefineMotionDetector && this.GetMotionDetector().HasOutput(); }
         }
         public event PropertyChangedEventHandler PropertyChanged;
         private void OnPropertyChangend(String propertyName)

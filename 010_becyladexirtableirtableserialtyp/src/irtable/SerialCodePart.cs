@@ -63,6 +63,15 @@ namespace be.cyladex.irtable.irtable
             get { return mParameters; }
         }
 
+        /// <summary>
+        /// The output the part is made for; an IR cookie (TDS14065) part starts with its carrier
+        /// byte.
+        /// </summary>
+        internal SerialOutputType OutputType
+        {
+            get { return mOutputType; }
+        }
+
         public byte[] GetCodeBytes()
         {
             return mCodeBytes;

@@ -65,10 +65,22 @@ namespace be.cyladex.guitable.guitable
             return mName;
         }
 
+        /// <summary>Renames the GUI (the GUI editor); null is taken as "".</summary>
+        public void SetName(string name)
+        {
+            mName = name ?? "";
+        }
+
         /// <summary>The password that protects the GUI; 0 when it is not protected.</summary>
         public int GetProtectionID()
         {
             return mProtectionID;
+        }
+
+        /// <summary>Sets the password that protects the GUI; 0: not protected (the GUI editor).</summary>
+        public void SetProtectionID(int protectionID)
+        {
+            mProtectionID = protectionID;
         }
 
         /// <summary>

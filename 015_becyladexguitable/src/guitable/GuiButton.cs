@@ -86,10 +86,22 @@ namespace be.cyladex.guitable.guitable
             return mDisplayRect;
         }
 
+        /// <summary>Sets the rectangle of the item's description popup (the GUI editor).</summary>
+        public void SetDisplayRect(Rectangle rect)
+        {
+            mDisplayRect = rect;
+        }
+
         /// <summary>Whether the item asks for the GUI password.</summary>
         public bool GetProtectionID()
         {
             return mProtected;
+        }
+
+        /// <summary>Sets whether the item asks for the GUI password (the GUI editor).</summary>
+        public void SetProtectionID(bool protect)
+        {
+            mProtected = protect;
         }
 
         /// <summary>
@@ -144,7 +156,7 @@ namespace be.cyladex.guitable.guitable
         }
 
         /// <summary>A copy of the item with the same function set, image and layout.</summary>
-        internal GuiButton Copy()
+        public GuiButton Copy()
         {
             GuiButton copy = new GuiButton(mFncSet.Clone(), mIcon);
             copy.mName = mName;

@@ -175,7 +175,7 @@ namespace be.cyladex.prosoft.forms.gui
                 // selected in cmbRoom0; the finally clears it even if the dialog throws.
                 _selectedLastAddedItem = true;
                 var index = WorkspaceContext.Current.DoipTableManager.DoipTable.RoomFree();
-                FormRoom formRoom = new FormRoom(null, Resources.ShortNames, Resources.ListFormRsm, Resources.ProSoftRsm, -1);
+                FormRoom formRoom = new FormRoom(null, Classes.Resources.ShortNames, Classes.Resources.ListFormRsm, Classes.Resources.ProSoftRsm, -1);
                 formRoom.ShowDialog();
             }
             finally
@@ -192,7 +192,7 @@ namespace be.cyladex.prosoft.forms.gui
             // Placeholder rooms cannot be edited, even if the button is enabled.
             if (cmbObject.DataObject.IsDummyRoom)
                 return;
-            FormRoom formRoom = new FormRoom(null, Resources.ShortNames, Resources.ListFormRsm, Resources.ProSoftRsm, cmbObject.Id);
+            FormRoom formRoom = new FormRoom(null, Classes.Resources.ShortNames, Classes.Resources.ListFormRsm, Classes.Resources.ProSoftRsm, cmbObject.Id);
             formRoom.ShowDialog();
         }
         

@@ -64,10 +64,10 @@ namespace be.cyladex.prosoft.forms.gui.OutputOptions
 
         private void FillFanSpeedModes()
         {
-            cmbDimmableFan.AddItem((int)TTMultiSpeedFanBase.FanSpeeds.TwoSpeeds, Resources.NamesRsm.GetString("TWO_STEPS"));
-            cmbDimmableFan.AddItem((int)TTMultiSpeedFanBase.FanSpeeds.TreeSpeeds, Resources.NamesRsm.GetString("TREE_STEPS"));
-            cmbDimmableFan.AddItem((int)TTMultiSpeedFanBase.FanSpeeds.FourSpeeds, Resources.NamesRsm.GetString("FOUR_STEPS"));
-            cmbDimmableFan.AddItem((int)TTMultiSpeedFanBase.FanSpeeds.FiveSpeeds, Resources.NamesRsm.GetString("FIVE_STEPS"));
+            cmbDimmableFan.AddItem((int)TTMultiSpeedFanBase.FanSpeeds.TwoSpeeds, Classes.Resources.NamesRsm.GetString("TWO_STEPS"));
+            cmbDimmableFan.AddItem((int)TTMultiSpeedFanBase.FanSpeeds.TreeSpeeds, Classes.Resources.NamesRsm.GetString("TREE_STEPS"));
+            cmbDimmableFan.AddItem((int)TTMultiSpeedFanBase.FanSpeeds.FourSpeeds, Classes.Resources.NamesRsm.GetString("FOUR_STEPS"));
+            cmbDimmableFan.AddItem((int)TTMultiSpeedFanBase.FanSpeeds.FiveSpeeds, Classes.Resources.NamesRsm.GetString("FIVE_STEPS"));
         }
 
         private void AfterFanChange()
