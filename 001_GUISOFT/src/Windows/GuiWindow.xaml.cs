@@ -230,8 +230,8 @@ namespace GUISOFT.Windows
         }
 
         /// <summary>
-        /// The first frame of the item's image, at the item's size when it is scaled, else at the
-        /// image size; null when the item shows no image or the file cannot be read.
+        /// The first frame of the item's image, stretched over the item when it is scaled, else at
+        /// the image size; null when the item shows no image or the file cannot be read.
         /// </summary>
         private static ImageBrush LoadImage(Item item)
         {
@@ -244,6 +244,9 @@ namespace GUISOFT.Windows
             int height;
             AnimatedGifHelper.GetImages(item.mImageName, out images, out times, out loopCount,
                 item.mScaleImage ? item.mWidth : item.mImgWidth, item.mScaleImage ? item.mHeight : item.mImgHeight, out width, out height);
+            // An unscaled image keeps its own size in the middle of the button.
+            if (images[0] != null && !item.mScaleImage)
+                images[0].Stretch = Stretch.None;
             return images[0];
         }
 

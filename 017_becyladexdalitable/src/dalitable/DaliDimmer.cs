@@ -5,6 +5,18 @@ namespace be.cyladex.dalitable.dalitable
     /// </summary>
     public struct DaliDimmer
     {
+        public DaliDimmer(int universe, int address)
+        {
+            Universe = universe;
+            Address = address;
+        }
+
+        /// <summary>The universe of the interface the dimmer is on.</summary>
+        public int Universe { get; private set; }
+
+        /// <summary>The short address of the dimmer in its universe.</summary>
+        public int Address { get; private set; }
+
         /// <summary>
         /// Texts of the device error codes, indexed by the code itself. Codes 5..9 are the DALI
         /// errors; codes below 5 are not DALI errors and have no text here.

@@ -50,7 +50,7 @@ namespace be.cyladex.dalitable.dalitable
         {
             if (node == null || node.Name != DIMMER_ELEMENT)
                 return null;
-            return new DaliDimmer();
+            return new DaliDimmer(int.Parse(node.Attributes["universe"].Value), int.Parse(node.Attributes["address"].Value));
         }
     }
 }

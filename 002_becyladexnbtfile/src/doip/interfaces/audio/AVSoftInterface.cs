@@ -67,7 +67,6 @@ namespace be.cyladex.nbtfile.doip.interfaces.audio
             OldAudioOtherStart = offsets.OtherStart;
         }
 				
-				/// <summary>
         /// <summary>
         /// Takes the UUID of another AV interface whose driver may share it, so both reach the
         /// same device.
@@ -77,6 +76,7 @@ namespace be.cyladex.nbtfile.doip.interfaces.audio
             Address.UUID = other.Address.UUID;
         }
 
+				/// <summary>
 				/// Any failure in the lookup (empty outputs or devices, unknown serial type) is
 				/// swallowed, leaving the stored port unchanged.
 				/// </summary>
