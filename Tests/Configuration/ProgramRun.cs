@@ -93,6 +93,9 @@ namespace Tests.Configuration
                 }
                 finally
                 {
+                    // The forms the program keeps hidden (and any left open) go with it.
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                        form.Dispose();
                     timer.Dispose();
                     Application.ThreadException -= onError;
                 }
