@@ -11,6 +11,8 @@ namespace Centrale
     /// </summary>
     public class InterfaceList
     {
+        public const byte NOT_FOUND = 111;
+
         private readonly Dictionary<int, int[]> mInterfaces = new Dictionary<int, int[]>();
 
         public static InterfaceList Load(string file)
@@ -35,14 +37,19 @@ namespace Centrale
 
         /// <summary>
         /// The status packet of the interface at bus and address: cen, bus, address, error 0, the
-        /// TDS number (big-endian) and the version; an empty address answers with TDS number 0.
+        /// TDS number (big-endian) and the version; an empty address answers with error 111
+        /// ("not found", as the program's InterfaceStatus reads it) and TDS number 0.
         /// </summary>
         public byte[] StatusPacket(byte cen, byte bus, byte address)
         {
             int[] entry;
+            byte error = 0;
             if (!mInterfaces.TryGetValue((bus << 8) | address, out entry))
+            {
                 entry = new[] { 0, 0 };
-            return new byte[] { cen, bus, address, 0, (byte)(entry[0] >> 8), (byte)entry[0], (byte)entry[1] };
+                error = NOT_FOUND;
+            }
+            return new byte[] { cen, bus, address, error, (byte)(entry[0] >> 8), (byte)entry[0], (byte)entry[1] };
         }
     }
 }

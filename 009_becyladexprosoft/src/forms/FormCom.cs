@@ -1083,9 +1083,13 @@ namespace be.cyladex.prosoft.forms
                     }
 
 
-                    // The dialog closes by itself only on full success.
+                    // The dialog closes by itself only on full success. The transmit left it
+                    // disabled, and a disabled form does not close under Mono.
                     if (!errors)
+                    {
+                        Enabled = true;
                         Close();
+                    }
                     else
                     {
                         foreach (ConnectionDisplay cp in mActiveConnections.Keys)
