@@ -562,13 +562,13 @@ namespace be.cyladex.prosoft.forms
                 case 101:
                     SetupDataGrid(2);
                     sortlist = FillDataGridRows(WorkspaceContext.Current.DoipTableManager.DoipTable.rooms, FrmMain.GlbVar.FncShort[101], false);
-                    // This drops the first entry FillDataGridRows returns, so it is never listed.
-                    // If no room qualifies, RemoveAt throws ArgumentOutOfRangeException.
-                    sortlist.RemoveAt(0);
+                    // Room 0 is the placeholder for devices without a room: it is never listed.
+                    sortlist.RemoveAll(item => item.mName.Index == 0);
                     break;
             }
 
             SortDataGrid(sortlist);
+            dtgList_SelectionChanged(dtgList, EventArgs.Empty);
 
             if (dtgList.Rows.Count == 0)
                 btnEdit.Enabled = false;
@@ -813,6 +813,10 @@ namespace be.cyladex.prosoft.forms
         {
             // mFnc set to -1 tells UpdateTestOnline that no row is selected and the live panel
             // should be hidden.
+            // Mono selects a row while it is added, before its cells hold their values; the
+            // grid is looked at again once it is filled.
+            if (dtgList.SelectedRows.Count > 0 && dtgList.SelectedRows[0].Cells["name"].Value == null)
+                return;
             mFnc = ((CmbObject)cmbList.SelectedItem).Index;
             if (dtgList.SelectedRows.Count > 0)
                 mLd = ((CmbObject)dtgList.SelectedRows[0].Cells["name"].Value).Index;
@@ -2082,7 +2086,6 @@ namespace be.cyladex.prosoft.forms
             {
             }
 
-            base.Dispose();
             try
             {
                 ClsGlb.WriteSettings();
@@ -2095,8 +2098,6 @@ namespace be.cyladex.prosoft.forms
             // The main window's list is refilled so it shows changes made here.
             if (FrmMain.HList)
                 FrmMain.FillHList();
-
-            this.Close();
         }
 
         private void dtgList_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -2755,7 +2756,7 @@ namespace be.cyladex.prosoft.forms
             this.dtgList.Name = "dtgList";
             this.dtgList.ReadOnly = true;
             this.dtgList.RowHeadersVisible = false;
-            this.dtgList.RowTemplate.Height = 16;
+            this.dtgList.RowTemplate.Height = 22;
             this.dtgList.RowTemplate.ReadOnly = true;
             this.dtgList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dtgList.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dtgList_CellDoubleClick);
