@@ -67,17 +67,22 @@ namespace Tests.Configuration
                     if (started || main == null || !main.Visible || InsideDialog())
                         return;
                     started = true;
-                    try
+                    // Mono does not tick a timer again while its tick runs, so what may open a
+                    // dialog runs from the message loop instead.
+                    main.BeginInvoke((Action)(() =>
                     {
-                        script(main, this);
-                    }
-                    catch (Exception ex)
-                    {
-                        failure = failure ?? ex;
-                    }
-                    // The save question on closing is answered No.
-                    mClosing = true;
-                    main.Close();
+                        try
+                        {
+                            script(main, this);
+                        }
+                        catch (Exception ex)
+                        {
+                            failure = failure ?? ex;
+                        }
+                        // The save question on closing is answered No.
+                        mClosing = true;
+                        main.Close();
+                    }));
                 };
                 timer.Start();
                 try
@@ -127,7 +132,7 @@ namespace Tests.Configuration
                     if (handler.Key.IsInstanceOfType(form))
                     {
                         mHandled.Add(form);
-                        handler.Value(form);
+                        form.BeginInvoke(handler.Value, form);
                         break;
                     }
                 }

@@ -235,6 +235,8 @@ namespace be.cyladex.nbtfile.doip
                 case KIND_TELETOUCH:
                     return new TeletouchInterface(kind, fillDefaults);
             }
+            if (TouchPanelInterface.IsTouchPanelKind(kind))
+                return new TouchPanelInterface(kind, fillDefaults);
             throw new TTException("No input interface class for interface kind " + kind);
         }
 
