@@ -35,6 +35,7 @@ namespace be.cyladex.prosoft.forms
         public FormUsers(FormMain parent)
         {
             InitializeComponent();
+            translationResources = new System.ComponentModel.ComponentResourceManager(typeof(FormUsers));
             mFrmMain = parent; 
             mUsers = WorkspaceContext.Current.DoipTableManager.DoipTable.users;
 
@@ -193,18 +194,8 @@ namespace be.cyladex.prosoft.forms
 
         private void dataGridView1_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
-            if (rdbBasic.Checked)
-            {
-                // In basic mode no level, group or password is set on the new row.
-                return; // In basic level, all users are in one group
-            }
-            // UserAddedRow reports the new placeholder row; the row the user just filled in is the
-            // one directly above it.
-            AddLevelsToCell((DataGridViewComboBoxCell)dtgUsers.Rows[e.Row.Index - 1].Cells[COL_LEVEL], 1);
-            AddGroupsToCell((DataGridViewComboBoxCell)dtgUsers.Rows[e.Row.Index - 1].Cells[COL_GROUP], null);
-            dtgUsers.Rows[e.Row.Index-1].Cells[COL_PWD].Value = "*";
-
-               
+            // The grid is bound to the model, which gives a new user no group and no password
+            // (UserTableModel's AddingNew); the grid has no level or password column to fill.
         }
 
         private void GroupField_TextChanged(object sender, EventArgs e)
@@ -261,8 +252,9 @@ namespace be.cyladex.prosoft.forms
 
         private void txbPassword_Leave(object sender, EventArgs e)
         {
-            // A click on Cancel must not be stopped by a password error.
-            if (!btnCancel.Focused)
+            // A click on Cancel must not be stopped by a password error. Only a typed password is
+            // stored: the box shows a placeholder, not the stored one.
+            if (!btnCancel.Focused && txbPassword.Modified)
             {
 
                 mInvalidData = false;
