@@ -37,11 +37,11 @@ namespace be.cyladex.nbtbase.classes
         public static bool AT_CYLADEX = false;
 
         /// <summary>
-        /// Address of the cloud service (sign-in, installations, relay), e.g.
+        /// Address of the cloud service (sign-in, installations, relay), by default
         /// "http://127.0.0.1:8480/"; empty when no cloud is set up, which keeps the program
         /// offline.
         /// </summary>
-        public static string CloudServiceUrl = "";
+        public static string CloudServiceUrl = "http://127.0.0.1:8480/";
 
         /// <summary>
         /// Temperature scale sent to the central unit with temperature sensors; the default 1 is

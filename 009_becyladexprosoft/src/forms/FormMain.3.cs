@@ -319,7 +319,7 @@ namespace be.cyladex.prosoft.forms
 
             TDSSystem = 3;
             tsbProsoft_Click(this, new EventArgs());
-            cloudToolStripMenuItem.Enabled = false;
+            cloudToolStripMenuItem.Enabled = WorkspaceContext.Current.CloudService.HasValidCloudCredentials;
             Text = Application.ProductName;
 
             mDayPanels[0] = pnlMonday;
