@@ -772,6 +772,17 @@ namespace be.cyladex.prosoft.avsoft
             }
         }
 
+        /// <summary>
+        /// Mono raises no CurrentCellDirtyStateChanged while a cell is typed in, so the typed text
+        /// reaches the code when the edit ends.
+        /// </summary>
+        private void dtgv_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            if(mCodeEvent)
+                return;
+            DataGridViewCellEdited(((DataGridView)sender)[e.ColumnIndex, e.RowIndex]);
+        }
+
         private void dtgv_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             try
@@ -1621,6 +1632,7 @@ namespace be.cyladex.prosoft.avsoft
             dtgv.RowHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.False;
             dtgv.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
             dtgv.CurrentCellDirtyStateChanged += new EventHandler(dtgv_CurrentCellDirtyStateChanged);
+            dtgv.CellEndEdit += new DataGridViewCellEventHandler(dtgv_CellEndEdit);
             dtgv.RowHeaderMouseClick += new DataGridViewCellMouseEventHandler(dtgv_RowHeaderMouseClick);
             dtgv.DataError += new DataGridViewDataErrorEventHandler(dtgv_DataError);
             dtgv.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(dtgv_EditingControlShowing);

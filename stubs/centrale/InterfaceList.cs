@@ -34,6 +34,15 @@ namespace Centrale
         }
 
         /// <summary>
+        /// The TDS number of the interface at bus and address; 0 for an empty address.
+        /// </summary>
+        public int TdsNumber(byte bus, byte address)
+        {
+            int[] entry;
+            return mInterfaces.TryGetValue((bus << 8) | address, out entry) ? entry[0] : 0;
+        }
+
+        /// <summary>
         /// The status packet of the interface at bus and address: cen, bus, address, error 0, the
         /// TDS number (big-endian) and the version; an empty address answers with TDS number 0.
         /// </summary>

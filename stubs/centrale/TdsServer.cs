@@ -15,8 +15,9 @@ namespace Centrale
     /// The unit keeps a state per (central, function, load): FunctionSet (7) stores it and reports
     /// it (type 16) to every connection that logs the function (FunctionLog, 3, state not 0);
     /// FunctionGet (6) and FunctionGroupGet (9) answer with that report, or with type 6 for a load
-    /// it has no state for; InterfaceGet (5) answers with the interface's status packet. Other
-    /// frames are acknowledged only.
+    /// it has no state for; InterfaceGet (5) answers with the interface's status packet; an
+    /// interface message (18) to an IR interface is answered by it (IrInterface). Other frames
+    /// are acknowledged only.
     /// </summary>
     public class TdsServer
     {
@@ -24,6 +25,7 @@ namespace Centrale
         private const byte ACK = 0x0D;
 
         private readonly InterfaceList mInterfaces;
+        private readonly IrInterface mIrInterface;
         private readonly Dictionary<Tuple<byte, byte, int>, byte[]> mStates = new Dictionary<Tuple<byte, byte, int>, byte[]>();
         private readonly List<Client> mClients = new List<Client>();
         private TcpListener mListener;
@@ -31,6 +33,7 @@ namespace Centrale
         public TdsServer(InterfaceList interfaces)
         {
             mInterfaces = interfaces;
+            mIrInterface = new IrInterface(interfaces);
         }
 
         public void Start(int port)
@@ -133,6 +136,9 @@ namespace Centrale
                 case 9: // FunctionGroupGet cen fnc (ldH ldL)...
                     for (int i = 3; i + 1 < p.Length; i += 2)
                         client.Send(StateReport(p[1], p[2], (p[i] << 8) | p[i + 1]));
+                    break;
+                case 18: // Interface message cen bus address data...
+                    mIrInterface.Handle(p.Skip(1).ToArray(), reply => client.Send(Frame(new byte[] { 18 }.Concat(reply).ToArray())));
                     break;
                 default:
                     Console.WriteLine("tds: frame type " + p[0] + " acknowledged");
