@@ -112,6 +112,21 @@ namespace be.cyladex.prosoft.forms
             this.lblDtmfTalk.DataBindings.Add("Enabled", mIPCamera, "HasPhone");
             this.lblDtmfDoor.DataBindings.Add("Enabled", mIPCamera, "HasPhone");
             this.lblDtmfStopTalk.DataBindings.Add("Enabled", mIPCamera, "HasPhone");
+            // Mono's bindings do not follow the working copy's PropertyChanged, so the enabled
+            // states are read again whenever it changes.
+            mIPCamera.PropertyChanged += delegate { ReadEnabledStates(); };
+        }
+
+        private void ReadEnabledStates()
+        {
+            foreach (Control control in new Control[] { btnTestVideo, pnlExtraCameraProperties, grbDoorSettings, txbDtmfTalk, txbDTMFStopCode, txbDtmfDoor, lblDtmfTalk, lblDtmfDoor, lblDtmfStopTalk })
+            {
+                foreach (Binding binding in control.DataBindings)
+                {
+                    if (binding.PropertyName == "Enabled")
+                        binding.ReadValue();
+                }
+            }
         }
         private void OKButton_Click(object sender, EventArgs e)
         {
