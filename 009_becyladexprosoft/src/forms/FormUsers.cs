@@ -212,10 +212,11 @@ namespace be.cyladex.prosoft.forms
             // Taking focus away from the grid or password box commits a pending cell edit and
             // triggers password validation before the close starts.
             btnOK.Focus();
+            // FormClosing uses this flag to tell OK apart from every other way of closing. It is
+            // set first: Mono closes a modal form as soon as its DialogResult is set.
+            mClosingOnOK = true;
             //dialogresult.ok must be set before form close, otherwise errors will be received
             DialogResult = DialogResult.OK;
-            // FormClosing uses this flag to tell OK apart from every other way of closing.
-            mClosingOnOK = true;
             Close();
 
         }
@@ -436,7 +437,9 @@ namespace be.cyladex.prosoft.forms
                     return;
                 }
 
-                dgv.Rows.RemoveAt(hit.RowIndex);
+                // Removed from the bound list, which takes its row with it (Mono's grid leaves the
+                // list as it is when only the row is removed).
+                items.Remove(model);
 
             }
             catch (Exception)
@@ -471,7 +474,7 @@ namespace be.cyladex.prosoft.forms
                     return;
 
                 }
-                dgv.Rows.RemoveAt(hit.RowIndex);
+                items.Remove(userData);
             }
             catch (Exception)
             {
