@@ -24,8 +24,13 @@ namespace Tests.Communication
             string interfacesFile = Path.Combine(WorkDir, "interfaces.txt");
             File.WriteAllLines(interfacesFile, interfaceLines);
             SerialNumber = "TDS15105-0042";
-            SshPort = FreePort();
-            TdsPort = FreePort();
+            // The program reaches the TDS port at the SSH port + 1.
+            do
+            {
+                SshPort = FreePort();
+            }
+            while (!IsFree(SshPort + 1));
+            TdsPort = SshPort + 1;
 
             var startInfo = new ProcessStartInfo(DotnetHost(), "\"" + StubPath() + "\" --ssh " + SshPort + " --tds " + TdsPort
                 + " --root \"" + RootDir + "\" --serial " + SerialNumber + " --interfaces \"" + interfacesFile + "\"")
@@ -85,6 +90,21 @@ namespace Tests.Communication
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
+        }
+
+        private static bool IsFree(int port)
+        {
+            try
+            {
+                var listener = new TcpListener(IPAddress.Loopback, port);
+                listener.Start();
+                listener.Stop();
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
         }
 
         private static string DotnetHost()

@@ -67,17 +67,20 @@ namespace Tests.Configuration
                     if (started || main == null || !main.Visible || InsideDialog())
                         return;
                     started = true;
-                    try
+                    Later(() =>
                     {
-                        script(main, this);
-                    }
-                    catch (Exception ex)
-                    {
-                        failure = failure ?? ex;
-                    }
-                    // The save question on closing is answered No.
-                    mClosing = true;
-                    main.Close();
+                        try
+                        {
+                            script(main, this);
+                        }
+                        catch (Exception ex)
+                        {
+                            failure = failure ?? ex;
+                        }
+                        // The save question on closing is answered No.
+                        mClosing = true;
+                        main.Close();
+                    });
                 };
                 timer.Start();
                 try
@@ -124,11 +127,26 @@ namespace Tests.Configuration
                     if (handler.Key.IsInstanceOfType(form))
                     {
                         mHandled.Add(form);
-                        handler.Value(form);
+                        Later(() => handler.Value(form));
                         break;
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Runs the action from a timer of its own: a timer does not tick while its own tick runs,
+        /// so the dialog timer goes on answering the dialogs the script and the handlers open.
+        /// </summary>
+        private static void Later(Action action)
+        {
+            var once = new System.Windows.Forms.Timer { Interval = 1 };
+            once.Tick += (s, e) =>
+            {
+                once.Dispose();
+                action();
+            };
+            once.Start();
         }
 
         /// <summary>Whether the tick runs in the loop of a modal dialog rather than the main loop.</summary>
