@@ -40,16 +40,24 @@ namespace Tests.Configuration
         /// <summary>Clicks the menu item or tool button of that name.</summary>
         public static void Click(Control owner, string item)
         {
-            foreach (ToolStrip strip in Descendants(owner).OfType<ToolStrip>())
+            ToolStripItem found = Descendants(owner).OfType<ToolStrip>().SelectMany(strip => Items(strip.Items)).FirstOrDefault(i => i.Name == item);
+            if (found == null)
+                throw new InvalidOperationException("no menu item " + item);
+            found.PerformClick();
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
             {
-                ToolStripItem[] found = strip.Items.Find(item, true);
-                if (found.Length > 0)
+                yield return item;
+                ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
+                if (dropDown != null)
                 {
-                    found[0].PerformClick();
-                    return;
+                    foreach (ToolStripItem child in Items(dropDown.DropDownItems))
+                        yield return child;
                 }
             }
-            throw new InvalidOperationException("no menu item " + item);
         }
 
         public static IEnumerable<Control> Descendants(Control owner)
@@ -69,13 +77,11 @@ namespace Tests.Configuration
             while (!done())
             {
                 if (DateTime.Now > end)
-                    throw new TimeoutException("waited in vain for " + what + DebugText());
+                    throw new TimeoutException("waited in vain for " + what);
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
         }
-
-        public static System.Func<string> DebugText = () => "";
 
         /// <summary>
         /// Connect in FormCom, until the connection is up (Transmit is offered) or has failed;
@@ -87,9 +93,7 @@ namespace Tests.Configuration
             Button transmit = ProgramRun.Find<Button>(com, "btnTransmit");
             Label status = ProgramRun.Find<Label>(com, "lblStatus");
             string before = status.Text;
-            DebugText = () => " [" + status.Text + " / " + connect.Text + " / " + connect.Enabled + " / " + transmit.Enabled + "]";
             connect.PerformClick();
-            System.Console.WriteLine("DBG after click: " + status.Text + " / " + connect.Text + " / " + connect.Enabled);
             WaitFor(() => transmit.Enabled || status.Text != before && connect.Text == "Connect" && connect.Enabled, "the connection");
             return status.Text;
         }

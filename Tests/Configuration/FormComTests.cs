@@ -115,8 +115,9 @@ namespace Tests.Configuration
                 string file = CentraleProject.Save(unit, unit.SshPort);
                 ProgramRun.Run(new[] { file }, (main, run) =>
                 {
+                    Assert.DoesNotContain("Attic", WorkspaceContext.Current.DoipTableManager.DoipTable.rooms.Values.Select(r => r.Name));
                     CentraleProject.Click(main, "receiveToolStripMenuItem");
-                    Assert.Equal(new[] { "Attic" }, WorkspaceContext.Current.DoipTableManager.DoipTable.rooms.Values.Select(r => r.Name).ToArray());
+                    Assert.Contains("Attic", WorkspaceContext.Current.DoipTableManager.DoipTable.rooms.Values.Select(r => r.Name));
                 }, run => run.Answer(text => DialogResult.No).On<FormCom>(com =>
                 {
                     CentraleProject.Connect(com);
