@@ -67,9 +67,13 @@ namespace Tests.Configuration
                     if (started || main == null || !main.Visible || InsideDialog())
                         return;
                     started = true;
+<<<<<<< HEAD
                     // Mono does not tick a timer again while its tick runs, so what may open a
                     // dialog runs from the message loop instead.
                     main.BeginInvoke((Action)(() =>
+=======
+                    Later(() =>
+>>>>>>> h2
                     {
                         try
                         {
@@ -82,7 +86,11 @@ namespace Tests.Configuration
                         // The save question on closing is answered No.
                         mClosing = true;
                         main.Close();
+<<<<<<< HEAD
                     }));
+=======
+                    });
+>>>>>>> h2
                 };
                 timer.Start();
                 try
@@ -132,11 +140,30 @@ namespace Tests.Configuration
                     if (handler.Key.IsInstanceOfType(form))
                     {
                         mHandled.Add(form);
+<<<<<<< HEAD
                         form.BeginInvoke(handler.Value, form);
+=======
+                        Later(() => handler.Value(form));
+>>>>>>> h2
                         break;
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Runs the action from a timer of its own: a timer does not tick while its own tick runs,
+        /// so the dialog timer goes on answering the dialogs the script and the handlers open.
+        /// </summary>
+        private static void Later(Action action)
+        {
+            var once = new System.Windows.Forms.Timer { Interval = 1 };
+            once.Tick += (s, e) =>
+            {
+                once.Dispose();
+                action();
+            };
+            once.Start();
         }
 
         /// <summary>Whether the tick runs in the loop of a modal dialog rather than the main loop.</summary>
