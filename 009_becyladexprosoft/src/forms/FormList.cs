@@ -656,6 +656,8 @@ namespace be.cyladex.prosoft.forms
                 dtgList.Rows[i].Selected = false;
                 if ((((CmbObject)dtgList.Rows[i].Cells["name"].Value).Index) == key)
                 {
+                    // The current cell too: Edit opens the current row.
+                    dtgList.CurrentCell = dtgList.Rows[i].Cells[0];
                     dtgList.Rows[i].Selected = true;
                     // A selected row beyond the tenth is scrolled so that five rows show above it.
                     // For example, row 20 makes row 15 the first visible row.
@@ -1557,10 +1559,13 @@ namespace be.cyladex.prosoft.forms
                                 if (aLMD.Dimmable) WorkspaceContext.Current.DoipTableManager.DoipTable.UpdateDimmableGroup(nr);
                                 break;
                             case 220: // TC dimmer
-                                WorkspaceContext.Current.DoipTableManager.DoipTable.tcDimmers.Add(nr, (TTCDimmerBase)(TTBasicTcDimmer)((TTDevice)WorkspaceContext.Current.DoipTableManager.DoipTable.tcDimmers[key]).CreateCopy(nr));
+                                // Keyed by the copy's hash code (central unit, function, number), as the table keys them.
+                                TTCDimmerBase newTcDimmer = (TTCDimmerBase)(TTBasicTcDimmer)((TTDevice)WorkspaceContext.Current.DoipTableManager.DoipTable.tcDimmers[key]).CreateCopy(nr);
+                                WorkspaceContext.Current.DoipTableManager.DoipTable.tcDimmers.Add(newTcDimmer.GetHashCode(), newTcDimmer);
                                 break;
                             case 217: // RGB dimmer
-                                WorkspaceContext.Current.DoipTableManager.DoipTable.rgbDimmers.Add(nr, (TTRGBDimmerBase)(TTRGBDimmer)((TTDevice)WorkspaceContext.Current.DoipTableManager.DoipTable.rgbDimmers[key]).CreateCopy(nr));
+                                TTRGBDimmerBase newRgbDimmer = (TTRGBDimmerBase)(TTRGBDimmer)((TTDevice)WorkspaceContext.Current.DoipTableManager.DoipTable.rgbDimmers[key]).CreateCopy(nr);
+                                WorkspaceContext.Current.DoipTableManager.DoipTable.rgbDimmers.Add(newRgbDimmer.GetHashCode(), newRgbDimmer);
                                 break;
                             case 9: //timed local mood
                                 WorkspaceContext.Current.DoipTableManager.DoipTable.timedlmoods.Add(nr, (TTLocalMood)((TTDevice)WorkspaceContext.Current.DoipTableManager.DoipTable.timedlmoods[key]).CreateCopy(nr));
@@ -1895,7 +1900,9 @@ namespace be.cyladex.prosoft.forms
                 dtgList.Rows[i].Selected = false;
                 if (i == rowindex)
                 {
-                    dtgList.Rows[i].Cells[0].Selected = true;
+                    // Mono selects only the cell, not its row, when a cell is selected.
+                    dtgList.CurrentCell = dtgList.Rows[i].Cells[0];
+                    dtgList.Rows[i].Selected = true;
                     if (i > 10)
                         dtgList.FirstDisplayedScrollingRowIndex = (i - 5);
                     else
@@ -2573,6 +2580,8 @@ namespace be.cyladex.prosoft.forms
 
         private void FilldudLevel()
         {
+            // Mono's DomainUpDown keeps its old selection through Clear and then fails to select.
+            dudLevel.SelectedIndex = -1;
             dudLevel.Items.Clear();
             switch (((CmbObject)cmbList.SelectedItem).Index)
             {
