@@ -1846,7 +1846,8 @@ namespace be.cyladex.prosoft.forms
                             break;
                         case 219://ceilingfan
                         case 222:// Fan coil
-                            Functions aFunctionType = (Functions)option;
+                            // The list codes stand for the ventilation (19) and fan-coil (22) functions.
+                            Functions aFunctionType = option == 219 ? Functions.Ventilation : Functions.FanTemperaturController;
                             busaddress = WorkspaceContext.Current.DoipTableManager.DoipTable.GetBusAddressFromMultiSpeedFan(selectedKey, aFunctionType).GetHashCode();
                             oInter = WorkspaceContext.Current.DoipTableManager.DoipTable.ointerfaces[busaddress];
                             // Fans are located by their position in the interface's mFans, not by

@@ -37,10 +37,21 @@ namespace be.cyladex.prosoft.forms
             CancelButton = btnCancel;
         }
 
+        private int mInterfaceType = -1;
+
         /// <summary>
-        /// The interface type picked; -1 when none is.
+        /// The interface type picked with OK; -1 when none is.
         /// </summary>
         public int GetInterfaceType()
+        {
+            return mInterfaceType;
+        }
+
+        /// <summary>
+        /// The type of the node selected (Mono's tree forgets its selection once the dialog is
+        /// closed, so OK keeps it); -1 for none.
+        /// </summary>
+        private int GetSelectedType()
         {
             CmbObject item = trvInterfaces.SelectedNode == null ? null : trvInterfaces.SelectedNode.Tag as CmbObject;
             return item == null ? -1 : item.Index;
@@ -48,7 +59,7 @@ namespace be.cyladex.prosoft.forms
 
         private void trvInterfaces_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            btnOK.Enabled = GetInterfaceType() != -1;
+            btnOK.Enabled = GetSelectedType() != -1;
         }
 
         private void trvInterfaces_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
@@ -62,7 +73,8 @@ namespace be.cyladex.prosoft.forms
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (GetInterfaceType() == -1)
+            mInterfaceType = GetSelectedType();
+            if (mInterfaceType == -1)
                 return;
             DialogResult = DialogResult.OK;
             Close();
