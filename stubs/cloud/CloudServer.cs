@@ -1,7 +1,6 @@
 // Stands in for the REST interface of the cloud service, exactly the requests the program's
 // CloudService and CloudAvailabilityService make (HTTP with JSON bodies in camel case).
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -22,8 +21,8 @@ namespace Cloud
     ///   POST api/installations/{id}/centralunits {serialNumber, idInProsoft} → the added unit
     ///   GET / DELETE api/centralunits/{id}/tunnel        → {sshRelayServerName, sshRelayServerPort}
     /// Every request but the first two carries the device credentials (basic authentication,
-    /// device id and secret); without known ones the answer is 401 "No device with that
-    /// authentication". A refusal carries {message}.
+    /// device id and secret); an unknown device gets 401 "No device with that authentication", a
+    /// known one with a wrong secret 401 "Bad credentials". A refusal carries {message}.
     /// </summary>
     public sealed class CloudServer
     {
@@ -112,9 +111,10 @@ namespace Cloud
             }
 
             long deviceId;
-            string userName = Authenticate(request, out deviceId);
+            bool knownDevice;
+            string userName = Authenticate(request, out deviceId, out knownDevice);
             if (userName == null)
-                return Refuse(401, "No device with that authentication", out answer);
+                return Refuse(401, knownDevice ? "Bad credentials" : "No device with that authentication", out answer);
 
             long id;
             switch (path[1])
@@ -179,9 +179,10 @@ namespace Cloud
         /// <summary>
         /// The user of the device whose id and secret the request carries; null when none.
         /// </summary>
-        private string Authenticate(HttpListenerRequest request, out long deviceId)
+        private string Authenticate(HttpListenerRequest request, out long deviceId, out bool knownDevice)
         {
             deviceId = 0;
+            knownDevice = false;
             string header = request.Headers["Authorization"];
             if (header == null || !header.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase))
                 return null;
@@ -197,7 +198,7 @@ namespace Cloud
             int colon = pair.IndexOf(':');
             if (colon <= 0 || !long.TryParse(pair.Substring(0, colon), out deviceId))
                 return null;
-            return mStore.Authenticate(deviceId, pair.Substring(colon + 1));
+            return mStore.Authenticate(deviceId, pair.Substring(colon + 1), out knownDevice);
         }
 
         private static T Read<T>(HttpListenerRequest request) where T : class

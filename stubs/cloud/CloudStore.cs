@@ -47,14 +47,16 @@ namespace Cloud
         }
 
         /// <summary>
-        /// The user of the device with this id and secret; null for an unknown device.
+        /// The user of the device with this id and secret; null for an unknown device
+        /// (knownDevice false) or a wrong secret (knownDevice true).
         /// </summary>
-        public string Authenticate(long deviceId, string secret)
+        public string Authenticate(long deviceId, string secret, out bool knownDevice)
         {
             lock (mLock)
             {
                 Device device;
-                return mDevices.TryGetValue(deviceId, out device) && device.Secret == secret ? device.UserName : null;
+                knownDevice = mDevices.TryGetValue(deviceId, out device);
+                return knownDevice && device.Secret == secret ? device.UserName : null;
             }
         }
 

@@ -1496,7 +1496,7 @@ namespace be.cyladex.prosoft.forms
         {
             WorkspaceContext.Current.PropertyChanged -= Current_PropertyChanged;
 
-            foreach (ConnectionDisplay cd in tlpConnections.Controls)
+            foreach (ConnectionDisplay cd in tlpConnections.Controls.OfType<ConnectionDisplay>())
                 cd.Close();
 
             base.OnClosing(e);

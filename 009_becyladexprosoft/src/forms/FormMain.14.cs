@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using be.cyladex.nbtbase.usercontrols;
+using be.cyladex.nbtfile.doip;
 using be.cyladex.prosoft.Classes.cloud.Models;
 using be.cyladex.prosoft.forms.cloud;
 
@@ -51,6 +52,21 @@ namespace be.cyladex.prosoft.forms
                 BeginInvoke(new Action(() => cloudToolStripMenuItem.Enabled = signedIn));
             else
                 cloudToolStripMenuItem.Enabled = signedIn;
+        }
+
+        /// <summary>
+        /// A closed main window no longer follows the workspace's cloud state (nor the workspaces
+        /// set after it).
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            DoipEventBroadCast.PreviewPropertyChanged -= DoipEventBroadCast_PreviewPropertyChanged;
+            if (WorkspaceContext.Current != null)
+            {
+                WorkspaceContext.Current.CloudService.PropertyChanged -= CloudService_PropertyChanged;
+                WorkspaceContext.Current.CloudAvailabilityService.PropertyChanged -= CloudAvailabilityService_PropertyChanged;
+            }
+            base.OnFormClosed(e);
         }
 
         /// <summary>
