@@ -25,7 +25,7 @@ namespace Tests.Communication
             File.WriteAllLines(interfacesFile, interfaceLines);
             SerialNumber = "TDS15105-0042";
             SshPort = FreePort();
-            TdsPort = FreePort();
+            TdsPort = SshPort + 1; // where the program looks for it (CentralUnit port + 1)
 
             var startInfo = new ProcessStartInfo(DotnetHost(), "\"" + StubPath() + "\" --ssh " + SshPort + " --tds " + TdsPort
                 + " --root \"" + RootDir + "\" --serial " + SerialNumber + " --interfaces \"" + interfacesFile + "\"")

@@ -61,7 +61,7 @@ namespace Tests.Configuration
                 FormMain main = null;
                 bool started = false;
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
+                EventHandler step = (s, e) =>
                 {
                     HandleDialogs(main);
                     if (started || main == null || !main.Visible || InsideDialog())
@@ -79,6 +79,19 @@ namespace Tests.Configuration
                     mClosing = true;
                     main.Close();
                 };
+                // Mono fires no tick of a timer while its last tick still runs, so the dialogs that
+                // a handler or the script opens are handled by a timer of their own.
+                EventHandler tick = null;
+                tick = (s, e) =>
+                {
+                    using (var nested = new System.Windows.Forms.Timer { Interval = 100 })
+                    {
+                        nested.Tick += tick;
+                        nested.Start();
+                        step(s, e);
+                    }
+                };
+                timer.Tick += tick;
                 timer.Start();
                 try
                 {
