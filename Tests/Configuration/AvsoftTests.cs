@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using be.cyladex.communication;
 using be.cyladex.irtable.irtable;
@@ -173,6 +176,65 @@ namespace Tests.Configuration
             SerialType after = Type("AMP-BACK");
             Assert.NotSame(before, after);
             Assert.Null(after.GetSerialCode("SYSTEM ON", 1, false));
+        }
+
+        [Fact]
+        public void TheCodesOfAnIpDeviceAreTestedOverTelnetFromTheModule()
+        {
+            var device = new TcpListener(IPAddress.Loopback, 0);
+            device.Start();
+            int port = ((IPEndPoint)device.LocalEndpoint).Port;
+            Task<string> received = Task.Run(() =>
+            {
+                using (TcpClient client = device.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    byte[] buffer = new byte[6];
+                    int read = 0;
+                    while (read < buffer.Length)
+                        read += stream.Read(buffer, read, buffer.Length - read);
+                    stream.Write(Encoding.ASCII.GetBytes("ON\r"), 0, 3);
+                    Thread.Sleep(2000);
+                    return Encoding.ASCII.GetString(buffer);
+                }
+            });
+            AddToDatabase(SerialTypeAV.CreateSerialTypeAV("AMP-IP", "IPASCII", "AMP", port.ToString(), 0, 0, 1, 0, 0, 0, 0, false, new byte[] { 0 }, new byte[] { 0 }));
+            try
+            {
+                Run((main, run) =>
+                {
+                    AddInterface(Interfaces.Ip_Interface);
+                    FrmAVSOFT module = OpenModule(main);
+                    TreeView tree = ProgramRun.Find<TreeView>(module, "trvInterfaces");
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    ProgramRun.Find<Button>(module, "btnAddDevice").PerformClick();
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+                    ProgramRun.Find<Button>(module, "btnEditCodes").PerformClick();
+                }, run => run.On<FrmSelectDevice>(select =>
+                {
+                    Select(select, "AMP-IP");
+                    Ok(select);
+                }).On<FrmRecord>(record =>
+                {
+                    Assert.Equal(port.ToString(), ProgramRun.Find<TextBox>(record, "txbPortNr").Text);
+                    ProgramRun.Find<TextBox>(record, "txbIpAddress").Text = "127.0.0.1";
+                    DataGridView grid = Grid(record, 0);
+                    Type(grid, 0, "PWON");
+                    grid.CurrentCell = grid[2, 1];
+                    grid.CurrentCell = grid[2, 0];
+                    Tester(record, "btnTest").PerformClick();
+                    TextBox traffic = ProgramRun.Find<TextBox>(record, "txbTraffic");
+                    WaitFor(() => traffic.Text.Contains("< ON"), () => "the device answers: " + traffic.Text);
+                    Assert.Contains("> PWON", traffic.Text);
+                    Ok(record);
+                }));
+                Assert.True(received.Wait(5000));
+                Assert.Equal("PWON\r\n", received.Result);
+            }
+            finally
+            {
+                device.Stop();
+            }
         }
 
         [Fact]
