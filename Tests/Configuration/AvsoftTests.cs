@@ -126,13 +126,14 @@ namespace Tests.Configuration
         /// (socat's pty pair), so the test cannot stand in for the device here.
         /// </summary>
         [Fact]
-        public void AnRs232CodeTypedInTheGridCanBeTestedAndIsSavedWithCrLf()
+        public void AnRs232CodeTypedInTheGridCanBeTestedAndIsSavedWithCrLfAndItsFeedback()
         {
-            Run((main, run) =>
+            ProgramRun run = null;
+            Run((main, r) =>
             {
                 OpenModule(main);
                 EditDatabase(main);
-            }, run => run.On<FrmSelectDevice>(select =>
+            }, r => (run = r).On<FrmSelectDevice>(select =>
             {
                 NewType(select, 0, "RS232", 1, "AMP-232");
                 Ok(select);
@@ -145,11 +146,25 @@ namespace Tests.Configuration
                 Assert.False(Tester(record, "btnTest").Enabled);
                 grid.CurrentCell = grid[2, 0];
                 Assert.True(Tester(record, "btnTest").Enabled);
+                ProgramRun.Find<CheckBox>(record, "chbFeedback").Checked = true;
+                ProgramRun.Find<Button>(record, "btnReceiveCodes").PerformClick();
                 Ok(record);
+            }).On<FrmReceiveCodes>(feedback =>
+            {
+                DataGridView codes = ProgramRun.Find<DataGridView>(feedback, "dgvCodes");
+                codes.Rows.Add("POWER", "PWR\\q");
+                Ok(feedback);
+                Assert.Contains(run.Messages, m => m.StartsWith("Every feedback code needs"));
+                Assert.True(feedback.Visible);
+                codes.Rows[0].Cells[1].Value = "PWR\\x01\\r";
+                Ok(feedback);
             }));
-            byte[] saved = Type("AMP-232").GetSerialCode("SYSTEM ON", 1, false).GetBytesForSerialCodePart(1);
-            Assert.Equal("PWON\r\n", Encoding.ASCII.GetString(saved));
-            Assert.Contains(";SYSTEM ON;;SND;1;1;;;;;;;6;80;87;79;78;13;10", File.ReadAllText(UserDatabase));
+            SerialType saved = Type("AMP-232");
+            Assert.Equal("PWON\r\n", Encoding.ASCII.GetString(saved.GetSerialCode("SYSTEM ON", 1, false).GetBytesForSerialCodePart(1)));
+            Assert.Equal("PWR\x01\r", Encoding.ASCII.GetString(saved.mRcvCodes.Single().GetBytesForSerialCodePart(1)));
+            string database = File.ReadAllText(UserDatabase);
+            Assert.Contains(";SYSTEM ON;;SND;1;1;;;;;;;6;80;87;79;78;13;10", database);
+            Assert.Contains(";POWER;;RCV;1;;;;;;;;5;80;87;82;1;13", database);
         }
 
         [Fact]
