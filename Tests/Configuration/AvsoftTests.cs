@@ -253,6 +253,50 @@ namespace Tests.Configuration
         }
 
         [Fact]
+        public void AnImportedDatabaseAddsItsNewTypesAndKeepsBothVersionsOfAChangedOne()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "avsoft-" + Guid.NewGuid().ToString("N") + ".irdb");
+            SerialTypeAmplifier changed = Amplifier("AMP-DUP", 5);
+            AddToDatabase(changed);
+            AddToDatabase(Amplifier("AMP-NEW", 4));
+            var devices = new SortedList<string, List<string>> { { mBrand, new List<string> { "AMP-DUP", "AMP-NEW" } } };
+            new SerialLibrary().SaveIRDB(file, false, devices, false);
+            SerialLibrary.mSerialBrands.Remove(mBrand);
+            SerialTypeAmplifier library = Amplifier("AMP-DUP", 4);
+            AddToDatabase(library);
+            try
+            {
+                Run((main, run) => OpenModule(main).importIrdbToolStripMenuItem_Click(),
+                    run => run.On<FormDuplicateSerialType>(question =>
+                    {
+                        Assert.Contains("\"AMP-DUP\" of brand \"" + mBrand + "\"", ProgramRun.Find<Label>(question, "lblQuestion").Text);
+                        Assert.True(ProgramRun.Find<RadioButton>(question, "rdbKeepBoth").Checked);
+                        ProgramRun.Find<Button>(question, "btnOK").PerformClick();
+                    }).On<Form>(dialog =>
+                    {
+                        All<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        All<Button>(dialog).First(b => b.Text == "Open").PerformClick();
+                    }));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+            Assert.Same(library, Type("AMP-DUP"));
+            Assert.Equal(5, Type("AMP-DUP User Version").mBaudRate);
+            Assert.Equal(4, Type("AMP-NEW").mBaudRate);
+            Assert.Contains("SETUP;" + mBrand + ";AMP-DUP User Version;", File.ReadAllText(UserDatabase));
+        }
+
+        private static SerialTypeAmplifier Amplifier(string name, byte baudRate)
+        {
+            SerialTypeAmplifier type = new SerialTypeAmplifier(name, CarrierType.RS232);
+            type.SetCounts(1, 0, 0);
+            type.mBaudRate = baudRate;
+            return type;
+        }
+
+        [Fact]
         public void TheDenonHeosAccountOfAnIpInterfaceIsKeptInItsAddress()
         {
             AddToDatabase(SerialTypeAV.CreateSerialTypeAV("HEOS", "IPASCII", "AMP", "1255", (byte)DedicatedDriver.DENON_HEOS, 0, 1, 0, 0, 0, 0, false, new byte[] { 0 }, new byte[] { 0 }));
