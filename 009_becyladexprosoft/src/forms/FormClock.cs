@@ -62,15 +62,16 @@ namespace be.cyladex.prosoft.forms
         /// makes a new clock in list clockList, starting now (on the hour).
         /// </summary>
         public FormClock(int clockKey, int clockList, FormMain frmMain)
-            : this(clockKey, clockList, frmMain, DateTime.Today.AddHours(DateTime.Now.Hour))
+            : this(clockKey, clockList, frmMain, DateTime.Today.AddHours(DateTime.Now.Hour), false)
         {
         }
 
         /// <summary>
         /// As above; a new clock starts at start (its date and time of day) and runs on the
-        /// weekday of start as well as on the default days of its list.
+        /// default days of its list, and with onStartDay (a clock picked on a day of the week
+        /// view) on the weekday of start as well.
         /// </summary>
-        public FormClock(int clockKey, int clockList, FormMain frmMain, DateTime start)
+        public FormClock(int clockKey, int clockList, FormMain frmMain, DateTime start, bool onStartDay)
         {
             InitializeComponent();
             mFrmMain = frmMain;
@@ -106,7 +107,7 @@ namespace be.cyladex.prosoft.forms
                 SelectList(clockList);
                 dtpDate.Value = ClampDate(start.Date);
                 dtpTime.Value = DateTime.Today.Add(new TimeSpan(start.Hour, start.Minute, 0));
-                SetDays(GetDefaultDays(GetSelectedList()) | (1 << GetDayIndex(start)));
+                SetDays(GetDefaultDays(GetSelectedList()) | (onStartDay ? 1 << GetDayIndex(start) : 0));
                 fncSelector.setFncSet(new TTFncSet());
             }
             UpdateDayControls();

@@ -566,13 +566,14 @@ namespace be.cyladex.prosoft.forms
                 return;
             ToolStripItem item = sender as ToolStripItem;
             DateTime start;
-            if (mNewClockPoint.HasValue && item != null && item.Owner == cmsSelectClock)
+            bool onDay = mNewClockPoint.HasValue && item != null && item.Owner == cmsSelectClock;
+            if (onDay)
                 start = GetShownMonday().AddDays(mNewClockPoint.Value.X).AddMinutes(mNewClockPoint.Value.Y);
             else
                 start = dateTimePicker1.Value.Date.AddHours(DateTime.Now.Hour);
             mNewClockPoint = null;
 
-            FormClock form = new FormClock(-1, list, this, start);
+            FormClock form = new FormClock(-1, list, this, start, onDay);
             if (form.ShowDialog(this) == DialogResult.OK)
             {
                 if (!ShowTabel[GetListIndex(table.clocks[form.ClockKey])])

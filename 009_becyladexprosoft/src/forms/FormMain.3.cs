@@ -125,6 +125,8 @@ namespace be.cyladex.prosoft.forms
                 try
                 {
                     WorkspaceContext.Current.DoipTableManager.DoipTable.cards.Clear();
+                    foreach (NBTTABLE.Card card in cards.mCards)
+                        WorkspaceContext.Current.DoipTableManager.DoipTable.cards.Add(card.ConvertToTTCard());
                 }
                 catch (NullReferenceException)
                 {
