@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using be.cyladex.guitable.guitable;
 using be.cyladex.nbtbase.classes;
 using be.cyladex.nbtbase.constants;
 using be.cyladex.nbtfile.doip;
@@ -58,6 +59,12 @@ namespace Tests.Configuration
             dali.mDimmers.Add(0, new TTDimmer("Hall spots", 5, 1, 1, 3, 40, false, 10));
             dali.mDimmers.Add(1, new TTDimmer("Hall wall", 5, 1, 1, 4, 40, false, 10));
             manager.DoipTable.ointerfaces.Add(dali.Address.GetHashCode(), dali);
+            GuiPage kitchen = new GuiPage(1, "Kitchen");
+            GuiButton spots = new GuiButton(new TTFncSet((byte)Functions.DIMMER, 1, 1, 2, 60, 0), 4);
+            spots.ButtonText = "Spots";
+            spots.Location = new Point(200, 200);
+            kitchen.mItems.Add(spots);
+            manager.DoipTable.guis.Values[0].mPages.Add(kitchen);
             string file = Path.Combine(folder, "modules.nbt");
             if (!Tests.ProjectFiles.ProjectFile.Save(manager, Path.Combine(folder, "work"), file))
                 throw new InvalidOperationException("the test project was not saved");
