@@ -24,7 +24,6 @@ namespace Tests.Communication
             string interfacesFile = Path.Combine(WorkDir, "interfaces.txt");
             File.WriteAllLines(interfacesFile, interfaceLines);
             SerialNumber = "TDS15105-0042";
-<<<<<<< HEAD
             // The program reaches the TDS port at the SSH port + 1.
             do
             {
@@ -32,10 +31,6 @@ namespace Tests.Communication
             }
             while (!IsFree(SshPort + 1));
             TdsPort = SshPort + 1;
-=======
-            SshPort = FreePort();
-            TdsPort = SshPort + 1; // where the program looks for it (CentralUnit port + 1)
->>>>>>> h7
 
             var startInfo = new ProcessStartInfo(DotnetHost(), "\"" + StubPath() + "\" --ssh " + SshPort + " --tds " + TdsPort
                 + " --root \"" + RootDir + "\" --serial " + SerialNumber + " --interfaces \"" + interfacesFile + "\"")

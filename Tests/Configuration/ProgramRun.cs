@@ -67,13 +67,9 @@ namespace Tests.Configuration
                     if (started || main == null || !main.Visible || InsideDialog())
                         return;
                     started = true;
-<<<<<<< HEAD
                     // Mono does not tick a timer again while its tick runs, so what may open a
                     // dialog runs from the message loop instead.
                     main.BeginInvoke((Action)(() =>
-=======
-                    Later(() =>
->>>>>>> h2
                     {
                         try
                         {
@@ -86,11 +82,7 @@ namespace Tests.Configuration
                         // The save question on closing is answered No.
                         mClosing = true;
                         main.Close();
-<<<<<<< HEAD
                     }));
-=======
-                    });
->>>>>>> h2
                 };
                 // Mono fires no tick of a timer while its last tick still runs, so the dialogs that
                 // a handler or the script opens are handled by a timer of their own.
@@ -153,30 +145,11 @@ namespace Tests.Configuration
                     if (handler.Key.IsInstanceOfType(form))
                     {
                         mHandled.Add(form);
-<<<<<<< HEAD
                         form.BeginInvoke(handler.Value, form);
-=======
-                        Later(() => handler.Value(form));
->>>>>>> h2
                         break;
                     }
                 }
             }
-        }
-
-        /// <summary>
-        /// Runs the action from a timer of its own: a timer does not tick while its own tick runs,
-        /// so the dialog timer goes on answering the dialogs the script and the handlers open.
-        /// </summary>
-        private static void Later(Action action)
-        {
-            var once = new System.Windows.Forms.Timer { Interval = 1 };
-            once.Tick += (s, e) =>
-            {
-                once.Dispose();
-                action();
-            };
-            once.Start();
         }
 
         /// <summary>Whether the tick runs in the loop of a modal dialog rather than the main loop.</summary>
