@@ -249,7 +249,9 @@ namespace be.cyladex.prosoft.usercontrols
         private void FillCorrectionLevel()
         {
             // Cleared first so switching modes never mixes correction and point entries; for none
-            // the list stays empty.
+            // the list stays empty. Mono's DomainUpDown keeps its old selection through Clear and
+            // then fails to read it.
+            upLevel.SelectedIndex = -1;
             upLevel.Items.Clear();
             upLevel.Text = null;
 
