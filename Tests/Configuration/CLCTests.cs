@@ -46,19 +46,19 @@ namespace Tests.Configuration
                 {
                     try
                     {
-                    Pick(clc, "cmbApplication", "Multi area");
-                    Pick(clc, "cmbSensorLocation", "Darkest area");
-                    Pick(clc, "cmbPidControl", "Slow");
-                    // A general delay makes it a motion-triggered function; a walk-through delay
-                    // under 20 s becomes 20 s.
-                    DateTimePicker general = ProgramRun.Find<DateTimePicker>(clc, "dtGeneralDelayTime");
-                    general.Value = general.MinDate.AddMinutes(5);
-                    ProgramRun.Find<CheckBox>(clc, "chkActivateWalkTrough").Checked = true;
-                    DateTimePicker walk = ProgramRun.Find<DateTimePicker>(clc, "dtWalkthroughDelayTime");
-                    walk.Value = walk.MinDate.AddSeconds(5);
-                    Assert.Equal(walk.MinDate.AddSeconds(20), walk.Value);
-                    ProgramRun.Find<CheckBox>(clc, "chkActiveSafetyMode").Checked = true;
-                    ProgramRun.Find<Button>(clc, "btnOk").PerformClick();
+                        Pick(clc, "cmbApplication", "Multi area");
+                        Pick(clc, "cmbSensorLocation", "Darkest area");
+                        Pick(clc, "cmbPidControl", "Slow");
+                        // A general delay makes it a motion-triggered function; a walk-through delay
+                        // under 20 s becomes 20 s.
+                        DateTimePicker general = ProgramRun.Find<DateTimePicker>(clc, "dtGeneralDelayTime");
+                        general.Value = general.MinDate.AddMinutes(5);
+                        ProgramRun.Find<CheckBox>(clc, "chkActivateWalkTrough").Checked = true;
+                        DateTimePicker walk = ProgramRun.Find<DateTimePicker>(clc, "dtWalkthroughDelayTime");
+                        walk.Value = walk.MinDate.AddSeconds(5);
+                        Assert.Equal(walk.MinDate.AddSeconds(20), walk.Value);
+                        ProgramRun.Find<CheckBox>(clc, "chkActiveSafetyMode").Checked = true;
+                        ProgramRun.Find<Button>(clc, "btnOk").PerformClick();
                     }
                     catch (Exception ex)
                     {

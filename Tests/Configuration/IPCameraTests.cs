@@ -1,10 +1,14 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using be.cyladex.nbtbase.usercontrols;
+using be.cyladex.nbtfile.doip;
+using be.cyladex.prosoft;
+using NBTTABLE;
 using be.cyladex.prosoft.forms;
 using Xunit;
 
@@ -116,6 +120,48 @@ namespace Tests.Configuration
                 Assert.True(WaitFor(() => run.Messages.Count > 0));
                 Assert.Contains("address is longer than the screens can hold", run.Messages[0]);
             });
+        }
+
+        [Fact]
+        public void ANewDoorPhoneIsStoredWithItsRoomsOnOk()
+        {
+            TTVideoDoorPhone[] stored = null;
+            ProgramRun.Run(new string[0], (main, run) =>
+            {
+                WorkspaceContext.Current.DoipTableManager.DoipTable.rooms.Add(5, new Room("Hall", 0, new int[0]));
+                ((ToolStripMenuItem)typeof(FormMain).GetField("iPCamerasToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+                stored = WorkspaceContext.Current.DoipTableManager.DoipTable.videoDoorPhones.Values.ToArray();
+            }, run =>
+            {
+                run.On<FormOpen>(open => ProgramRun.Find<Button>(open, "btnNewMicros").PerformClick());
+                run.On<FormList>(list =>
+                {
+                    try { ProgramRun.Find<Button>(list, "btnNew").PerformClick(); }
+                    finally { list.Close(); }
+                });
+                run.On<FormIPCamera>(editor =>
+                {
+                    Type(editor, "txbName", "Front door");
+                    Type(editor, "txbUrl", "http://127.0.0.1/snapshot.jpg");
+                    Type(editor, "txbCallID", "12");
+                    Type(editor, "txbDtmfDoor", "#1");
+                    ProgramRun.Find<Button>(editor, "btnRooms").PerformClick();
+                    ProgramRun.Find<OKCancelPanel>(editor, "okCancelPanel1").OKButton.PerformClick();
+                });
+                run.On<FormSelectRoom>(rooms =>
+                {
+                    CheckedListBox list = ProgramRun.Find<CheckedListBox>(rooms, "clbRooms");
+                    Assert.Equal("Hall", list.Items[0].ToString());
+                    list.SetItemChecked(0, true);
+                    ProgramRun.Find<Button>(rooms, "btnOK").PerformClick();
+                });
+            });
+            TTVideoDoorPhone phone = Assert.Single(stored);
+            Assert.Equal("Front door", phone.Name);
+            Assert.Equal("http://127.0.0.1/snapshot.jpg", phone.Url);
+            Assert.True(phone.HasPhone && phone.HasCamera);
+            Assert.Equal("#1", phone.DTMFDoor);
+            Assert.Equal(new[] { 5 }, phone.Room);
         }
     }
 }
