@@ -58,6 +58,13 @@ namespace Tests.Configuration
                         walk.Value = walk.MinDate.AddSeconds(5);
                         Assert.Equal(walk.MinDate.AddSeconds(20), walk.Value);
                         ProgramRun.Find<CheckBox>(clc, "chkActiveSafetyMode").Checked = true;
+                        // A typed standby target goes to the nearest level on leaving the field.
+                        ProgramRun.Find<TabControl>(clc, "tabMain").SelectedIndex = 1;
+                        DomainUpDown standby = ProgramRun.Find<DomainUpDown>(clc, "upSafetyStandbyTarget");
+                        standby.Focus();
+                        standby.Text = "480";
+                        ProgramRun.Find<Button>(clc, "btnOk").Focus();
+                        Assert.Equal("472 Lx", standby.SelectedItem.ToString());
                         ProgramRun.Find<Button>(clc, "btnOk").PerformClick();
                     }
                     catch (Exception ex)
@@ -76,6 +83,7 @@ namespace Tests.Configuration
             Assert.Equal("A", clcFunction.GetClcType());
             Assert.True(clcFunction.IsWalkThroughEnabled && clcFunction.IsSafetyModeEnabled);
             Assert.Equal(TimeSpan.FromSeconds(20), clcFunction.WalkTroughDelayTime);
+            Assert.Equal(107, clcFunction.SafetyTargetInLux);
             Assert.Equal(new byte[] { (byte)CLCCorrectionMode.ReduceLux, (byte)CLCCorrectionMode.ReduceLux, (byte)CLCCorrectionMode.ExtraLux },
                 new[] { clcFunction.LightSourceArea1.Act, clcFunction.LightSourceArea2.Act, clcFunction.LightSourceArea3.Act });
             Assert.Equal(new byte[] { 10, 30, 80 }, new[] { clcFunction.LightSourceArea1.Lvl, clcFunction.LightSourceArea2.Lvl, clcFunction.LightSourceArea3.Lvl });
