@@ -107,6 +107,7 @@ namespace Tests.Configuration
                     grid.CurrentCell = grid[2, 0];
                     Tester(record, "btnRecord").PerformClick();
                     Assert.EndsWith("mS", grid[2, 0].Value.ToString());
+                    Assert.StartsWith("TT_IRCODE:38;90;45;6;", grid.GetClipboardContent().GetText());
                     Button test = Tester(record, "btnTest");
                     Assert.True(test.Enabled);
                     test.PerformClick();

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Text;
 using System.Windows.Forms;
 using be.cyladex.irtable.irtable;
 
@@ -57,10 +58,48 @@ namespace be.cyladex.prosoft.avsoft.avsoft.userControls
         }
 
         /// <summary>
+        /// Copied as text, the cell holds its code part as FrmRecord pastes it: "TT_IRCODE:" and the
+        /// bytes in decimal, each followed by ';'.
+        /// </summary>
+        protected override object GetClipboardContent(int rowIndex, bool firstCell, bool lastCell, bool inFirstRow, bool inLastRow, string format)
+        {
+            byte[] bytes = GetCodeBytes(rowIndex);
+            if (bytes == null || (format != DataFormats.Text && format != DataFormats.UnicodeText))
+                return base.GetClipboardContent(rowIndex, firstCell, lastCell, inFirstRow, inLastRow, format);
+            StringBuilder text = new StringBuilder("TT_IRCODE:");
+            foreach (byte b in bytes)
+                text.Append(b).Append(';');
+            return text.ToString();
+        }
+
+        /// <summary>
         /// The marks and spaces of the row's code part (an IR cookie part without its carrier
         /// byte), or null when it has none.
         /// </summary>
         private byte[] GetSignal(int rowIndex)
+        {
+            SerialCodePart part = GetCodePart(rowIndex);
+            if (part == null)
+                return null;
+            byte[] bytes = part.GetCodeBytes();
+            int first = part.OutputType == SerialOutputType.TDS14065 ? 1 : 0;
+            if (bytes.Length <= first)
+                return null;
+            byte[] signal = new byte[bytes.Length - first];
+            Array.Copy(bytes, first, signal, 0, signal.Length);
+            return signal;
+        }
+
+        private byte[] GetCodeBytes(int rowIndex)
+        {
+            SerialCodePart part = GetCodePart(rowIndex);
+            return part == null || part.GetCodeBytes().Length == 0 ? null : part.GetCodeBytes();
+        }
+
+        /// <summary>
+        /// The code part of the row when it holds bytes and is no wait, else null.
+        /// </summary>
+        private SerialCodePart GetCodePart(int rowIndex)
         {
             if (DataGridView == null || rowIndex < 0 || rowIndex >= DataGridView.Rows.Count)
                 return null;
@@ -71,15 +110,7 @@ namespace be.cyladex.prosoft.avsoft.avsoft.userControls
             try
             {
                 SerialCodePart part = code.GetCodeForNr((int)row.HeaderCell.Tag);
-                byte[] bytes = part.GetCodeBytes();
-                if (part.IsWaitCode || bytes == null)
-                    return null;
-                int first = part.OutputType == SerialOutputType.TDS14065 ? 1 : 0;
-                if (bytes.Length <= first)
-                    return null;
-                byte[] signal = new byte[bytes.Length - first];
-                Array.Copy(bytes, first, signal, 0, signal.Length);
-                return signal;
+                return part.IsWaitCode || part.GetCodeBytes() == null ? null : part;
             }
             catch (Exception)
             {
