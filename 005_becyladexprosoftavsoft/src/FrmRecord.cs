@@ -1131,6 +1131,8 @@ namespace be.cyladex.prosoft.avsoft
                 kleur = (kleur == SystemColors.Control) ? SystemColors.Window : SystemColors.Control;
             }
             dtgv.ResumeLayout();
+            // Mono does not size the headers (the code names) by itself.
+            dtgv.AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders);
         }
 
         private DataGridView AddTabPageAndDataGridView(CodeCollection codeCollection)
