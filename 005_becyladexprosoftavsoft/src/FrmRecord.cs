@@ -316,7 +316,7 @@ namespace be.cyladex.prosoft.avsoft
             // The recorded codes are written to consecutive rows from the selected one, so a chain
             // of code parts is filled in order. Rows past the end make GetSerialCodeForRowIndex
             // return null and are skipped.
-            int row = getSelectedDataGridViewCodeIndex();
+            int row = getSelectedDataGridViewRow().Index;
             for(int i = 0; i < codes.Count; i++)
             {
                 SerialCode sc = GetSerialCodeForRowIndex(row + i);
@@ -644,6 +644,7 @@ namespace be.cyladex.prosoft.avsoft
             if(mCodeEvent)
                 return;
 
+            mSerialDevice.CarrierType = Rdb36.Checked ? CarrierType.KHZ_36 : CarrierType.IR_455_TDS14042;
             mCodesChanged = true;
         }
 

@@ -43,7 +43,7 @@ namespace Tests.Configuration
         }
 
         [Fact]
-        public void AFlasherGetsADeviceTypeMadeInTheDatabaseWithTheSourcesItGivesTheProject()
+        public void AFlasherGetsADeviceTypeMadeInTheDatabaseWithTheSourcesItGivesTheProjectUntilItIsRemoved()
         {
             AVSoftInterface av = null;
             int sources = 0;
@@ -60,7 +60,13 @@ namespace Tests.Configuration
                 ProgramRun.Find<Button>(module, "btnAddDevice").PerformClick();
                 Assert.False(main.Saved);
                 Assert.Equal("Flasher 1", tree.SelectedNode.Parent.Text);
-            }, run => run.On<FrmSelectDevice>(select =>
+                TTSerialDevice added = av.mIRtable.mOutputs[1].mDevices.Single();
+                Assert.Equal(mBrand + " SRC-36", added.mBrand + " " + added.mType);
+                Assert.Equal(sources + 2, Table.Audsources.Count);
+                Assert.Equal(2, added.mSources.Count);
+                Assert.Equal(2, tree.SelectedNode.Nodes.Count);
+                ProgramRun.Find<Button>(module, "btnRemoveDevice").PerformClick();
+            }, run => run.Answer(text => text.StartsWith("Remove ") ? DialogResult.Yes : DialogResult.OK).On<FrmSelectDevice>(select =>
             {
                 NewType(select, 1, "IR 36 kHz (flasher)", 2, "SRC-36");
                 Assert.Equal("SRC-36", ((ListBox)ProgramRun.Find<ListBox>(select, "lsbTypes")).SelectedItem.ToString());
@@ -69,12 +75,12 @@ namespace Tests.Configuration
             {
                 Assert.Equal(new[] { "Source 1", "Source 2" }, Tabs(record));
                 Assert.True(ProgramRun.Find<Control>(record, "ucTestTDS14042").Visible);
+                ProgramRun.Find<RadioButton>(record, "Rdb455").Checked = true;
                 Ok(record);
             }));
-            TTSerialDevice device = av.mIRtable.mOutputs[1].mDevices.Single();
-            Assert.Equal(mBrand + " SRC-36", device.mBrand + " " + device.mType);
-            Assert.Equal(sources + 2, Table.Audsources.Count);
-            Assert.Equal(2, device.mSources.Count);
+            Assert.Empty(av.mIRtable.mOutputs[1].mDevices);
+            Assert.Equal(sources, Table.Audsources.Count);
+            Assert.Equal(CarrierType.IR_455_TDS14042, Type("SRC-36").CarrierType);
             Assert.Contains("SETUP;" + mBrand + ";SRC-36;", File.ReadAllText(UserDatabase));
         }
 
