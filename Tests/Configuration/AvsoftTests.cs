@@ -84,9 +84,19 @@ namespace Tests.Configuration
             Assert.Contains("SETUP;" + mBrand + ";SRC-36;", File.ReadAllText(UserDatabase));
         }
 
+        /// <summary>
+        /// SYSTEM ON is a chain of a code and a wait: one code is recorded into it, then a batch
+        /// from SYSTEM OFF on fills the rows after it and leaves the wait alone.
+        /// </summary>
         [Fact]
-        public void AnIrCodeIsRecordedAndTestedThroughTheIrInterfaceOfTheCentralUnit()
+        public void IrCodesAreRecordedAndTestedThroughTheIrInterfaceOfTheCentralUnit()
         {
+            SerialTypeAmplifier amplifier = new SerialTypeAmplifier("AMP-IR", CarrierType.IR);
+            amplifier.SetCounts(1, 0, 0);
+            SerialCode chain = amplifier.AddSerialCode("SYSTEM ON", "AMP", "1");
+            chain.AddSerialCodePart(amplifier.SerialOutputType, "SND", 1, null, true);
+            chain.AddSerialCodePart(amplifier.SerialOutputType, "WAIT", 2, new byte[] { 0xB4, 0x04 }, true);
+            AddToDatabase(amplifier);
             using (var centrale = new CentraleStandIn("1 105 14065 3"))
             {
                 Run((main, run) =>
@@ -101,10 +111,19 @@ namespace Tests.Configuration
                     EditDatabase(main);
                 }, run => run.On<FrmSelectDevice>(select =>
                 {
-                    NewType(select, 0, "IR (IR interface TDS14065)", 1, "AMP-IR");
+                    Select(select, "AMP-IR");
+                    ProgramRun.Find<Button>(select, "btnEditCodes").PerformClick();
                     Ok(select);
-                }).On<FormBatchRecord>(batch => ProgramRun.Find<Button>(batch, "btnStart").PerformClick()
-                ).On<FrmRecord>(record =>
+                }).On<FormBatchRecord>(batch =>
+                {
+                    ProgramRun.Find<Button>(batch, "btnStart").PerformClick();
+                    if (batch.Text == "Record code")
+                        return;
+                    ListView codes = ProgramRun.Find<ListView>(batch, "lsvCodes");
+                    WaitFor(() => codes.Items[1].SubItems[1].Text.StartsWith("Recorded"), "two codes are recorded");
+                    ProgramRun.Find<Button>(batch, "btnStop").PerformClick();
+                    ProgramRun.Find<Button>(batch, "btnOK").PerformClick();
+                }).On<FrmRecord>(record =>
                 {
                     ComboBox interfaces = ProgramRun.Find<ComboBox>(record, "cmbInterfaces");
                     WaitFor(() => interfaces.Items.Count > 0, "the IR interface is found");
@@ -119,13 +138,17 @@ namespace Tests.Configuration
                     test.PerformClick();
                     Label result = Tester<Label>(record, "lblResult");
                     WaitFor(() => result.Text == "OK", "the interface answers the test");
+                    grid.CurrentCell = grid[2, 2];
+                    Tester(record, "btnBatchRecord").PerformClick();
                     Ok(record);
                 }));
             }
-            SerialCode code = Type("AMP-IR").GetSerialCode("SYSTEM ON", 1, false);
-            byte[] recorded = code.GetBytesForSerialCodePart(1);
-            Assert.Equal(68, recorded.Length);
-            Assert.Equal(38, recorded[0]);
+            SerialCode on = Type("AMP-IR").GetSerialCode("SYSTEM ON", 1, false);
+            Assert.Equal(68, on.GetBytesForSerialCodePart(1).Length);
+            Assert.Equal(38, on.GetBytesForSerialCodePart(1)[0]);
+            Assert.Equal(new byte[] { 0xB4, 0x04 }, on.GetBytesForSerialCodePart(2));
+            Assert.Equal(68, Type("AMP-IR").GetSerialCode("SYSTEM OFF", 1, false).GetBytesForSerialCodePart(1).Length);
+            Assert.Equal(68, Type("AMP-IR").GetSerialCode("SELECT SRC1", 1, false).GetBytesForSerialCodePart(1).Length);
         }
 
         /// <summary>
