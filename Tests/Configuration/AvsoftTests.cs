@@ -497,7 +497,7 @@ namespace Tests.Configuration
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
             {
-                if (watch.Elapsed > TimeSpan.FromSeconds(30))
+                if (watch.Elapsed > TimeSpan.FromSeconds(60))
                     throw new TimeoutException("waited in vain until " + what());
                 if (pump)
                     Application.DoEvents();

@@ -10,8 +10,8 @@ namespace Centrale
     /// <summary>
     /// Answers the interface messages (TDS type 18: cen, bus, address, command, data) sent to an
     /// IR interface of the interface list. Record (command 1): the interface answers that it is
-    /// ready (result 10), and a second later with the code of the key pressed on its remote
-    /// control (result 0, the code after it). The stand-in remote control presses key 1, 2, 3 ...
+    /// ready (result 10), and a second later with a progress packet (command 0xFF, packet 1 of 1)
+    /// and the code of the key pressed on its remote control (result 0, the code after it). The stand-in remote control presses key 1, 2, 3 ...
     /// in turn, each an NEC frame at 38 kHz: the carrier byte, then marks and spaces in steps of
     /// 100 µs. Test (command 2): the interface sends the code and answers success. A reply is
     /// cen, bus, address, command, result[, code].
@@ -24,6 +24,7 @@ namespace Centrale
         private const byte SUCCESS = 0;
         private const byte NO_COMMAND_EXECUTED = 10;
         private const byte CARRIER_38_KHZ = 38;
+        private const byte PROGRESS = 0xFF;
 
         private readonly InterfaceList mInterfaces;
         private int mKey;
@@ -57,6 +58,7 @@ namespace Centrale
                         Thread.Sleep(1000);
                         try
                         {
+                            reply(new byte[] { p[0], p[1], p[2], PROGRESS, 1, 1 });
                             reply(head.Concat(new[] { SUCCESS }).Concat(NecCode(key)).ToArray());
                         }
                         catch (Exception) { }

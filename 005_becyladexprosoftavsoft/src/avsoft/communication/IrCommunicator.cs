@@ -104,7 +104,7 @@ namespace be.cyladex.prosoft.avsoft.avsoft.communication
                     
                     // Every non-progress reply that is not a successful record is reported as a
                     // record result, even when it answers a test command.
-                    if (IsSuccessfulRecord(data))
+                    else if (IsSuccessfulRecord(data))
                         CreateCodePart(data);
                     else
                         RaiseInterfaceReplyReceived(InterfaceCommands.RecordIr, (IRCommandResults)data[ResultIndex]);
