@@ -43,7 +43,7 @@ namespace Tests.Configuration
         }
 
         [Fact]
-        public void AFlasherGetsADeviceTypeMadeInTheDatabaseWithTheSourcesItGivesTheProject()
+        public void AFlasherGetsADeviceTypeMadeInTheDatabaseWithTheSourcesItGivesTheProjectUntilItIsRemoved()
         {
             AVSoftInterface av = null;
             int sources = 0;
@@ -60,7 +60,13 @@ namespace Tests.Configuration
                 ProgramRun.Find<Button>(module, "btnAddDevice").PerformClick();
                 Assert.False(main.Saved);
                 Assert.Equal("Flasher 1", tree.SelectedNode.Parent.Text);
-            }, run => run.On<FrmSelectDevice>(select =>
+                TTSerialDevice added = av.mIRtable.mOutputs[1].mDevices.Single();
+                Assert.Equal(mBrand + " SRC-36", added.mBrand + " " + added.mType);
+                Assert.Equal(sources + 2, Table.Audsources.Count);
+                Assert.Equal(2, added.mSources.Count);
+                Assert.Equal(2, tree.SelectedNode.Nodes.Count);
+                ProgramRun.Find<Button>(module, "btnRemoveDevice").PerformClick();
+            }, run => run.Answer(text => text.StartsWith("Remove ") ? DialogResult.Yes : DialogResult.OK).On<FrmSelectDevice>(select =>
             {
                 NewType(select, 1, "IR 36 kHz (flasher)", 2, "SRC-36");
                 Assert.Equal("SRC-36", ((ListBox)ProgramRun.Find<ListBox>(select, "lsbTypes")).SelectedItem.ToString());
@@ -69,18 +75,28 @@ namespace Tests.Configuration
             {
                 Assert.Equal(new[] { "Source 1", "Source 2" }, Tabs(record));
                 Assert.True(ProgramRun.Find<Control>(record, "ucTestTDS14042").Visible);
+                ProgramRun.Find<RadioButton>(record, "Rdb455").Checked = true;
                 Ok(record);
             }));
-            TTSerialDevice device = av.mIRtable.mOutputs[1].mDevices.Single();
-            Assert.Equal(mBrand + " SRC-36", device.mBrand + " " + device.mType);
-            Assert.Equal(sources + 2, Table.Audsources.Count);
-            Assert.Equal(2, device.mSources.Count);
+            Assert.Empty(av.mIRtable.mOutputs[1].mDevices);
+            Assert.Equal(sources, Table.Audsources.Count);
+            Assert.Equal(CarrierType.IR_455_TDS14042, Type("SRC-36").CarrierType);
             Assert.Contains("SETUP;" + mBrand + ";SRC-36;", File.ReadAllText(UserDatabase));
         }
 
+        /// <summary>
+        /// SYSTEM ON is a chain of a code and a wait: one code is recorded into it, then a batch
+        /// from SYSTEM OFF on fills the rows after it and leaves the wait alone.
+        /// </summary>
         [Fact]
-        public void AnIrCodeIsRecordedAndTestedThroughTheIrInterfaceOfTheCentralUnit()
+        public void IrCodesAreRecordedAndTestedThroughTheIrInterfaceOfTheCentralUnit()
         {
+            SerialTypeAmplifier amplifier = new SerialTypeAmplifier("AMP-IR", CarrierType.IR);
+            amplifier.SetCounts(1, 0, 0);
+            SerialCode chain = amplifier.AddSerialCode("SYSTEM ON", "AMP", "1");
+            chain.AddSerialCodePart(amplifier.SerialOutputType, "SND", 1, null, true);
+            chain.AddSerialCodePart(amplifier.SerialOutputType, "WAIT", 2, new byte[] { 0xB4, 0x04 }, true);
+            AddToDatabase(amplifier);
             using (var centrale = new CentraleStandIn("1 105 14065 3"))
             {
                 Run((main, run) =>
@@ -95,10 +111,19 @@ namespace Tests.Configuration
                     EditDatabase(main);
                 }, run => run.On<FrmSelectDevice>(select =>
                 {
-                    NewType(select, 0, "IR (IR interface TDS14065)", 1, "AMP-IR");
+                    Select(select, "AMP-IR");
+                    ProgramRun.Find<Button>(select, "btnEditCodes").PerformClick();
                     Ok(select);
-                }).On<FormBatchRecord>(batch => ProgramRun.Find<Button>(batch, "btnStart").PerformClick()
-                ).On<FrmRecord>(record =>
+                }).On<FormBatchRecord>(batch =>
+                {
+                    ProgramRun.Find<Button>(batch, "btnStart").PerformClick();
+                    if (batch.Text == "Record code")
+                        return;
+                    ListView codes = ProgramRun.Find<ListView>(batch, "lsvCodes");
+                    WaitFor(() => codes.Items[1].SubItems[1].Text.StartsWith("Recorded"), "two codes are recorded");
+                    ProgramRun.Find<Button>(batch, "btnStop").PerformClick();
+                    ProgramRun.Find<Button>(batch, "btnOK").PerformClick();
+                }).On<FrmRecord>(record =>
                 {
                     ComboBox interfaces = ProgramRun.Find<ComboBox>(record, "cmbInterfaces");
                     WaitFor(() => interfaces.Items.Count > 0, "the IR interface is found");
@@ -107,18 +132,23 @@ namespace Tests.Configuration
                     grid.CurrentCell = grid[2, 0];
                     Tester(record, "btnRecord").PerformClick();
                     Assert.EndsWith("mS", grid[2, 0].Value.ToString());
+                    Assert.StartsWith("TT_IRCODE:38;90;45;6;", grid.GetClipboardContent().GetText());
                     Button test = Tester(record, "btnTest");
                     Assert.True(test.Enabled);
                     test.PerformClick();
                     Label result = Tester<Label>(record, "lblResult");
                     WaitFor(() => result.Text == "OK", "the interface answers the test");
+                    grid.CurrentCell = grid[2, 2];
+                    Tester(record, "btnBatchRecord").PerformClick();
                     Ok(record);
                 }));
             }
-            SerialCode code = Type("AMP-IR").GetSerialCode("SYSTEM ON", 1, false);
-            byte[] recorded = code.GetBytesForSerialCodePart(1);
-            Assert.Equal(68, recorded.Length);
-            Assert.Equal(38, recorded[0]);
+            SerialCode on = Type("AMP-IR").GetSerialCode("SYSTEM ON", 1, false);
+            Assert.Equal(68, on.GetBytesForSerialCodePart(1).Length);
+            Assert.Equal(38, on.GetBytesForSerialCodePart(1)[0]);
+            Assert.Equal(new byte[] { 0xB4, 0x04 }, on.GetBytesForSerialCodePart(2));
+            Assert.Equal(68, Type("AMP-IR").GetSerialCode("SYSTEM OFF", 1, false).GetBytesForSerialCodePart(1).Length);
+            Assert.Equal(68, Type("AMP-IR").GetSerialCode("SELECT SRC1", 1, false).GetBytesForSerialCodePart(1).Length);
         }
 
         /// <summary>
@@ -467,7 +497,7 @@ namespace Tests.Configuration
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
             {
-                if (watch.Elapsed > TimeSpan.FromSeconds(30))
+                if (watch.Elapsed > TimeSpan.FromSeconds(60))
                     throw new TimeoutException("waited in vain until " + what());
                 if (pump)
                     Application.DoEvents();
