@@ -207,5 +207,65 @@ namespace Tests.Configuration
                 ProgramRun.Find<Button>(form, "btnOk").PerformClick();
             }));
         }
+    
+
+        [Fact]
+        public void AGuiImageThatDiffersFromTheLibraryIsSettledWhenTheProjectIsRead()
+        {
+            string id = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string library = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CYLADEX", "PROSOFT", "GUI Icons", "User", "Lights");
+            string images = Path.Combine(Path.GetTempPath(), "guiimages-" + id);
+            Directory.CreateDirectory(library);
+            Directory.CreateDirectory(images);
+            string[] names = { "Same" + id, "Dup" + id };
+            try
+            {
+                be.cyladex.nbtfile.doip.DoipTableManager manager = Tests.ProjectFiles.Installation.Make();
+                foreach (string name in names)
+                {
+                    Image(Path.Combine(library, name + "-on.png"), Color.Red);
+                    Image(Path.Combine(images, name + "-on.png"), name.StartsWith("Same") ? Color.Red : Color.Blue);
+                    GuiButton button = new GuiButton(new be.cyladex.nbtbase.classes.TTFncSet(1, 2, 1, 0, 0, 0), 3);
+                    button.ButtonText = name;
+                    button.mName = "UL" + name;
+                    button.SetImageFromFilePath(Path.Combine(images, name + "-on.png"));
+                    manager.DoipTable.guis.Values[0].mPages[0].mItems.Add(button);
+                }
+                string file = Path.Combine(images, "images.nbt");
+                Assert.True(Tests.ProjectFiles.ProjectFile.Save(manager, Path.Combine(images, "work"), file));
+                string[] offered = null;
+                ProgramRun.Run(new[] { file }, (main, run) =>
+                {
+                    Assert.Equal(new[] { "ULDup" + id + "-on.png" }, offered);
+                    foreach (string name in names)
+                    {
+                        GuiButton button = Gui.mPages[0].mItems.Single(b => b.ButtonText == name);
+                        Assert.Equal(Path.Combine(library, name + "-on.png"), button.GetImageFileInfo().FullName.Replace('\\', '/'));
+                    }
+                }, run => run.On<FormDuplicateGuiIcons>(form =>
+                {
+                    ListView list = ProgramRun.Find<ListView>(form, "lsvImages");
+                    offered = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                    list.Items[0].Selected = true;
+                    ProgramRun.Find<RadioButton>(form, "rdbKeepLibrary").Checked = true;
+                    ProgramRun.Find<Button>(form, "btnOk").PerformClick();
+                }));
+            }
+            finally
+            {
+                foreach (string name in names)
+                    File.Delete(Path.Combine(library, name + "-on.png"));
+            }
+        }
+
+        private static void Image(string file, Color color)
+        {
+            using (Bitmap bitmap = new Bitmap(8, 8))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    g.Clear(color);
+                bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            }
+        }
     }
 }

@@ -758,13 +758,19 @@ namespace be.cyladex.nbtfile.doip
         }
 
         /// <summary>
-        /// The path of the file of that name in the GUI icon library, or null.
+        /// The path of the GUI icon library's file of a GUI folder's image, or null. The GUI
+        /// folder's name starts with the two letters of the library name (panel and kind, see
+        /// GuiButton.GetImageFileInfo); the library file, in the folder of its panel, has the
+        /// rest of the name.
         /// </summary>
         private static string FindGuiLibraryImage(string fileName)
         {
-            if (!Directory.Exists(GUI_ICON_FOLDER))
+            if (fileName.Length <= 2)
                 return null;
-            string[] found = Directory.GetFiles(GUI_ICON_FOLDER, fileName, SearchOption.AllDirectories);
+            string panel = Path.Combine(GUI_ICON_FOLDER, fileName[0] == 'U' ? "User" : "Cyladex");
+            if (!Directory.Exists(panel))
+                return null;
+            string[] found = Directory.GetFiles(panel, fileName.Substring(2), SearchOption.AllDirectories);
             return found.Length > 0 ? found[0] : null;
         }
 
