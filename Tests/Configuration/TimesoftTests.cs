@@ -192,5 +192,31 @@ namespace Tests.Configuration
                 Assert.Equal(Continuous.ToArgb(), Mark(main, "pnlSunday", 23 * 60 + 30).ToArgb());
             });
         }
+    
+
+        [Fact]
+        public void TheThermostatViewShowsTheClocksOfTheZoneAndOtherTheRest()
+        {
+            ProgramRun.Run(new[] { ModuleViews.ProjectFile() }, (main, run) =>
+            {
+                // The living zone gets a heating output, and a clock that sets it.
+                DoipTable table = ModuleViews.Table;
+                int zone = table.Sensors.Keys.Single(k => table.Sensors[k].Name == "Living temperature");
+                table.Sensors[zone].SetFnc(0, 21);
+                table.clocks.Add(2, new TTClockLine(new DateTime(2024, 3, 5, 6, 0, 0), new TTFncSet(20, (short)zone, 1, 0, 0, 0), 0, 0, 0, 0x7F, 1, 3, false, "Warm up"));
+                OpenTimeSoft(main, run);
+                TreeView tree = ProgramRun.Find<TreeView>(main, "trvClocks");
+                Func<string> shown = () => string.Join(",", tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text.Split(' ')[1]));
+                Assert.Equal("Warm,Wake,Night", shown());
+                ToolStripButton thermostat = ModuleViews.Item<ToolStripButton>(main, "tsbThermostat");
+                Assert.True(thermostat.Enabled);
+                thermostat.PerformClick();
+                Assert.Equal("Warm", shown());
+                Assert.True(ProgramRun.Find<TableLayoutPanel>(main, "tlpThermostatZone").Visible);
+                ModuleViews.Item<ToolStripButton>(main, "tsbNonThermostat").PerformClick();
+                Assert.Equal("Wake,Night", shown());
+                Assert.NotEqual(Continuous.ToArgb(), Mark(main, "pnlMonday", 6 * 60).ToArgb());
+            });
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace be.cyladex.prosoft.forms.gui
     /// The floating image of the GUI editor: while an item or a library image is dragged onto
     /// the page (FormMain.pnlGUI), this borderless window shows the image beside the mouse
     /// pointer, at the size it will get on the page. The main form makes it once, shows and
-    /// hides it so its window exists, and moves it while dragging.
+    /// hides it so its window exists, and moves it while dragging, and closes it with the main form.
     /// </summary>
     public partial class GuiDragButton : Form
     {
@@ -27,6 +27,9 @@ namespace be.cyladex.prosoft.forms.gui
             InitializeComponent();
             mFrmMain = frmMain;
             mPanel = panel;
+            // The window goes with the main form.
+            if (frmMain != null)
+                frmMain.FormClosed += (sender, e) => Close();
         }
 
         /// <summary>The page canvas the image is dropped on.</summary>
