@@ -25,7 +25,8 @@ namespace Tests.Communication
             File.WriteAllLines(interfacesFile, interfaceLines);
             SerialNumber = "TDS15105-0042";
             SshPort = FreePort();
-            TdsPort = FreePort();
+            // The configuration program reaches the TDS port at the SSH port + 1.
+            TdsPort = SshPort + 1;
 
             var startInfo = new ProcessStartInfo(DotnetHost(), "\"" + StubPath() + "\" --ssh " + SshPort + " --tds " + TdsPort
                 + " --root \"" + RootDir + "\" --serial " + SerialNumber + " --interfaces \"" + interfacesFile + "\"")

@@ -2,9 +2,15 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using be.cyladex.communication;
+using be.cyladex.communication.socket;
+using be.cyladex.nbtbase.classes;
 using be.cyladex.nbtbase.usercontrols;
 using be.cyladex.nbtfile.doip;
+using NBTTABLE;
+using Tests.Communication;
 using be.cyladex.prosoft;
+using be.cyladex.prosoft.connections;
 using be.cyladex.prosoft.forms;
 using Xunit;
 
@@ -19,10 +25,12 @@ namespace Tests.Configuration
         private static DoipTable Table { get { return WorkspaceContext.Current.DoipTableManager.DoipTable; } }
 
         /// <summary>Starts a new MICROS configuration and opens a list from the Edit menu.</summary>
-        private static void RunList(string menuItem, Action<FormList> inList, Action<ProgramRun> setup = null, Action<FormMain> after = null)
+        private static void RunList(string menuItem, Action<FormList> inList, Action<ProgramRun> setup = null, Action<FormMain> after = null, Action before = null)
         {
             ProgramRun.Run(new string[0], (main, run) =>
             {
+                if (before != null)
+                    before();
                 main.SetSaved(true);
                 Menu(main, menuItem).PerformClick();
                 if (after != null)
@@ -84,6 +92,212 @@ namespace Tests.Configuration
             }), main => Assert.False(main.Saved));
             Assert.Equal(new[] { "RM  01|Kitchen" }, rows);
             Assert.Contains(Table.rooms.Values, r => r.Name == "Kitchen");
+        }
+        [Fact]
+        public void EditRoomTakesTheNameOnOkAndCancelLeavesTheRoom()
+        {
+            string[] afterCancel = null, afterOk = null;
+            string answer = "Cancel";
+            RunList("roomsToolStripMenuItem", list =>
+            {
+                Grid(list).CurrentCell = Grid(list).Rows[0].Cells[0];
+                Click(list, "btnEdit");
+                afterCancel = Rows(list);
+                answer = "OK";
+                Click(list, "btnEdit");
+                afterOk = Rows(list);
+            }, run => run.On<FormRoom>(room =>
+            {
+                Assert.Equal("Hall", ProgramRun.Find<TextBox>(room, "txbName").Text);
+                ProgramRun.Find<TextBox>(room, "txbName").Text = "Living";
+                OKCancelPanel buttons = ProgramRun.Find<OKCancelPanel>(room, "okCancelPanel1");
+                (answer == "OK" ? buttons.OKButton : buttons.CancelButton).PerformClick();
+            }), before: () => Table.rooms.Add(1, new Room("Hall", 0, new int[5])));
+            Assert.Equal(new[] { "RM  01|Hall" }, afterCancel);
+            Assert.Equal(new[] { "RM  01|Living" }, afterOk);
+        }
+
+        [Fact]
+        public void DeleteRoomAsksAndCancelKeepsIt()
+        {
+            string[] afterCancel = null, afterOk = null;
+            RunList("roomsToolStripMenuItem", list =>
+            {
+                Grid(list).CurrentCell = Grid(list).Rows[0].Cells[0];
+                Click(list, "btnDelete");
+                afterCancel = Rows(list);
+                Click(list, "btnDelete");
+                afterOk = Rows(list);
+            }, run =>
+            {
+                int asked = 0;
+                run.Answer(text => ++asked == 1 ? DialogResult.Cancel : DialogResult.OK);
+            }, before: () => Table.rooms.Add(1, new Room("Hall", 0, new int[5])));
+            Assert.Equal(new[] { "RM  01|Hall" }, afterCancel);
+            Assert.Empty(afterOk);
+            Assert.False(Table.rooms.ContainsKey(1));
+        }
+
+        [Fact]
+        public void NewLocalMoodThenCopyAndDeleteIt()
+        {
+            string[] afterNew = null, afterCopy = null, afterDelete = null;
+            RunList("functionsToolStripMenuItem", list =>
+            {
+                Assert.Equal("Local mood", ProgramRun.Find<ComboBox>(list, "cmbList").Text);
+                Click(list, "btnNew");
+                afterNew = Rows(list);
+                Click(list, "btnCopie");
+                afterCopy = Rows(list);
+                Grid(list).CurrentCell = Grid(list).Rows[0].Cells[0];
+                Click(list, "btnDelete");
+                afterDelete = Rows(list);
+            }, run => run.On<FormLMD>(mood =>
+            {
+                ProgramRun.Find<TextBox>(mood, "txbName").Text = "Evening";
+                Ok(mood);
+            }));
+            Assert.Equal(new[] { "LMD 01|||Evening" }, afterNew);
+            Assert.Equal(new[] { "LMD 01|||Evening", "LMD 02|||Evening" }, afterCopy);
+            Assert.Equal(new[] { "LMD 02|||Evening" }, afterDelete);
+            Assert.Equal(new[] { 2 }, Table.localmoods.Keys.ToArray());
+        }
+
+        [Fact]
+        public void CopyOfATunableWhiteFunctionOpensInItsEditor()
+        {
+            int edited = 0;
+            RunList("functionsToolStripMenuItem", list =>
+            {
+                ComboBox kinds = ProgramRun.Find<ComboBox>(list, "cmbList");
+                kinds.SelectedIndex = kinds.Items.Cast<CmbObject>().ToList().FindIndex(k => k.Index == 220);
+                Click(list, "btnNew");
+                Click(list, "btnCopie");
+                Assert.Equal(2, Grid(list).Rows.Count);
+                for (int i = 0; i < 2; i++)
+                {
+                    Grid(list).CurrentCell = Grid(list).Rows[i].Cells[0];
+                    Click(list, "btnEdit");
+                }
+            }, run => run.On<FormTunableWhite>(tw => { edited++; Ok(tw); }));
+            // The New and both rows' Edit: a copy keyed otherwise than the table keys it had no editor.
+            Assert.Equal(3, edited);
+            Assert.Contains(TTCDimmerBase.GenerateLookUpKey(1, 2), Table.tcDimmers.Keys);
+        }
+
+        [Fact]
+        public void NewRelayInterfaceFromThePickerListsItAndItsRelays()
+        {
+            string[] interfaces = null;
+            int relays = 0;
+            RunList("outputsToolStripMenuItem", list =>
+            {
+                Click(list, "btnNew");
+                interfaces = Rows(list);
+                ProgramRun.Find<ComboBox>(list, "cmbList").SelectedIndex = 1;
+                relays = Grid(list).Rows.Count;
+            }, run => run.On<FormSelectInterface>(picker =>
+            {
+                TreeView tree = ProgramRun.Find<TreeView>(picker, "trvInterfaces");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                Click(picker, "btnOK");
+            }).On<FormOutputDef>(Ok));
+            Assert.Equal(new[] { "1.101 ROB|ROB A 1.101" }, interfaces);
+            Assert.Equal(8, relays);
+        }
+
+        [Fact]
+        public void CeilingFanEditsThroughItsInterface()
+        {
+            string edited = null;
+            RunList("outputsToolStripMenuItem", list =>
+            {
+                Click(list, "btnNew");
+                ComboBox kinds = ProgramRun.Find<ComboBox>(list, "cmbList");
+                kinds.SelectedIndex = kinds.Items.Cast<CmbObject>().ToList().FindIndex(k => k.Index == 219);
+                Grid(list).CurrentCell = Grid(list).Rows[0].Cells[0];
+                Click(list, "btnEdit");
+            }, run => run.On<FormSelectInterface>(picker =>
+            {
+                TreeView tree = ProgramRun.Find<TreeView>(picker, "trvInterfaces");
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).First(n => ((CmbObject)n.Tag).Index == 203);
+                Click(picker, "btnOK");
+            }).On<FormOutputDef>(def =>
+            {
+                edited = def.Text;
+                Ok(def);
+            }));
+            Assert.Equal("CSF - TDS13522", edited);
+        }
+
+        [Fact]
+        public void NameHeaderSortsByNameAndTheOrderIsKept()
+        {
+            string[] sorted = null;
+            ClsGlb.sortorder = 0;
+            RunList("roomsToolStripMenuItem", list =>
+            {
+                DataGridView grid = Grid(list);
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(grid.Columns["name"].Index, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                sorted = Rows(list);
+            }, before: () =>
+            {
+                Table.rooms.Add(1, new Room("Zolder", 0, new int[5]));
+                Table.rooms.Add(2, new Room("Attic", 0, new int[5]));
+            });
+            Assert.Equal(new[] { "RM  02|Attic", "RM  01|Zolder" }, sorted);
+            Assert.Equal(3, ClsGlb.sortorder);
+            ClsGlb.sortorder = 0;
+        }
+
+        [Fact]
+        public void LivePanelShowsAndSetsAFlagOnTheCentralUnit()
+        {
+            string shown = null, afterSet = null;
+            using (var centrale = new CentraleStandIn())
+            {
+                // The central unit knows the flag as set (central 0, function 15, load 1).
+                var other = new TdsPort("127.0.0.1", centrale.TdsPort);
+                Assert.True(other.Connect());
+                other.SendFunctionSet(0, 15, 1, new byte[] { 255 });
+                other.Close();
+                RunList("functionsToolStripMenuItem", list =>
+                {
+                    ComboBox kinds = ProgramRun.Find<ComboBox>(list, "cmbList");
+                    kinds.SelectedIndex = kinds.Items.Cast<CmbObject>().ToList().FindIndex(k => k.Index == 15);
+                    Click(list, "btnNew");
+                    Label value = ProgramRun.Find<Label>(list, "lblLevelVal");
+                    WaitFor(() => ProgramRun.Find<GroupBox>(list, "grbTestOnline").Visible && value.Text != "");
+                    shown = value.Text;
+                    ProgramRun.Find<DomainUpDown>(list, "dudLevel").SelectedIndex = 1;
+                    Click(list, "btnLevel");
+                    WaitFor(() => value.Text != shown);
+                    afterSet = value.Text;
+                }, run => run.On<FormFlag>(Ok), before: () =>
+                {
+                    FormMain main = Application.OpenForms.OfType<FormMain>().First();
+                    main.ActiveCentrale.IpAdres = "127.0.0.1";
+                    main.ActiveCentrale.PortNr = centrale.SshPort;
+                    main.mConnector.SwitchToLocal(ConnectionType.IP);
+                    CentraleConnection connection = main.mConnector.GetConnectionForKey(main.ActiveCentrale.Nr);
+                    WaitFor(() => connection.TdsPort != null && connection.TdsPort.ConnectionStatus == ConnectionStatus.Connected);
+                });
+            }
+            Assert.Equal("On", shown);
+            Assert.Equal("Off", afterSet);
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    throw new TimeoutException("waited in vain");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
         }
     }
 }

@@ -24,6 +24,7 @@ namespace Tests.Configuration
         private readonly List<string> mMessages = new List<string>();
         private Func<string, DialogResult> mMessageAnswer = text => DialogResult.OK;
         private bool mClosing;
+        private Exception mFailure;
 
         /// <summary>The texts of the message boxes shown so far.</summary>
         public IReadOnlyList<string> Messages { get { return mMessages; } }
@@ -106,6 +107,7 @@ namespace Tests.Configuration
             thread.Start();
             if (!thread.Join(TimeSpan.FromMinutes(3)))
                 throw new TimeoutException("the configuration program did not end");
+            failure = failure ?? mFailure;
             if (failure != null)
                 throw new Exception("the configuration program failed: " + failure.Message, failure);
         }
@@ -129,7 +131,20 @@ namespace Tests.Configuration
                     if (handler.Key.IsInstanceOfType(form))
                     {
                         mHandled.Add(form);
-                        form.BeginInvoke(handler.Value, form);
+                        Action<Form> handle = handler.Value;
+                        form.BeginInvoke((Action)(() =>
+                        {
+                            // Mono drops what a BeginInvoke call throws.
+                            try
+                            {
+                                handle(form);
+                            }
+                            catch (Exception ex)
+                            {
+                                mFailure = mFailure ?? ex;
+                                form.Close();
+                            }
+                        }));
                         break;
                     }
                 }
