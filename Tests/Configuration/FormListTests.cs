@@ -249,6 +249,7 @@ namespace Tests.Configuration
             Assert.Equal(new[] { "RM  02|Attic", "RM  01|Zolder" }, sorted);
             Assert.Equal(3, ClsGlb.sortorder);
             ClsGlb.sortorder = 0;
+            ClsGlb.WriteSettings();
         }
 
         [Fact]
@@ -274,7 +275,7 @@ namespace Tests.Configuration
                     Click(list, "btnLevel");
                     WaitFor(() => value.Text != shown);
                     afterSet = value.Text;
-                }, run => run.On<FormFlag>(Ok), before: () =>
+                }, run => run.On<FormFlag>(Ok), after: main => main.mConnector.Stop(true), before: () =>
                 {
                     FormMain main = Application.OpenForms.OfType<FormMain>().First();
                     main.ActiveCentrale.IpAdres = "127.0.0.1";

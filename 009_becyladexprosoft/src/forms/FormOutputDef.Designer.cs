@@ -72,7 +72,7 @@ namespace be.cyladex.prosoft.forms
             // 
             // lblAddressValue
             // 
-            this.lblAddressValue.Location = new System.Drawing.Point(12, 47);
+            this.lblAddressValue.Location = new System.Drawing.Point(150, 50);
             this.lblAddressValue.Name = "lblAddressValue";
             this.lblAddressValue.Size = new System.Drawing.Size(300, 21);
             this.lblAddressValue.Text = "";
