@@ -99,6 +99,9 @@ namespace Tests.Configuration
                 }
                 finally
                 {
+                    // Forms the program keeps beside the main window (the GUI editor's drag
+                    // form) would stay open after the run.
+                    CloseAll();
                     timer.Dispose();
                     Application.ThreadException -= onError;
                 }
