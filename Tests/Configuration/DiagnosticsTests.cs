@@ -60,27 +60,30 @@ namespace Tests.Configuration
         }
 
         [Fact]
-        public void TheRelayTileShowsTheStateOfTheCentralUnitAndSwitchesIt()
+        public void TheRelayTileFollowsTheCentralUnitAndSwitchesIt()
         {
             using (var unit = new CentraleStandIn())
             {
                 string file = Project(unit);
                 ProgramRun.Run(new[] { file }, (main, run) =>
                 {
+                    // The relay is on before the page opens: the device updater asks for it.
+                    TdsPort elsewhere = new TdsPort("127.0.0.1", unit.TdsPort);
+                    Assert.True(elsewhere.Connect());
+                    Assert.Equal(0, elsewhere.SendFunctionSet(1, 1, 1, new byte[] { 255 }));
                     OpenTechnicalGui(main);
                     TextBox name = CentraleProject.Descendants(main).OfType<TextBox>().Single(t => t.Text.Contains("Ceiling"));
                     Button button = name.Parent.Controls.OfType<Button>().Single();
                     Label level = name.Parent.Controls.OfType<Label>().First();
-
-                    // Someone switches the relay on elsewhere: the central unit reports it.
-                    TdsPort elsewhere = new TdsPort("127.0.0.1", unit.TdsPort);
-                    Assert.True(elsewhere.Connect());
-                    Assert.Equal(0, elsewhere.SendFunctionSet(1, 1, 1, new byte[] { 255 }));
-                    CentraleProject.WaitFor(() => level.Text == "ON", "the relay on");
-                    elsewhere.Close();
+                    CentraleProject.WaitFor(() => level.Text == "ON", "the state of the relay");
 
                     button.PerformClick();
                     CentraleProject.WaitFor(() => level.Text == "OFF", "the relay off");
+
+                    // Someone switches it on elsewhere: the central unit reports it to the page.
+                    Assert.Equal(0, elsewhere.SendFunctionSet(1, 1, 1, new byte[] { 255 }));
+                    CentraleProject.WaitFor(() => level.Text == "ON", "the relay on again");
+                    elsewhere.Close();
                 }, ConnectOnly);
             }
         }
