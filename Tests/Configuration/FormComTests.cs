@@ -130,6 +130,29 @@ namespace Tests.Configuration
         }
 
         [Fact]
+        public void AConfigurationOfAnOlderVersionOnTheUnitIsUpgradedOnlyWhenTheUserAgrees()
+        {
+            using (var unit = new CentraleStandIn())
+            {
+                // The backup on the unit was sent by an older main version of the program.
+                string jprosoft = Path.Combine(unit.RootDir, "cyladex", "jprosoft");
+                Directory.CreateDirectory(jprosoft);
+                int major = int.Parse(Application.ProductVersion.Split('.')[0]);
+                File.WriteAllBytes(Path.Combine(jprosoft, "backup.nbt"), new byte[] { 75, 38, 78, (byte)(major - 1), 0, 0, 0, 3, 75, 38, 78 });
+                string file = CentraleProject.Save(unit, unit.SshPort);
+                ProgramRun.Run(new[] { file }, (main, run) => CentraleProject.Click(main, "Transmit"), run => run.Answer(text => DialogResult.No).On<FormCom>(com =>
+                {
+                    CentraleProject.Connect(com);
+                    ProgramRun.Find<Button>(com, "btnTransmit").PerformClick();
+                    CentraleProject.WaitFor(() => com.Enabled, "the upgrade question");
+                    Assert.Contains(run.Messages, m => m.StartsWith("The central unit was configured by another version of this program and will be upgraded."));
+                    com.Close();
+                }));
+                Assert.False(File.Exists(Path.Combine(jprosoft, "local.ini")));
+            }
+        }
+
+        [Fact]
         public void AGuiWithoutLicenceIsNotSentWhenTheUserCancels()
         {
             using (var unit = new CentraleStandIn())
