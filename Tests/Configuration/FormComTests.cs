@@ -79,6 +79,8 @@ namespace Tests.Configuration
                     {
                         CentraleProject.Connect(com);
                         ProgramRun.Find<Button>(com, "btnTransmit").PerformClick();
+                        CentraleProject.WaitFor(() => results != null, "the results of the transmit");
+                        Assert.Equal(new[] { "Transmitted " }, results);
                         CentraleProject.WaitFor(() => com.IsDisposed || !com.Visible, "the end of the transmit");
                         closed = true;
                     }));
