@@ -61,9 +61,13 @@ namespace Tests.Configuration
                 FormMain main = null;
                 bool started = false;
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                // Mono does not fire a timer again while its Tick runs, so the dialogs the script
+                // opens are handled by a timer of their own.
+                var dialogTimer = new System.Windows.Forms.Timer { Interval = 100 };
+                dialogTimer.Tick += (s, e) => HandleDialogs(main);
+                dialogTimer.Start();
                 timer.Tick += (s, e) =>
                 {
-                    HandleDialogs(main);
                     if (started || main == null || !main.Visible || InsideDialog())
                         return;
                     started = true;
@@ -94,6 +98,7 @@ namespace Tests.Configuration
                 finally
                 {
                     timer.Dispose();
+                    dialogTimer.Dispose();
                     Application.ThreadException -= onError;
                 }
             });
@@ -124,7 +129,10 @@ namespace Tests.Configuration
                     if (handler.Key.IsInstanceOfType(form))
                     {
                         mHandled.Add(form);
-                        handler.Value(form);
+                        // Run after the tick, so a dialog the handler opens is handled in turn.
+                        Action<Form> handle = handler.Value;
+                        Form target = form;
+                        form.BeginInvoke((MethodInvoker)(() => handle(target)));
                         break;
                     }
                 }

@@ -373,6 +373,7 @@ namespace be.cyladex.nbtfile.doip
                 case 31: return audiozones;
                 case 54: return messages;
                 case 60: return conditions;
+                case (int)Functions.FUNC_CLOCK: return clocks;
                 case 118: return stepfuncties;
                 case 119: return Audsources;
                 case 129: return otherdevices;

@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using be.cyladex.prosoft;
+using be.cyladex.prosoft.forms;
+using be.cyladex.nbtfile.doip;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+
+namespace Tests.Configuration
+{
+    public class ProjectFileTests
+    {
+        private static DoipTable Table
+        {
+            get { return WorkspaceContext.Current.DoipTableManager.DoipTable; }
+        }
+
+        private static string TempFile(string extension)
+        {
+            return Path.Combine(Path.GetTempPath(), "h1-" + Guid.NewGuid().ToString("N") + extension);
+        }
+
+        private static Action<ProgramRun> Setup(Action<ProgramRun> more)
+        {
+            return run =>
+            {
+                run.On<FormOpen>(open => ProgramRun.Find<Button>(open, "btnNewMicros").PerformClick());
+                more(run);
+            };
+        }
+
+        private static void SetCustomer(ProgramRun run, string name)
+        {
+            run.On<FormOption>(option =>
+            {
+                ProgramRun.Find<TextBox>(option, "txtNameKl").Text = name;
+                ProgramRun.Find<Button>(option, "btnOK").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void SaveAsWritesTheProjectThatOpenReadsBack()
+        {
+            string file = TempFile(".nbt");
+            try
+            {
+                ProgramRun.Run(new string[0], (main, run) =>
+                {
+                    Menus.Click(main, "Options");
+                    Assert.True(Menus.Item(main, "saveToolStripButton").Enabled);
+                    // a new project always asks for its name; ".nbt" is added
+                    Menus.Click(main, "saveToolStripButton");
+                    Assert.EndsWith(file, main.Text);
+                    Assert.False(Menus.Item(main, "saveToolStripButton").Enabled);
+                }, Setup(run => { SetCustomer(run, "Smith"); run.OnFileDialogs(file.Replace(".nbt", "")); }));
+                Assert.Equal("K&N", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 3));
+
+                ProgramRun.Run(new[] { file }, (main, run) =>
+                {
+                    Assert.Equal("Smith", Table.GlbVar.nameKl);
+                    Assert.EndsWith(file, main.Text);
+                    Assert.Empty(run.Messages);
+                });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void SaveWritesAnOpenedProjectInPlaceAndOpenAsksFirst()
+        {
+            string file = TempFile(".nbt");
+            string other = TempFile(".nbt");
+            try
+            {
+                ProgramRun.Run(new string[0], (main, run) => Menus.Click(main, "saveAsToolStripMenuItem"), Setup(run => run.OnFileDialogs(file)));
+                ProgramRun.Run(new[] { file }, (main, run) =>
+                {
+                    Menus.Click(main, "Options");
+                    Menus.Click(main, "saveToolStripMenuItem");
+                    Assert.EndsWith(file, main.Text);
+                    // a change, then Open: the save question comes first, No drops the change
+                    Menus.Click(main, "Options");
+                    run.Answer(text => DialogResult.No);
+                    Menus.Click(main, "openToolStripButton");
+                    Assert.Contains(file, run.Messages.Last());
+                    Assert.Equal("Jones", Table.GlbVar.nameKl);
+                }, run => { SetCustomer(run, "Jones"); run.OnFileDialogs(file); });
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(other);
+            }
+        }
+
+        [Fact]
+        public void AFileThatIsNoProjectIsRefusedAndTheOpenProjectStays()
+        {
+            string file = TempFile(".nbt");
+            File.WriteAllText(file, "not a project");
+            try
+            {
+                ProgramRun.Run(new string[0], (main, run) =>
+                {
+                    Menus.Click(main, "openToolStripMenuItem");
+                    Assert.EndsWith("MICROS.nbt", main.Text);
+                    Assert.NotNull(Table);
+                }, Setup(run => run.OnFileDialogs(file)));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ExportedLibrariesImportBackAndTheProgramEnds()
+        {
+            string library = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CYLADEX", "PROSOFT", "GUI Icons");
+            string icon = Path.Combine(library, "h1-" + Guid.NewGuid().ToString("N") + ".png");
+            string zip = TempFile(".zip");
+            Directory.CreateDirectory(library);
+            File.WriteAllBytes(icon, new byte[] { 1, 2, 3 });
+            try
+            {
+                ProgramRun.Run(new string[0], (main, run) => Menus.Click(main, "ExportLibrariestoolStripMenuItem"), Setup(run => run.OnFileDialogs(zip.Replace(".zip", ""))));
+                using (ZipFile archive = new ZipFile(zip))
+                    Assert.Contains(archive.Cast<ZipEntry>(), e => e.Name.EndsWith(Path.GetFileName(icon)));
+                File.Delete(icon);
+
+                bool closed = false;
+                ProgramRun.Run(new string[0], (main, run) =>
+                {
+                    main.FormClosed += (s, e) => closed = true;
+                    Menus.Click(main, "ImportLibrariestoolStripMenuItem");
+                    Assert.True(closed);
+                }, Setup(run => run.OnFileDialogs(zip)));
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(icon));
+            }
+            finally
+            {
+                File.Delete(icon);
+                File.Delete(zip);
+            }
+        }
+    }
+}
