@@ -99,6 +99,52 @@ namespace Tests.Configuration
         }
 
         [Fact]
+        public void AProtectedProjectOpensOnlyWithItsPassword()
+        {
+            string file = TempFile(".nbt");
+            string mismatch = null;
+            try
+            {
+                ProgramRun.Run(new string[0], (main, run) =>
+                {
+                    Menus.Click(main, "Options");
+                    Menus.Click(main, "saveAsToolStripMenuItem");
+                }, Setup(run => run.On<FormOption>(option =>
+                {
+                    // protection asks for the password before the options close
+                    ProgramRun.Find<CheckBox>(option, "chkPwdProtect").Checked = true;
+                    ProgramRun.Find<Button>(option, "btnOK").PerformClick();
+                }).On<CredentialChangingDialog>(change =>
+                {
+                    ProgramRun.Find<TextBox>(change, "txbNewPassword").Text = "secret";
+                    ProgramRun.Find<TextBox>(change, "txbConfirmPassword").Text = "other";
+                    ProgramRun.Find<Button>(change, "btnOK").PerformClick();
+                    mismatch = ProgramRun.Find<Label>(change, "lblMessage").Text;
+                    ProgramRun.Find<TextBox>(change, "txbConfirmPassword").Text = "secret";
+                    ProgramRun.Find<Button>(change, "btnOK").PerformClick();
+                }).OnFileDialogs(file)));
+                Assert.Contains("do not match", mismatch);
+
+                var passwords = new System.Collections.Generic.Queue<string>(new[] { "wrong", "secret" });
+                ProgramRun.Run(new[] { file }, (main, run) =>
+                {
+                    Assert.Empty(passwords);
+                    Assert.Contains("Invalid password, please try again", run.Messages);
+                    Assert.True(Table.GlbVar.mPwdProtect);
+                    Assert.EndsWith(file, main.Text);
+                }, run => run.On<CredentialDialog>(ask =>
+                {
+                    ProgramRun.Find<TextBox>(ask, "txbPassword").Text = passwords.Dequeue();
+                    ProgramRun.Find<Button>(ask, "btnOK").PerformClick();
+                }));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void AFileThatIsNoProjectIsRefusedAndTheOpenProjectStays()
         {
             string file = TempFile(".nbt");

@@ -199,6 +199,36 @@ namespace be.cyladex.prosoft.forms
             receiveToolStripMenuItem_Click(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// Asks for a new project password, twice, in mCcd; the project is saved with it (the
+        /// file is protected when the options say so). False when the user cancels.
+        /// </summary>
+        internal bool ChangePassword()
+        {
+            mCcd = new CredentialChangingDialog();
+            try
+            {
+                if (mCcd.ShowDialog(this) != DialogResult.OK)
+                    return false;
+                mPassWord = mCcd.mHash;
+                Saved = false;
+                return true;
+            }
+            finally
+            {
+                mCcd.Dispose();
+                mCcd = null;
+            }
+        }
+
+        /// <summary>
+        /// Whether the open project has a password (set here, or given to open it).
+        /// </summary>
+        internal bool HasPassword
+        {
+            get { return !string.IsNullOrEmpty(mPassWord); }
+        }
+
         private void ShowList(int listType)
         {
             SetTechGuiInvisible();

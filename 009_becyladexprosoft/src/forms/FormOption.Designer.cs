@@ -95,6 +95,9 @@ namespace be.cyladex.prosoft.forms
             this.chkBlinkOnError = new System.Windows.Forms.CheckBox();
             this.chkEnableLogging = new System.Windows.Forms.CheckBox();
             this.chkSunOverrule = new System.Windows.Forms.CheckBox();
+            this.chkPwdProtect = new System.Windows.Forms.CheckBox();
+            this.btnPassword = new System.Windows.Forms.Button();
+            this.chkEnablePwdReset = new System.Windows.Forms.CheckBox();
             this.tabMail = new System.Windows.Forms.TabPage();
             this.lblSmtpServer = new System.Windows.Forms.Label();
             this.txtSmtpServer = new System.Windows.Forms.TextBox();
@@ -582,6 +585,31 @@ namespace be.cyladex.prosoft.forms
             this.chkSunOverrule.Text = "Sun function may be overruled";
             this.chkSunOverrule.UseVisualStyleBackColor = true;
             //
+            // chkPwdProtect
+            //
+            this.chkPwdProtect.AutoSize = true;
+            this.chkPwdProtect.Location = new System.Drawing.Point(200, 289);
+            this.chkPwdProtect.Name = "chkPwdProtect";
+            this.chkPwdProtect.Text = "Protect the project with a password";
+            this.chkPwdProtect.UseVisualStyleBackColor = true;
+            //
+            // btnPassword
+            //
+            this.btnPassword.Location = new System.Drawing.Point(430, 285);
+            this.btnPassword.Name = "btnPassword";
+            this.btnPassword.Size = new System.Drawing.Size(100, 23);
+            this.btnPassword.Text = "Password...";
+            this.btnPassword.UseVisualStyleBackColor = true;
+            this.btnPassword.Click += new System.EventHandler(this.btnPassword_Click);
+            //
+            // chkEnablePwdReset
+            //
+            this.chkEnablePwdReset.AutoSize = true;
+            this.chkEnablePwdReset.Location = new System.Drawing.Point(200, 314);
+            this.chkEnablePwdReset.Name = "chkEnablePwdReset";
+            this.chkEnablePwdReset.Text = "The password may be reset on the central unit";
+            this.chkEnablePwdReset.UseVisualStyleBackColor = true;
+            //
             // lblSmtpServer
             //
             this.lblSmtpServer.AutoSize = true;
@@ -747,6 +775,9 @@ namespace be.cyladex.prosoft.forms
             this.tabFunctions.Controls.Add(this.chkBlinkOnError);
             this.tabFunctions.Controls.Add(this.chkEnableLogging);
             this.tabFunctions.Controls.Add(this.chkSunOverrule);
+            this.tabFunctions.Controls.Add(this.chkPwdProtect);
+            this.tabFunctions.Controls.Add(this.btnPassword);
+            this.tabFunctions.Controls.Add(this.chkEnablePwdReset);
             this.tabFunctions.Location = new System.Drawing.Point(4, 22);
             this.tabFunctions.Name = "tabFunctions";
             this.tabFunctions.Padding = new System.Windows.Forms.Padding(3);
@@ -909,6 +940,9 @@ namespace be.cyladex.prosoft.forms
         private System.Windows.Forms.CheckBox chkBlinkOnError;
         private System.Windows.Forms.CheckBox chkEnableLogging;
         private System.Windows.Forms.CheckBox chkSunOverrule;
+        private System.Windows.Forms.CheckBox chkPwdProtect;
+        private System.Windows.Forms.Button btnPassword;
+        private System.Windows.Forms.CheckBox chkEnablePwdReset;
         private System.Windows.Forms.TabPage tabMail;
         private System.Windows.Forms.Label lblSmtpServer;
         private System.Windows.Forms.TextBox txtSmtpServer;

@@ -13,7 +13,8 @@ namespace be.cyladex.prosoft.forms
     /// The global settings of the open project (DoipTable.GlbVar, the "G" line of local.ini):
     /// customer and installer, heating and cooling, temperature and sensor hysteresis, delays and
     /// fades, the work days, clock and time zone, e-mail, the start function (run when the outputs
-    /// start) and the alarm function with its no-action delay. OK writes the fields to the table.
+    /// start) and the alarm function with its no-action delay, and the password protection of the
+    /// project. OK writes the fields to the table.
     /// </summary>
     public partial class FormOption : Form
     {
@@ -25,9 +26,11 @@ namespace be.cyladex.prosoft.forms
 
         private readonly DoipTable mTable;
         private readonly CheckBox[] mWorkdays;
+        private readonly FormMain mFrmMain;
 
         public FormOption(FormMain frmMain)
         {
+            mFrmMain = frmMain;
             mTable = WorkspaceContext.Current.DoipTableManager.DoipTable;
             InitializeComponent();
             mWorkdays = new[] { chkMonday, chkTuesday, chkWednesday, chkThursday, chkFriday, chkSaturday, chkSunday };
@@ -101,6 +104,8 @@ namespace be.cyladex.prosoft.forms
             chkBlinkOnError.Checked = settings.BlinkOnError;
             chkEnableLogging.Checked = settings.EnableLogging;
             chkSunOverrule.Checked = settings.EnableSunFunctionOverrule;
+            chkPwdProtect.Checked = settings.mPwdProtect;
+            chkEnablePwdReset.Checked = settings.mEnablePwdReset;
 
             txtSmtpServer.Text = settings.SmtpServer;
             SetValue(nudSmtpPort, settings.SmtpPort);
@@ -148,6 +153,8 @@ namespace be.cyladex.prosoft.forms
             settings.BlinkOnError = chkBlinkOnError.Checked;
             settings.EnableLogging = chkEnableLogging.Checked;
             settings.EnableSunFunctionOverrule = chkSunOverrule.Checked;
+            settings.mPwdProtect = chkPwdProtect.Checked;
+            settings.mEnablePwdReset = chkEnablePwdReset.Checked;
 
             settings.SmtpServer = txtSmtpServer.Text.Trim();
             settings.SmtpPort = (int)nudSmtpPort.Value;
@@ -167,8 +174,23 @@ namespace be.cyladex.prosoft.forms
                 e.Handled = true;
         }
 
+        /// <summary>
+        /// A new password for the project (the project file and the central unit's root user).
+        /// </summary>
+        private void btnPassword_Click(object sender, EventArgs e)
+        {
+            if (mFrmMain.ChangePassword())
+                chkPwdProtect.Checked = true;
+        }
+
+        /// <summary>
+        /// A protected project needs a password: without one it is asked for first, and the
+        /// settings stay open when the user gives none.
+        /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
+            if (chkPwdProtect.Checked && !mFrmMain.HasPassword && !mFrmMain.ChangePassword())
+                return;
             StoreSettings(mTable.GlbVar);
             DialogResult = DialogResult.OK;
             Close();
