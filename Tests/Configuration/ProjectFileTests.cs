@@ -144,6 +144,47 @@ namespace Tests.Configuration
             }
         }
 
+        private static void WriteIcon(string file, int dots)
+        {
+            using (var image = new System.Drawing.Bitmap(16, 16))
+            {
+                for (int i = 0; i < dots; i++)
+                    image.SetPixel(i, i, System.Drawing.Color.White);
+                image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            }
+        }
+
+        [Fact]
+        public void AnImportedOledIconThatDiffersFromTheLibraryIsOfferedAndKeptFromTheFile()
+        {
+            string library = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CYLADEX", "PROSOFT", "OLED Icons");
+            string name = "h1" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string on = Path.Combine(library, name + "-on.png");
+            string zip = TempFile(".zip");
+            Directory.CreateDirectory(library);
+            WriteIcon(on, 3);
+            try
+            {
+                ProgramRun.Run(new string[0], (main, run) => Menus.Click(main, "ExportLibrariestoolStripMenuItem"), Setup(run => run.OnFileDialogs(zip)));
+                // the library's icon changes after the export
+                WriteIcon(on, 9);
+                bool offered = false;
+                ProgramRun.Run(new string[0], (main, run) => Menus.Click(main, "ImportLibrariestoolStripMenuItem"), Setup(run => run.On<FormReplaceOLEDIcons>(replace =>
+                {
+                    offered = true;
+                    ProgramRun.Find<Button>(replace, "btnKeepFile").PerformClick();
+                }).OnFileDialogs(zip)));
+                Assert.True(offered);
+                using (var image = new System.Drawing.Bitmap(on))
+                    Assert.NotEqual(image.GetPixel(5, 5).ToArgb(), System.Drawing.Color.White.ToArgb());
+            }
+            finally
+            {
+                File.Delete(on);
+                File.Delete(zip);
+            }
+        }
+
         [Fact]
         public void AFileThatIsNoProjectIsRefusedAndTheOpenProjectStays()
         {
