@@ -134,6 +134,39 @@ namespace Tests.Configuration
         }
 
         [Fact]
+        public void TheProductionToolIsOnlyAtTheMakersAndListsTheCentralUnits()
+        {
+            string[] units = null;
+            try
+            {
+                ProgramRun.Run(new string[0], (main, run) =>
+                {
+                    Assert.False(Menus.Item(main, "productionToolStripMenuItem").Available);
+                    be.cyladex.nbtbase.classes.ClsGlb.AT_CYLADEX = true;
+                    Menus.Click(main, "tsbProsoft");
+                    Assert.True(Menus.Item(main, "productionToolStripMenuItem").Available);
+                    Menus.Click(main, "productionToolStripMenuItem");
+                    // the tool opens beside the main window: wait for it
+                    for (int i = 0; i < 500 && units == null; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
+                    }
+                }, StartNew(run => run.On<FormProduction>(production =>
+                {
+                    units = ProgramRun.Find<ListView>(production, "lsvUnits").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                    production.Close();
+                })));
+            }
+            finally
+            {
+                be.cyladex.nbtbase.classes.ClsGlb.AT_CYLADEX = false;
+            }
+            Assert.Equal(1, units.Length);
+            Assert.Contains("Central unit A", units[0]);
+        }
+
+        [Fact]
         public void TheToolButtonsOpenTheirDialogs()
         {
             var opened = new System.Collections.Generic.List<string>();
