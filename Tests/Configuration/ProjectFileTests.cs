@@ -186,6 +186,33 @@ namespace Tests.Configuration
         }
 
         [Fact]
+        public void AProjectOpenedAsTemplateIsSavedUnderANewName()
+        {
+            string file = TempFile(".nbt");
+            string copy = TempFile(".nbt");
+            try
+            {
+                ProgramRun.Run(new string[0], (main, run) => Menus.Click(main, "saveAsToolStripMenuItem"), Setup(run => run.OnFileDialogs(file)));
+                DateTime written = File.GetLastWriteTimeUtc(file);
+                ProgramRun.Run(new string[0], (main, run) =>
+                {
+                    Menus.Click(main, "openAsTemplate");
+                    Assert.EndsWith(Path.GetFileNameWithoutExtension(file) + "_new.nbt", main.Text);
+                    // the template's name is never taken: saving asks for one
+                    Menus.Click(main, "saveToolStripMenuItem");
+                    Assert.EndsWith(copy, main.Text);
+                }, Setup(run => run.OnFileDialogs(file, copy)));
+                Assert.True(File.Exists(copy));
+                Assert.Equal(written, File.GetLastWriteTimeUtc(file));
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(copy);
+            }
+        }
+
+        [Fact]
         public void AFileThatIsNoProjectIsRefusedAndTheOpenProjectStays()
         {
             string file = TempFile(".nbt");
