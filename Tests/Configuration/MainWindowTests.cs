@@ -123,6 +123,29 @@ namespace Tests.Configuration
             }, StartNew());
         }
 
+        [Fact]
+        public void DoubleClickingTheStartFunctionInTheHierarchicListOpensTheOptions()
+        {
+            bool opened = false;
+            ProgramRun.Run(new string[0], (main, run) =>
+            {
+                TTFlag flag = new TTFlag("Porch flag", 1, 1, 1);
+                Table.flags.Add(1, flag);
+                Table.GlbVar.outpStart = new be.cyladex.nbtbase.classes.TTFncSet(flag.mAdres, 0, 255, 0);
+                Menus.Click(main, "HierarchicList");
+                TreeView list = ProgramRun.Find<TreeView>(main, "trvList");
+                TreeNode start = Nodes(list.Nodes).Single(n => n.Tag is int[] && ((int[])n.Tag)[0] == 53);
+                Assert.Contains("Porch flag", start.Parent.Text);
+                typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(list, new object[] { new TreeNodeMouseClickEventArgs(start, MouseButtons.Left, 2, 5, 5) });
+                Assert.True(opened);
+            }, StartNew(run => run.On<FormOption>(option =>
+            {
+                opened = true;
+                ProgramRun.Find<Button>(option, "btnCancel").PerformClick();
+            })));
+        }
+
         private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
         {
             foreach (TreeNode node in nodes)
