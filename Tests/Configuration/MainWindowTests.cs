@@ -195,9 +195,9 @@ namespace Tests.Configuration
             var opened = new System.Collections.Generic.List<string>();
             ProgramRun.Run(new string[0], (main, run) =>
             {
-                foreach (string button in new[] { "Options", "printToolStripMenuItem", "aboutToolStripMenuItem" })
+                foreach (string button in new[] { "Options", "printToolStripMenuItem", "aboutToolStripMenuItem", "Transmit", "receiveToolStripMenuItem", "tsmCentralUnits" })
                     Menus.Click(main, button);
-                Assert.Equal(new[] { "FormOption", "FormPrint", "AboutBox" }, opened.ToArray());
+                Assert.Equal(new[] { "FormOption", "FormPrint", "AboutBox", "FormCom", "FormCom", "FormHardware" }, opened.ToArray());
             }, StartNew(run => run.On<Form>(form =>
             {
                 if (form is FormOpen)
