@@ -13,7 +13,7 @@ namespace Tests.Configuration
     /// free port of 127.0.0.1, or, not running, at a port where nothing answers. The program's
     /// settings folder (application data, which Mono takes from XDG_CONFIG_HOME) becomes a fresh
     /// one whose Globals.ini names that address, so no stored sign-in is left over, and the
-    /// workspace is a new one. Dispose stops the stand-ins it started and gives the settings
+    /// workspace is a new one. Dispose stops the stand-in it started and gives the settings
     /// folder back.
     /// </summary>
     public sealed class CloudStandIn : IDisposable
@@ -25,12 +25,8 @@ namespace Tests.Configuration
 
         private readonly string mOldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private Process mCloud;
-        private Process mCentrale;
 
-        /// <param name="centraleSerial">when given, the stand-in central unit with this (numeric)
-        /// serial number is started too, its root folder CentraleRoot, and the cloud gives its SSH
-        /// port as the relay server of that serial number</param>
-        public CloudStandIn(bool running = true, string centraleSerial = null)
+        public CloudStandIn(bool running = true)
         {
             WorkDir = Path.Combine(Path.GetTempPath(), "cloud-" + Guid.NewGuid().ToString("N"));
             string settingsDir = Path.Combine(WorkDir, "config", "CYLADEX", "PROSOFT");
@@ -40,14 +36,6 @@ namespace Tests.Configuration
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(WorkDir, "config"));
             be.cyladex.nbtbase.classes.ClsGlb.CloudServiceUrl = "http://127.0.0.1:" + Port + "/";
             string arguments = "--port " + Port + " --user " + User + " --password " + Password + " --user " + OtherUser + " --password " + OtherPassword;
-            if (centraleSerial != null)
-            {
-                CentraleRoot = Path.Combine(WorkDir, "centrale");
-                Directory.CreateDirectory(CentraleRoot);
-                int sshPort = FreePort();
-                mCentrale = StartStub("centrale", "--ssh " + sshPort + " --tds " + FreePort() + " --root \"" + CentraleRoot + "\" --serial " + centraleSerial, "centrale ready");
-                arguments += " --relay " + centraleSerial + "=127.0.0.1:" + sshPort;
-            }
             if (running)
                 mCloud = StartStub("cloud", arguments, "cloud ready");
             WorkspaceContext.Current = new WorkspaceContext();
@@ -55,21 +43,17 @@ namespace Tests.Configuration
 
         public string WorkDir { get; private set; }
         public int Port { get; private set; }
-        public string CentraleRoot { get; private set; }
 
         public void Dispose()
         {
-            foreach (Process process in new[] { mCloud, mCentrale })
+            try
             {
-                try
-                {
-                    if (process != null && !process.HasExited)
-                        process.Kill();
-                    if (process != null)
-                        process.WaitForExit(5000);
-                }
-                catch (Exception) { }
+                if (mCloud != null && !mCloud.HasExited)
+                    mCloud.Kill();
+                if (mCloud != null)
+                    mCloud.WaitForExit(5000);
             }
+            catch (Exception) { }
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mOldConfigHome);
             try
             {

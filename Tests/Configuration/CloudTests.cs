@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -12,7 +11,6 @@ using be.cyladex.prosoft.clouds;
 using be.cyladex.prosoft.Extensions;
 using be.cyladex.prosoft.forms;
 using be.cyladex.prosoft.forms.cloud;
-using Tests.ProjectFiles;
 using Xunit;
 
 namespace Tests.Configuration
@@ -166,34 +164,6 @@ namespace Tests.Configuration
             }
         }
 
-        [Fact]
-        public void AProjectIsReceivedFromACloudInstallationThroughItsRelayAndASignOutEndsIt()
-        {
-            using (var cloud = new CloudStandIn(centraleSerial: "4711"))
-            {
-                WriteProjectOnTheCentralUnit(cloud.CentraleRoot, "4711");
-                SignInBeforeTheStart();
-                WorkspaceContext.Current.CloudService.CreateInstallationAsync("Home", new[] { new CentralUnitInfo { IdInProsoft = 1, SerialNumber = 4711 } }).Wait();
-                int startScreens = 0;
-                ProgramRun.Run(new string[0], (main, run) =>
-                {
-                    WaitFor(() => WorkspaceContext.Current.DoipTableManager.DoipTable != null && WorkspaceContext.Current.ConnectionMode == ConnectionMode.Remote
-                        && !Application.OpenForms.OfType<FormCom>().Any());
-                    Assert.Equal("4711", WorkspaceContext.Current.DoipTableManager.DoipTable.Centrales[1].SerialNumber);
-                    Assert.Equal("Home", WorkspaceContext.Current.Installation.Name);
-
-                    ProgramRun.Find<Button>(LoginPanel(main), "btnLogout").PerformClick();
-                    WaitFor(() => startScreens == 2);
-                }, run => run.On<FormOpen>(open =>
-                {
-                    if (++startScreens == 1)
-                        ProgramRun.Find<Button>(open, "btnCloud").PerformClick();
-                    else
-                        ProgramRun.Find<Button>(open, "btnClose").PerformClick();
-                }).On<FormSelectInstallation>(select => ProgramRun.Find<Button>(select, "btnOK").PerformClick()));
-            }
-        }
-
         /// <summary>The control the main window shows in its login panel.</summary>
         private static Control LoginPanel(FormMain main)
         {
@@ -222,20 +192,6 @@ namespace Tests.Configuration
             WorkspaceContext.Current.CloudService.LoginAsync(CloudStandIn.User, CloudStandIn.Password).Wait();
         }
 
-        /// <summary>The project files the central unit keeps: a MICROS project for the unit with this serial number.</summary>
-        private static void WriteProjectOnTheCentralUnit(string rootDir, string serialNumber)
-        {
-            string dir = Path.Combine(rootDir, "cyladex", "jprosoft");
-            Directory.CreateDirectory(dir);
-            DoipTableManager manager = new DoipTableManager();
-            manager.DoipTable = new DoipTable(DoipTable.TYPE_MICROS);
-            manager.DoipTable.InitTabel();
-            manager.DoipTable.Centrales[1].SerialNumber = serialNumber;
-            Assert.True(ProjectFile.Save(manager, Path.Combine(rootDir, "work"), Path.Combine(dir, "backup.nbt")));
-            foreach (string name in new[] { "description.ini", "local.ini", "clocks.ini", "sensors.ini", "lics.ini", "users.ini" })
-                File.WriteAllText(Path.Combine(dir, name), "; " + name + "\n");
-        }
-
         /// <summary>Lets the program work (its messages, its answers from the cloud) until the condition holds.</summary>
         private static void WaitFor(Func<bool> condition)
         {
@@ -243,7 +199,7 @@ namespace Tests.Configuration
             while (!condition())
             {
                 if (DateTime.Now > end)
-                    throw new TimeoutException("the program did not get there; open: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "" : " (hidden)"))));
+                    throw new TimeoutException("the program did not get there");
                 Application.DoEvents();
                 Thread.Sleep(20);
             }

@@ -58,6 +58,11 @@ namespace Tests.Configuration
                 ThreadExceptionEventHandler onError = (s, e) => { failure = failure ?? e.Exception; CloseAll(); };
                 Application.ThreadException += onError;
                 Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+                // Mono posts every await continuation through one control, made on the first UI
+                // thread; each run's own thread gets it, or the continuations of later runs are lost.
+                var invoker = new Control();
+                invoker.CreateControl();
+                typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, invoker);
                 FormMain main = null;
                 bool started = false;
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
