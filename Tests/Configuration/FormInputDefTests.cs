@@ -11,6 +11,7 @@ using be.cyladex.nbtfile.userControls;
 using be.cyladex.prosoft;
 using be.cyladex.prosoft.forms;
 using be.cyladex.prosoft.lcd;
+using be.cyladex.prosoft.oled;
 using Xunit;
 
 namespace Tests.Configuration
@@ -214,6 +215,43 @@ namespace Tests.Configuration
             {
                 shown = true;
                 OK(lcd);
+            }));
+        }
+        [Fact]
+        public void ATemperatureSensorChosenOnAnAnalogInputGoesIntoTheTableOnOK()
+        {
+            int sensors = -1;
+            AddInput(247, def =>
+            {
+                sensors = Table.Sensors.Count;
+                Pick(ProgramRun.Find<ComboBox>(def, "cmbSensorType"), "Temperature sensor");
+                OK(def);
+            }, () =>
+            {
+                InputInterface analog = Single();
+                Assert.Single(analog.Sensors);
+                Assert.Equal(sensors + 1, Table.Sensors.Count);
+                Assert.True(Table.Sensors.ContainsKey(analog.Sensors.Keys[0]));
+            });
+        }
+
+        [Fact]
+        public void AnOledPanelsPagesAreNamedInFormOLEDAndTheTabsFollow()
+        {
+            string tab = null;
+            AddInput(48, def =>
+            {
+                ProgramRun.Find<Button>(def, "btnCustomize").PerformClick();
+                tab = ProgramRun.Find<TabControl>(def, "tbcAurusOLED").TabPages[0].Text;
+                OK(def);
+            }, () =>
+            {
+                Assert.Equal("Living", tab);
+                Assert.Equal("Living", ((AURUS_OLED_Interface)Single()).mOledTable.mPages[0].mName);
+            }, run => run.On<FormOLED>(oled =>
+            {
+                ProgramRun.Find<TextBox>(oled, "txbPageName").Text = "Living";
+                OK(oled);
             }));
         }
     }

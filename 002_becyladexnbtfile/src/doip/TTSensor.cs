@@ -1889,6 +1889,8 @@ namespace be.cyladex.nbtfile.doip
 
         public void InitPresetUpDownControl(DomainUpDown dud, Presets prst, InputInterface ii)
         {
+            // Mono's DomainUpDown keeps its old selection through Clear and then fails to select.
+            dud.SelectedIndex = -1;
             dud.Items.Clear();
             dud.Text = "";
             float min = GetSensPresetMin(prst, ii);

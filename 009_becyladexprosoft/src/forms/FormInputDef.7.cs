@@ -41,6 +41,8 @@ namespace be.cyladex.prosoft.forms
             // exception above leaves it set.
             mInitializingSensorPresets = true;
 
+            // Mono's DomainUpDown keeps its old selection through Clear and then fails to select.
+            txtMaxTemperature.SelectedIndex = -1;
             txtMaxTemperature.Items.Clear();
             if (sens.IsTemperatureSensor())
             {
