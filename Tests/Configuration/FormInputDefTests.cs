@@ -9,6 +9,7 @@ using be.cyladex.nbtfile.doip.interfaces;
 using be.cyladex.nbtfile.usercontrols;
 using be.cyladex.nbtfile.userControls;
 using be.cyladex.prosoft;
+using be.cyladex.prosoft.avsoft;
 using be.cyladex.prosoft.forms;
 using be.cyladex.prosoft.lcd;
 using be.cyladex.prosoft.oled;
@@ -252,6 +253,40 @@ namespace Tests.Configuration
             {
                 ProgramRun.Find<TextBox>(oled, "txbPageName").Text = "Living";
                 OK(oled);
+            }));
+        }
+        [Fact]
+        public void NoIrHvacInterfaceIsMadeWhenItsDevicePickIsCancelled()
+        {
+            bool picked = false, opened = false;
+            AddInput(59, def => opened = true, () =>
+            {
+                Assert.True(picked);
+                Assert.False(opened);
+                Assert.Empty(Table.InputInterfaces);
+            }, run => run.On<FrmSelectDevice>(device =>
+            {
+                picked = true;
+                ProgramRun.Find<OKCancelPanel>(device, "okCancelPanel1").CancelButton.PerformClick();
+            }));
+        }
+
+        [Fact]
+        public void AServusPanelsCustomizeOpensFormServus()
+        {
+            bool shown = false;
+            AddInput(29, def =>
+            {
+                ProgramRun.Find<Button>(def, "btnCustomize").PerformClick();
+                OK(def);
+            }, () =>
+            {
+                Assert.True(shown);
+                Assert.Equal(29, Single().GetKind());
+            }, run => run.On<FormServus>(servus =>
+            {
+                shown = true;
+                OK(servus);
             }));
         }
     }
