@@ -244,10 +244,13 @@ namespace GUISOFT.Windows
             int height;
             AnimatedGifHelper.GetImages(item.mImageName, out images, out times, out loopCount,
                 item.mScaleImage ? item.mWidth : item.mImgWidth, item.mScaleImage ? item.mHeight : item.mImgHeight, out width, out height);
-            // An unscaled image keeps its own size in the middle of the button.
-            if (images[0] != null && !item.mScaleImage)
-                images[0].Stretch = Stretch.None;
-            return images[0];
+            // An unscaled image keeps its own size in the middle of the button; the helper's
+            // brushes are frozen, so a copy takes the setting.
+            if (images[0] == null || item.mScaleImage)
+                return images[0];
+            ImageBrush brush = images[0].Clone();
+            brush.Stretch = Stretch.None;
+            return brush;
         }
 
         /// <summary>

@@ -12,6 +12,8 @@ namespace be.cyladex.prosoft.avsoft.avsoft.userControls
     public partial class ucTestRS232 : ucTest, ILineSupportedTester
     {
         private int mBaudRate = 9600;
+        private bool mAddCarriageReturn;
+        private bool mAddLineFeed;
 
         public ucTestRS232()
         {
@@ -19,9 +21,25 @@ namespace be.cyladex.prosoft.avsoft.avsoft.userControls
             FillPorts();
         }
 
-        public bool AddCarriageReturn { get; set; }
+        public bool AddCarriageReturn
+        {
+            get { return mAddCarriageReturn; }
+            set
+            {
+                mAddCarriageReturn = value;
+                OnCommunicatorChanged();
+            }
+        }
 
-        public bool AddLineFeed { get; set; }
+        public bool AddLineFeed
+        {
+            get { return mAddLineFeed; }
+            set
+            {
+                mAddLineFeed = value;
+                OnCommunicatorChanged();
+            }
+        }
 
         /// <summary>
         /// The baud rate the codes are sent at (the device type's rate).
@@ -42,6 +60,8 @@ namespace be.cyladex.prosoft.avsoft.avsoft.userControls
                 return;
             communicator.SetBaudRate(mBaudRate);
             communicator.ComPortName = cmbPort.SelectedItem as string;
+            communicator.AddCarriageReturn = mAddCarriageReturn;
+            communicator.AddLineFeed = mAddLineFeed;
         }
 
         private void FillPorts()

@@ -10,9 +10,9 @@ namespace be.cyladex.prosoft.forms.gui
 {
     /// <summary>
     /// The GUI licences of the project (DoipTable.guilics): licence code, PC code, activation
-    /// code and the name of the device each is for, as the GUI files list them for the runtime,
-    /// which checks them. Rows are added, edited and deleted in the grid; a row without licence
-    /// code is left out. Nothing changes until OK.
+    /// code and the name of the device each is for, which the GUI files written for the runtime
+    /// list. Rows are added, edited and deleted in the grid; a row without licence code is left
+    /// out. Nothing changes until OK.
     /// </summary>
     public partial class FormLicentie : Form
     {
