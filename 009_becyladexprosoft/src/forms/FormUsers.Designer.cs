@@ -109,7 +109,6 @@ namespace be.cyladex.prosoft.forms
             this.dtgUsers.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataGridView1_CurrentCellDirtyStateChanged);
             this.dtgUsers.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dtgUsers_DataError);
             this.dtgUsers.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dtgUsers_EditingControlShowing);
-            this.dtgUsers.UserAddedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridView1_UserAddedRow);
             this.dtgUsers.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dtgUsers_MouseClick);
             // 
             // cloudRoleBaseBindingSource

@@ -194,8 +194,18 @@ namespace be.cyladex.prosoft.forms
 
         private void dataGridView1_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
-            // The grid is bound to the model, which gives a new user no group and no password
-            // (UserTableModel's AddingNew); the grid has no level or password column to fill.
+            if (rdbBasic.Checked)
+            {
+                // In basic mode no level, group or password is set on the new row.
+                return; // In basic level, all users are in one group
+            }
+            // UserAddedRow reports the new placeholder row; the row the user just filled in is the
+            // one directly above it.
+            AddLevelsToCell((DataGridViewComboBoxCell)dtgUsers.Rows[e.Row.Index - 1].Cells[COL_LEVEL], 1);
+            AddGroupsToCell((DataGridViewComboBoxCell)dtgUsers.Rows[e.Row.Index - 1].Cells[COL_GROUP], null);
+            dtgUsers.Rows[e.Row.Index-1].Cells[COL_PWD].Value = "*";
+
+               
         }
 
         private void GroupField_TextChanged(object sender, EventArgs e)
