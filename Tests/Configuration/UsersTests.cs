@@ -12,23 +12,29 @@ namespace Tests.Configuration
 {
     /// <summary>
     /// The users editor (FormUsers) from the main window's Users button, on a new MICROS
-    /// configuration with the group Family (Alice, the system integrator, and Bob) and the
-    /// group Guests (nobody), the one password "1234" for the installation.
+    /// configuration that Fill gives the group Family (Alice, the system integrator, and Bob), the
+    /// group Guests (nobody) and the one password "1234" for the installation, or that a test
+    /// fills its own way.
     /// </summary>
     public class UsersTests
     {
         private static UserTable Users { get { return WorkspaceContext.Current.DoipTableManager.DoipTable.users; } }
 
-        private static void RunUsers(Action<FormUsers, ProgramRun> inUsers, Action<ProgramRun> setup = null)
+        private static void Fill()
+        {
+            Users.SetPassWordForGroup(1, "1234");
+            Users.Groups[0].Name = "Family";
+            Users.Groups.Add(new UserGroup(2, "Guests", ""));
+            Users.Users.Add(new User("Alice", 1, "", 0) { IsSystemIntegrator = true });
+            Users.Users.Add(new User("Bob", 1, "", 0));
+        }
+
+        private static void RunUsers(Action<FormUsers, ProgramRun> inUsers, Action fill = null)
         {
             int opened = 0;
             ProgramRun.Run(new string[0], (main, run) =>
             {
-                Users.SetPassWordForGroup(1, "1234");
-                Users.Groups[0].Name = "Family";
-                Users.Groups.Add(new UserGroup(2, "Guests", ""));
-                Users.Users.Add(new User("Alice", 1, "", 0) { IsSystemIntegrator = true });
-                Users.Users.Add(new User("Bob", 1, "", 0));
+                (fill ?? Fill)();
                 main.SetSaved(true);
                 Field<ToolStripButton>(main, "tsbUsers").PerformClick();
                 Assert.Equal(1, opened);
@@ -36,8 +42,6 @@ namespace Tests.Configuration
             {
                 run.On<FormOpen>(open => ProgramRun.Find<Button>(open, "btnNewMicros").PerformClick());
                 run.On<FormUsers>(users => { opened++; inUsers(users, run); });
-                if (setup != null)
-                    setup(run);
             });
         }
 
@@ -98,16 +102,16 @@ namespace Tests.Configuration
             {
                 TextBox password = ProgramRun.Find<TextBox>(form, "txbPassword");
                 Button ok = ProgramRun.Find<Button>(form, "btnOK");
-                // Passing through the box keeps the stored password.
+                // Passing through the box stores no password.
                 password.Focus();
                 ok.Focus();
-                Assert.Equal(UserTable.GetEncrypted("1234"), Users.Groups[0].Password);
+                Assert.Empty(Users.Groups);
                 password.Focus();
                 password.Text = "4321";
                 password.Modified = true;
                 ok.PerformClick();
-            });
-            Assert.Equal(UserTable.GetEncrypted("4321"), Users.Groups[0].Password);
+            }, () => { });
+            Assert.Equal(UserTable.GetEncrypted("4321"), Users.Groups.Single().Password);
         }
 
         [Fact]

@@ -77,11 +77,13 @@ namespace be.cyladex.nbtfile.users
 
         /// <summary>
         /// The table takes the rows of the grids: a row without a name is dropped, and a user in
-        /// a group that was dropped is in no group.
+        /// a group that was dropped is in no group. A group the table got while the form was open
+        /// (the basic password's, SetPassWordForGroup) stays.
         /// </summary>
         public void VerifyDataValid()
         {
             List<UserGroup> groups = Groups.Where(g => !string.IsNullOrWhiteSpace(g.Name)).Select(g => g.UserGroup).ToList();
+            groups.AddRange(mTable.Groups.Except(mSavedGroups));
             List<User> users = Users.Where(u => !string.IsNullOrWhiteSpace(u.Name)).Select(u => u.User).ToList();
             foreach (User user in users)
             {
