@@ -7,6 +7,7 @@ namespace be.cyladex.nbtfile.users
     /// what User.Group.ToString() gives) and its name, written straight to the group. The "no
     /// group" entry of the users' group column has no group behind it and ID "0".
     /// </summary>
+    [TypeConverter(typeof(GroupModelConverter))]
     public class GroupModel : INotifyPropertyChanged
     {
         private readonly string mNoGroupName;

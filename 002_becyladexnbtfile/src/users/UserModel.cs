@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Linq;
 using System.Text.RegularExpressions;
 using be.cyladex.nbtfile.users.cloud;
 
@@ -75,12 +76,18 @@ namespace be.cyladex.nbtfile.users
 
         /// <summary>
         /// The entry of GroupsWithNone for the user's group ("no group" when the user is in none
-        /// or in a group that is gone).
+        /// or in a group that is gone). An entry with only a name (GroupModelConverter) stands for
+        /// the group of that name.
         /// </summary>
         public GroupModel Group
         {
             get { return mTableModel.GetGroupModel(User.Group); }
-            set { Set(User.Group, value == null ? UserTable.NO_GROUP : value.GroupId, v => User.Group = v, "Group"); }
+            set
+            {
+                if (value != null && value.UserGroup == null)
+                    value = mTableModel.Groups.FirstOrDefault(g => g.Name == value.Name);
+                Set(User.Group, value == null ? UserTable.NO_GROUP : value.GroupId, v => User.Group = v, "Group");
+            }
         }
 
         /// <summary>

@@ -52,9 +52,12 @@ namespace be.cyladex.prosoft.forms
             
             // bind users
             mTableModel=mUsers.getModel();
+            // Both grids get their edit mode before they are bound: in the designer's EditOnEnter,
+            // Mono's grid starts editing the first cell as it is bound, and the Sort below then
+            // writes the empty editor into that cell (a group lost its name).
+            dtgUsers.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
             dtgUsers.DataSource = mTableModel.Users;
             dtgUsers.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
-            dtgUsers.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
             
 
             ((DataGridViewComboBoxColumn)dtgUsers.Columns["Group"]).DataSource = mTableModel.GroupsWithNone;
@@ -62,9 +65,9 @@ namespace be.cyladex.prosoft.forms
             dtgUsers.DataBindingComplete += DtgUsers_DataBindingComplete;
 
             // bind groups
+            dtgGroups.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
             dtgGroups.DataSource = mTableModel.Groups;
             dtgGroups.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
-            dtgGroups.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
 
             // Both grids open sorted ascending on their first column.
             dtgUsers.Sort(dtgUsers.Columns[0], System.ComponentModel.ListSortDirection.Ascending);
@@ -374,6 +377,11 @@ namespace be.cyladex.prosoft.forms
             // The editing control gets the same menu, so a right click inside a cell being edited
             // still offers delete instead of the default text menu.
             e.Control.ContextMenuStrip = this.cmsUser;
+            // Mono's grid hands a combo cell its editor as the cell edited before left it: the
+            // editor shows the cell's own value only when given it here.
+            ComboBox combo = e.Control as ComboBox;
+            if (combo != null)
+                combo.SelectedItem = dtgUsers.CurrentCell.Value;
         }
 
 

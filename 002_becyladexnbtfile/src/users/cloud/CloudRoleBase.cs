@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 
 namespace be.cyladex.nbtfile.users.cloud
 {
@@ -7,6 +8,7 @@ namespace be.cyladex.nbtfile.users.cloud
     /// installation's owner, who may share it) or User (may use the installation). Kept on the
     /// user by its Id; DisplayName is what the users form shows.
     /// </summary>
+    [TypeConverter(typeof(CloudRoleConverter))]
     public class CloudRoleBase
     {
         public static readonly CloudRoleBase None = new CloudRoleBase("", "None");
