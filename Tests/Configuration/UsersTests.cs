@@ -59,6 +59,25 @@ namespace Tests.Configuration
             Field<ToolStripMenuItem>(form, item).PerformClick();
         }
 
+        /// <summary>Right-clicks the grid below its rows and picks the item of the menu that opens.</summary>
+        private static void NewRow(FormUsers form, string grid, string menu, string item)
+        {
+            DataGridView view = ProgramRun.Find<DataGridView>(form, grid);
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 20, view.Height - 20, 0) });
+            Assert.True(Field<ContextMenuStrip>(form, menu).Visible);
+            Field<ToolStripMenuItem>(form, item).PerformClick();
+        }
+
+        /// <summary>Edits a cell as the grid does: its editor gets the input, then the edit ends.</summary>
+        private static void Edit(DataGridView grid, int row, int column, Action<Control> input)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            input(grid.EditingControl);
+            grid.EndEdit();
+        }
+
         private static string[] Names(FormUsers form, string grid)
         {
             return ProgramRun.Find<DataGridView>(form, grid).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
@@ -112,6 +131,39 @@ namespace Tests.Configuration
                 ok.PerformClick();
             }, () => { });
             Assert.Equal(UserTable.GetEncrypted("4321"), Users.Groups.Single().Password);
+        }
+
+        /// <summary>
+        /// In advanced mode, on Bob in Family: a group and a user from the grids' menus, the user put
+        /// in the new group and made owner by their cells; Bob's group cell, entered and left, keeps
+        /// Family.
+        /// </summary>
+        [Fact]
+        public void UsersAndGroupsAreAddedFromTheMenus()
+        {
+            RunUsers((form, run) =>
+            {
+                ProgramRun.Find<TabControl>(form, "tabControl1").SelectedIndex = 1;
+                NewRow(form, "dtgGroups", "cmsGroups", "tsmNewGroup");
+                Edit(ProgramRun.Find<DataGridView>(form, "dtgGroups"), 1, 0, editor => editor.Text = "Staff");
+                ProgramRun.Find<TabControl>(form, "tabControl1").SelectedIndex = 0;
+                DataGridView users = ProgramRun.Find<DataGridView>(form, "dtgUsers");
+                int group = users.Columns["Group"].Index;
+                NewRow(form, "dtgUsers", "cmsUser", "tsmNewUser");
+                Edit(users, 1, 0, editor => editor.Text = "Carol");
+                Edit(users, 1, 1, editor => editor.Text = "carol@example.com");
+                Edit(users, 1, 2, editor => ((ComboBox)editor).SelectedIndex = 1);
+                Edit(users, 1, group, editor => ((ComboBox)editor).SelectedIndex = 2);
+                Edit(users, 0, group, editor => { });
+                ProgramRun.Find<Button>(form, "btnOK").PerformClick();
+            }, () =>
+            {
+                Users.PassWordManagement = UserTable.PASSWORD_MANAGEMENT_ADVANCED;
+                Users.Groups.Add(new UserGroup(1, "Family", ""));
+                Users.Users.Add(new User("Bob", 1, "", 0));
+            });
+            Assert.Equal(new[] { "Family", "Staff" }, Users.Groups.Select(g => g.Name));
+            Assert.Equal(new[] { "Bob:1:", "Carol:2:owner" }, Users.Users.Select(u => u.Name + ":" + u.Group + ":" + u.CloudRole));
         }
 
         [Fact]

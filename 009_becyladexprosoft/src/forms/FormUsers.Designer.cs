@@ -36,6 +36,7 @@ namespace be.cyladex.prosoft.forms
             this.userModelBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.cmsUser = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.tsmDeleteUser = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmNewUser = new System.Windows.Forms.ToolStripMenuItem();
             this.pnlTop = new System.Windows.Forms.Panel();
             this.grbPassWordManagement = new System.Windows.Forms.GroupBox();
             this.rdbPwdPerUser = new System.Windows.Forms.RadioButton();
@@ -52,6 +53,7 @@ namespace be.cyladex.prosoft.forms
             this.nameDataGridViewTextBoxColumn1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.cmsGroups = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.tsmDeleteGroup = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmNewGroup = new System.Windows.Forms.ToolStripMenuItem();
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnOK = new System.Windows.Forms.Button();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
@@ -126,6 +128,7 @@ namespace be.cyladex.prosoft.forms
             // cmsUser
             // 
             this.cmsUser.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsmNewUser,
             this.tsmDeleteUser});
             this.cmsUser.Name = "cmsUser";
             this.cmsUser.ShowImageMargin = false;
@@ -136,6 +139,12 @@ namespace be.cyladex.prosoft.forms
             this.tsmDeleteUser.Name = "tsmDeleteUser";
             resources.ApplyResources(this.tsmDeleteUser, "tsmDeleteUser");
             this.tsmDeleteUser.Click += new System.EventHandler(this.tsmDeleteUser_Click);
+            // 
+            // tsmNewUser
+            // 
+            this.tsmNewUser.Name = "tsmNewUser";
+            resources.ApplyResources(this.tsmNewUser, "tsmNewUser");
+            this.tsmNewUser.Click += new System.EventHandler(this.tsmNewUser_Click);
             // 
             // pnlTop
             // 
@@ -255,6 +264,7 @@ namespace be.cyladex.prosoft.forms
             // cmsGroups
             // 
             this.cmsGroups.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsmNewGroup,
             this.tsmDeleteGroup});
             this.cmsGroups.Name = "csmGroups";
             this.cmsGroups.ShowImageMargin = false;
@@ -265,6 +275,12 @@ namespace be.cyladex.prosoft.forms
             this.tsmDeleteGroup.Name = "tsmDeleteGroup";
             resources.ApplyResources(this.tsmDeleteGroup, "tsmDeleteGroup");
             this.tsmDeleteGroup.Click += new System.EventHandler(this.tsmDeleteGroup_Click);
+            // 
+            // tsmNewGroup
+            // 
+            this.tsmNewGroup.Name = "tsmNewGroup";
+            resources.ApplyResources(this.tsmNewGroup, "tsmNewGroup");
+            this.tsmNewGroup.Click += new System.EventHandler(this.tsmNewGroup_Click);
             // 
             // btnCancel
             // 
@@ -450,8 +466,10 @@ namespace be.cyladex.prosoft.forms
         private System.Windows.Forms.BindingSource groupModelBindingSource;
         private System.Windows.Forms.ContextMenuStrip cmsUser;
         private System.Windows.Forms.ToolStripMenuItem tsmDeleteUser;
+        private System.Windows.Forms.ToolStripMenuItem tsmNewUser;
         private System.Windows.Forms.ContextMenuStrip cmsGroups;
         private System.Windows.Forms.ToolStripMenuItem tsmDeleteGroup;
+        private System.Windows.Forms.ToolStripMenuItem tsmNewGroup;
         private System.Windows.Forms.GroupBox grbCardSoft;
         private System.Windows.Forms.BindingSource cloudRoleBaseBindingSource;
         private System.Windows.Forms.DataGridViewCheckBoxColumn dataGridViewCheckBoxColumn1;

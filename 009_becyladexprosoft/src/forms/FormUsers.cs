@@ -69,6 +69,11 @@ namespace be.cyladex.prosoft.forms
             dtgGroups.DataSource = mTableModel.Groups;
             dtgGroups.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
 
+            // Mono's grid ends in an exception when its new row is committed to a bound list:
+            // users and groups are added from the grids' context menus instead.
+            dtgUsers.AllowUserToAddRows = false;
+            dtgGroups.AllowUserToAddRows = false;
+
             // Both grids open sorted ascending on their first column.
             dtgUsers.Sort(dtgUsers.Columns[0], System.ComponentModel.ListSortDirection.Ascending);
             dtgGroups.Sort(dtgGroups.Columns[0], System.ComponentModel.ListSortDirection.Ascending);
@@ -393,9 +398,13 @@ namespace be.cyladex.prosoft.forms
 
         private void ShowPopUpMenu(DataGridView dgv, int rowindex, MouseEventArgs e, ContextMenuStrip cms)
         {
-            // A negative index means a header was clicked, which has no row to act on.
+            // A negative index means a header or the space below the rows was clicked: there is
+            // no row to act on, but a user or group can be added.
             if (rowindex < 0)
+            {
+                cms.Show(dgv, e.Location);
                 return;
+            }
 
             if (dgv.Rows[rowindex].IsNewRow)
                 return;
@@ -429,6 +438,16 @@ namespace be.cyladex.prosoft.forms
         private void tsmDeleteUser_Click(object sender, EventArgs e)
         {
             DeleteUserGroupBase(dtgUsers, cmsUser.Left, cmsUser.Top);
+        }
+
+        private void tsmNewUser_Click(object sender, EventArgs e)
+        {
+            mTableModel.Users.AddNew();
+        }
+
+        private void tsmNewGroup_Click(object sender, EventArgs e)
+        {
+            mTableModel.Groups.AddNew();
         }
 
         private void DeleteGroupGroupBase(DataGridView dgv, int x, int y)
