@@ -12,23 +12,29 @@ namespace Tests.Configuration
 {
     /// <summary>
     /// The users editor (FormUsers) from the main window's Users button, on a new MICROS
-    /// configuration with the group Family (Alice, the system integrator, and Bob) and the
-    /// group Guests (nobody), the one password "1234" for the installation.
+    /// configuration that Fill gives the group Family (Alice, the system integrator, and Bob), the
+    /// group Guests (nobody) and the one password "1234" for the installation, or that a test
+    /// fills its own way.
     /// </summary>
     public class UsersTests
     {
         private static UserTable Users { get { return WorkspaceContext.Current.DoipTableManager.DoipTable.users; } }
 
-        private static void RunUsers(Action<FormUsers, ProgramRun> inUsers, Action<ProgramRun> setup = null)
+        private static void Fill()
+        {
+            Users.SetPassWordForGroup(1, "1234");
+            Users.Groups[0].Name = "Family";
+            Users.Groups.Add(new UserGroup(2, "Guests", ""));
+            Users.Users.Add(new User("Alice", 1, "", 0) { IsSystemIntegrator = true });
+            Users.Users.Add(new User("Bob", 1, "", 0));
+        }
+
+        private static void RunUsers(Action<FormUsers, ProgramRun> inUsers, Action fill = null)
         {
             int opened = 0;
             ProgramRun.Run(new string[0], (main, run) =>
             {
-                Users.SetPassWordForGroup(1, "1234");
-                Users.Groups[0].Name = "Family";
-                Users.Groups.Add(new UserGroup(2, "Guests", ""));
-                Users.Users.Add(new User("Alice", 1, "", 0) { IsSystemIntegrator = true });
-                Users.Users.Add(new User("Bob", 1, "", 0));
+                (fill ?? Fill)();
                 main.SetSaved(true);
                 Field<ToolStripButton>(main, "tsbUsers").PerformClick();
                 Assert.Equal(1, opened);
@@ -36,8 +42,6 @@ namespace Tests.Configuration
             {
                 run.On<FormOpen>(open => ProgramRun.Find<Button>(open, "btnNewMicros").PerformClick());
                 run.On<FormUsers>(users => { opened++; inUsers(users, run); });
-                if (setup != null)
-                    setup(run);
             });
         }
 
@@ -53,6 +57,25 @@ namespace Tests.Configuration
             Rectangle cell = view.GetCellDisplayRectangle(0, row, false);
             Field<ContextMenuStrip>(form, menu).Show(view, new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
             Field<ToolStripMenuItem>(form, item).PerformClick();
+        }
+
+        /// <summary>Right-clicks the grid below its rows and picks the item of the menu that opens.</summary>
+        private static void NewRow(FormUsers form, string grid, string menu, string item)
+        {
+            DataGridView view = ProgramRun.Find<DataGridView>(form, grid);
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 20, view.Height - 20, 0) });
+            Assert.True(Field<ContextMenuStrip>(form, menu).Visible);
+            Field<ToolStripMenuItem>(form, item).PerformClick();
+        }
+
+        /// <summary>Edits a cell as the grid does: its editor gets the input, then the edit ends.</summary>
+        private static void Edit(DataGridView grid, int row, int column, Action<Control> input)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            input(grid.EditingControl);
+            grid.EndEdit();
         }
 
         private static string[] Names(FormUsers form, string grid)
@@ -98,16 +121,49 @@ namespace Tests.Configuration
             {
                 TextBox password = ProgramRun.Find<TextBox>(form, "txbPassword");
                 Button ok = ProgramRun.Find<Button>(form, "btnOK");
-                // Passing through the box keeps the stored password.
+                // Passing through the box stores no password.
                 password.Focus();
                 ok.Focus();
-                Assert.Equal(UserTable.GetEncrypted("1234"), Users.Groups[0].Password);
+                Assert.Empty(Users.Groups);
                 password.Focus();
                 password.Text = "4321";
                 password.Modified = true;
                 ok.PerformClick();
+            }, () => { });
+            Assert.Equal(UserTable.GetEncrypted("4321"), Users.Groups.Single().Password);
+        }
+
+        /// <summary>
+        /// In advanced mode, on Bob in Family: a group and a user from the grids' menus, the user put
+        /// in the new group and made owner by their cells; Bob's group cell, entered and left, keeps
+        /// Family.
+        /// </summary>
+        [Fact]
+        public void UsersAndGroupsAreAddedFromTheMenus()
+        {
+            RunUsers((form, run) =>
+            {
+                ProgramRun.Find<TabControl>(form, "tabControl1").SelectedIndex = 1;
+                NewRow(form, "dtgGroups", "cmsGroups", "tsmNewGroup");
+                Edit(ProgramRun.Find<DataGridView>(form, "dtgGroups"), 1, 0, editor => editor.Text = "Staff");
+                ProgramRun.Find<TabControl>(form, "tabControl1").SelectedIndex = 0;
+                DataGridView users = ProgramRun.Find<DataGridView>(form, "dtgUsers");
+                int group = users.Columns["Group"].Index;
+                NewRow(form, "dtgUsers", "cmsUser", "tsmNewUser");
+                Edit(users, 1, 0, editor => editor.Text = "Carol");
+                Edit(users, 1, 1, editor => editor.Text = "carol@example.com");
+                Edit(users, 1, 2, editor => ((ComboBox)editor).SelectedIndex = 1);
+                Edit(users, 1, group, editor => ((ComboBox)editor).SelectedIndex = 2);
+                Edit(users, 0, group, editor => { });
+                ProgramRun.Find<Button>(form, "btnOK").PerformClick();
+            }, () =>
+            {
+                Users.PassWordManagement = UserTable.PASSWORD_MANAGEMENT_ADVANCED;
+                Users.Groups.Add(new UserGroup(1, "Family", ""));
+                Users.Users.Add(new User("Bob", 1, "", 0));
             });
-            Assert.Equal(UserTable.GetEncrypted("4321"), Users.Groups[0].Password);
+            Assert.Equal(new[] { "Family", "Staff" }, Users.Groups.Select(g => g.Name));
+            Assert.Equal(new[] { "Bob:1:", "Carol:2:owner" }, Users.Users.Select(u => u.Name + ":" + u.Group + ":" + u.CloudRole));
         }
 
         [Fact]

@@ -52,9 +52,12 @@ namespace be.cyladex.prosoft.forms
             
             // bind users
             mTableModel=mUsers.getModel();
+            // Both grids get their edit mode before they are bound: in the designer's EditOnEnter,
+            // Mono's grid starts editing the first cell as it is bound, and the Sort below then
+            // writes the empty editor into that cell (a group lost its name).
+            dtgUsers.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
             dtgUsers.DataSource = mTableModel.Users;
             dtgUsers.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
-            dtgUsers.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
             
 
             ((DataGridViewComboBoxColumn)dtgUsers.Columns["Group"]).DataSource = mTableModel.GroupsWithNone;
@@ -62,9 +65,14 @@ namespace be.cyladex.prosoft.forms
             dtgUsers.DataBindingComplete += DtgUsers_DataBindingComplete;
 
             // bind groups
+            dtgGroups.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
             dtgGroups.DataSource = mTableModel.Groups;
             dtgGroups.SelectionMode = DataGridViewSelectionMode.RowHeaderSelect;
-            dtgGroups.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
+
+            // Mono's grid ends in an exception when its new row is committed to a bound list:
+            // users and groups are added from the grids' context menus instead.
+            dtgUsers.AllowUserToAddRows = false;
+            dtgGroups.AllowUserToAddRows = false;
 
             // Both grids open sorted ascending on their first column.
             dtgUsers.Sort(dtgUsers.Columns[0], System.ComponentModel.ListSortDirection.Ascending);
@@ -194,8 +202,18 @@ namespace be.cyladex.prosoft.forms
 
         private void dataGridView1_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
-            // The grid is bound to the model, which gives a new user no group and no password
-            // (UserTableModel's AddingNew); the grid has no level or password column to fill.
+            if (rdbBasic.Checked)
+            {
+                // In basic mode no level, group or password is set on the new row.
+                return; // In basic level, all users are in one group
+            }
+            // UserAddedRow reports the new placeholder row; the row the user just filled in is the
+            // one directly above it.
+            AddLevelsToCell((DataGridViewComboBoxCell)dtgUsers.Rows[e.Row.Index - 1].Cells[COL_LEVEL], 1);
+            AddGroupsToCell((DataGridViewComboBoxCell)dtgUsers.Rows[e.Row.Index - 1].Cells[COL_GROUP], null);
+            dtgUsers.Rows[e.Row.Index-1].Cells[COL_PWD].Value = "*";
+
+               
         }
 
         private void GroupField_TextChanged(object sender, EventArgs e)
@@ -364,6 +382,11 @@ namespace be.cyladex.prosoft.forms
             // The editing control gets the same menu, so a right click inside a cell being edited
             // still offers delete instead of the default text menu.
             e.Control.ContextMenuStrip = this.cmsUser;
+            // Mono's grid hands a combo cell its editor as the cell edited before left it: the
+            // editor shows the cell's own value only when given it here.
+            ComboBox combo = e.Control as ComboBox;
+            if (combo != null)
+                combo.SelectedItem = dtgUsers.CurrentCell.Value;
         }
 
 
@@ -375,9 +398,13 @@ namespace be.cyladex.prosoft.forms
 
         private void ShowPopUpMenu(DataGridView dgv, int rowindex, MouseEventArgs e, ContextMenuStrip cms)
         {
-            // A negative index means a header was clicked, which has no row to act on.
+            // A negative index means a header or the space below the rows was clicked: there is
+            // no row to act on, but a user or group can be added.
             if (rowindex < 0)
+            {
+                cms.Show(dgv, e.Location);
                 return;
+            }
 
             if (dgv.Rows[rowindex].IsNewRow)
                 return;
@@ -411,6 +438,16 @@ namespace be.cyladex.prosoft.forms
         private void tsmDeleteUser_Click(object sender, EventArgs e)
         {
             DeleteUserGroupBase(dtgUsers, cmsUser.Left, cmsUser.Top);
+        }
+
+        private void tsmNewUser_Click(object sender, EventArgs e)
+        {
+            mTableModel.Users.AddNew();
+        }
+
+        private void tsmNewGroup_Click(object sender, EventArgs e)
+        {
+            mTableModel.Groups.AddNew();
         }
 
         private void DeleteGroupGroupBase(DataGridView dgv, int x, int y)
