@@ -217,13 +217,14 @@ namespace Tests.Configuration
             string images = Path.Combine(Path.GetTempPath(), "guiimages-" + id);
             Directory.CreateDirectory(library);
             Directory.CreateDirectory(images);
-            string[] names = { "Same" + id, "Dup" + id };
+            string[] names = { "Same" + id, "Dup" + id, "Own" + id };
             try
             {
                 be.cyladex.nbtfile.doip.DoipTableManager manager = Tests.ProjectFiles.Installation.Make();
                 foreach (string name in names)
                 {
-                    Image(Path.Combine(library, name + "-on.png"), Color.Red);
+                    if (!name.StartsWith("Own"))
+                        Image(Path.Combine(library, name + "-on.png"), Color.Red);
                     Image(Path.Combine(images, name + "-on.png"), name.StartsWith("Same") ? Color.Red : Color.Blue);
                     GuiButton button = new GuiButton(new be.cyladex.nbtbase.classes.TTFncSet(1, 2, 1, 0, 0, 0), 3);
                     button.ButtonText = name;
@@ -237,11 +238,12 @@ namespace Tests.Configuration
                 ProgramRun.Run(new[] { file }, (main, run) =>
                 {
                     Assert.Equal(new[] { "ULDup" + id + "-on.png" }, offered);
-                    foreach (string name in names)
+                    foreach (string name in names.Take(2))
                     {
                         GuiButton button = Gui.mPages[0].mItems.Single(b => b.ButtonText == name);
                         Assert.Equal(Path.Combine(library, name + "-on.png"), button.GetImageFileInfo().FullName.Replace('\\', '/'));
                     }
+                    Menus.Click(main, "saveAsToolStripMenuItem");
                 }, run => run.On<FormDuplicateGuiIcons>(form =>
                 {
                     ListView list = ProgramRun.Find<ListView>(form, "lsvImages");
@@ -249,7 +251,9 @@ namespace Tests.Configuration
                     list.Items[0].Selected = true;
                     ProgramRun.Find<RadioButton>(form, "rdbKeepLibrary").Checked = true;
                     ProgramRun.Find<Button>(form, "btnOk").PerformClick();
-                }));
+                }).OnFileDialogs(Path.Combine(images, "saved.nbt")));
+                // The image that the library lacks keeps its bytes through a save.
+                Assert.NotEmpty(Tests.ProjectFiles.ProjectFile.Members(Path.Combine(images, "saved.nbt"))[@"GUI_0\ULOwn" + id + "-on.png"]);
             }
             finally
             {

@@ -2809,6 +2809,8 @@ namespace be.cyladex.nbtfile.doip
                             foreach (GuiButton gb in gp.mItems)
                             {
                                 String outfilename = gb.GetImageNameForNbt();
+                                // An image read from this folder stays: a copy onto itself empties it under Mono.
+                                if (gb.GetImageFileInfo().DirectoryName == new DirectoryInfo(fpath + "\\" + fname).FullName) continue;
                                 if (gb.mMotor)
                                 {
                                     String outfilepath = fpath + "\\" + fname + "\\" + outfilename;
