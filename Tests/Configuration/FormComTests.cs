@@ -66,10 +66,16 @@ namespace Tests.Configuration
         {
             using (var unit = new CentraleStandIn())
             {
-                string file = CentraleProject.Save(unit, unit.SshPort, table => table.rooms.Add(1, new Room("Attic", 0, new int[5])));
+                string file = CentraleProject.Save(unit, unit.SshPort, table => { table.rooms.Add(1, new Room("Attic", 0, new int[5])); table.AddGUI(new DoipGuiTable("Hall", 15101)); });
                 string[] results = null;
                 bool closed = false;
                 ProgramRun.Run(new[] { file }, (main, run) => CentraleProject.Click(main, "Transmit"), run => run.Answer(text => DialogResult.No)
+                    .On<FormNoLicense>(question => ProgramRun.Find<Button>(question, "btnTransmit").PerformClick())
+                    .On<FormTestLic>(test =>
+                    {
+                        ProgramRun.Find<CheckBox>(test, "chkAccept").Checked = true;
+                        ProgramRun.Find<Button>(test, "btnOK").PerformClick();
+                    })
                     .On<FormComError>(report =>
                     {
                         results = ProgramRun.Find<ListView>(report, "lsvResults").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text + " " + i.SubItems[2].Text).ToArray();
@@ -90,6 +96,7 @@ namespace Tests.Configuration
                 Assert.Contains("Attic", File.ReadAllText(Path.Combine(jprosoft, "local.ini")) + File.ReadAllText(Path.Combine(jprosoft, "description.ini")) + ReadBackup(jprosoft));
                 Assert.True(File.Exists(Path.Combine(jprosoft, "config.ini")));
                 Assert.True(File.Exists(Path.Combine(unit.RootDir, "cyladex", "httpdir", "gui_files", "relais.gui")));
+                Assert.True(File.Exists(Path.Combine(unit.RootDir, "cyladex", "httpdir", "gui_files", "iSGUI", "Hall.gui")));
             }
         }
 

@@ -3426,7 +3426,7 @@ namespace be.cyladex.nbtfile.doip
                             {
                                 Directory.CreateDirectory(DirName + "\\iSGUI");
                             }
-                            File.Copy(fpath + "\\" + fname + "\\" + "output.gui", DirName + "\\isGUI\\" + gt.GetName() + ".gui");
+                            File.Copy(fpath + "\\" + fname + "\\" + "output.gui", DirName + "\\iSGUI\\" + gt.GetName() + ".gui");
                         }
                         else
                         {
@@ -3434,7 +3434,7 @@ namespace be.cyladex.nbtfile.doip
                             {
                                 Directory.CreateDirectory(DirName + "\\iSGUI_V2");
                             }
-                            File.Copy(fpath + "\\" + fname + "\\" + "output.gui", DirName + "\\isGUI_V2\\" + gt.GetName() + ".gui");
+                            File.Copy(fpath + "\\" + fname + "\\" + "output.gui", DirName + "\\iSGUI_V2\\" + gt.GetName() + ".gui");
                         }
                     }
                     else if (gt.TDS == GuiType.Wireless)
