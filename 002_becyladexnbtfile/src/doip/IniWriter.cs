@@ -2809,6 +2809,8 @@ namespace be.cyladex.nbtfile.doip
                             foreach (GuiButton gb in gp.mItems)
                             {
                                 String outfilename = gb.GetImageNameForNbt();
+                                // An image read from this folder stays: a copy onto itself empties it under Mono.
+                                if (gb.GetImageFileInfo().DirectoryName == new DirectoryInfo(fpath + "\\" + fname).FullName) continue;
                                 if (gb.mMotor)
                                 {
                                     String outfilepath = fpath + "\\" + fname + "\\" + outfilename;
@@ -3424,7 +3426,7 @@ namespace be.cyladex.nbtfile.doip
                             {
                                 Directory.CreateDirectory(DirName + "\\iSGUI");
                             }
-                            File.Copy(fpath + "\\" + fname + "\\" + "output.gui", DirName + "\\isGUI\\" + gt.GetName() + ".gui");
+                            File.Copy(fpath + "\\" + fname + "\\" + "output.gui", DirName + "\\iSGUI\\" + gt.GetName() + ".gui");
                         }
                         else
                         {
@@ -3432,7 +3434,7 @@ namespace be.cyladex.nbtfile.doip
                             {
                                 Directory.CreateDirectory(DirName + "\\iSGUI_V2");
                             }
-                            File.Copy(fpath + "\\" + fname + "\\" + "output.gui", DirName + "\\isGUI_V2\\" + gt.GetName() + ".gui");
+                            File.Copy(fpath + "\\" + fname + "\\" + "output.gui", DirName + "\\iSGUI_V2\\" + gt.GetName() + ".gui");
                         }
                     }
                     else if (gt.TDS == GuiType.Wireless)
