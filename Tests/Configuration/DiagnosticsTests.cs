@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using be.cyladex.communication.socket;
@@ -8,7 +7,6 @@ using be.cyladex.nbtfile.doip;
 using be.cyladex.prosoft.forms;
 using NBTTABLE;
 using Tests.Communication;
-using Tests.ProjectFiles;
 using Xunit;
 
 namespace Tests.Configuration
@@ -27,35 +25,26 @@ namespace Tests.Configuration
             return relays;
         }
 
-        /// <summary>
-        /// The project with the relays, and the central unit holding its diagnostics page as a
-        /// transmit leaves it there.
-        /// </summary>
+        /// <summary>The project with the relays.</summary>
         private static string Project(CentraleStandIn unit)
         {
-            string file = CentraleProject.Save(unit, unit.SshPort, table => table.ointerfaces.Add(new BusAdres(1, 1, 101).GetHashCode(), Relays()));
-            string set = Path.Combine(unit.WorkDir, "set");
-            Directory.CreateDirectory(set);
-            Assert.True(new IniWriter(set).WriteToMicros(ProjectFile.Open(file, Path.Combine(unit.WorkDir, "open")), 1));
-            string guiFiles = Path.Combine(unit.RootDir, "cyladex", "httpdir", "gui_files");
-            Directory.CreateDirectory(guiFiles);
-            File.Copy(Path.Combine(set, "relais1.gui"), Path.Combine(guiFiles, "relais.gui"));
-            return file;
+            return CentraleProject.Save(unit, unit.SshPort, table => table.ointerfaces.Add(new BusAdres(1, 1, 101).GetHashCode(), Relays()));
         }
 
-        /// <summary>Connects through the transmit dialog and opens the technical GUI.</summary>
+        /// <summary>Connects and transmits through the transmit dialog and opens the technical GUI.</summary>
         private static void OpenTechnicalGui(FormMain main)
         {
             CentraleProject.Click(main, "Transmit");
             CentraleProject.Click(main, "tsbDiagnostics1");
         }
 
-        private static void ConnectOnly(ProgramRun run)
+        private static void ConnectAndTransmit(ProgramRun run)
         {
-            run.Answer(text => DialogResult.No).On<FormCom>(com =>
+            run.Answer(text => DialogResult.No).On<FormComError>(report => ProgramRun.Find<Button>(report, "btnOK").PerformClick()).On<FormCom>(com =>
             {
                 CentraleProject.Connect(com);
-                com.Close();
+                ProgramRun.Find<Button>(com, "btnTransmit").PerformClick();
+                CentraleProject.WaitFor(() => com.IsDisposed || !com.Visible, "the transmit");
             });
         }
 
@@ -67,24 +56,23 @@ namespace Tests.Configuration
                 string file = Project(unit);
                 ProgramRun.Run(new[] { file }, (main, run) =>
                 {
-                    // The relay is on before the page opens: the device updater asks for it.
-                    TdsPort elsewhere = new TdsPort("127.0.0.1", unit.TdsPort);
-                    Assert.True(elsewhere.Connect());
-                    Assert.Equal(0, elsewhere.SendFunctionSet(1, 1, 1, new byte[] { 255 }));
+                    // The relay of the transmitted configuration is off: the device updater asks for it.
                     OpenTechnicalGui(main);
                     TextBox name = CentraleProject.Descendants(main).OfType<TextBox>().Single(t => t.Text.Contains("Ceiling"));
                     Button button = name.Parent.Controls.OfType<Button>().Single();
                     Label level = name.Parent.Controls.OfType<Label>().First();
-                    CentraleProject.WaitFor(() => level.Text == "ON", "the state of the relay");
+                    CentraleProject.WaitFor(() => level.Text == "OFF", "the state of the relay");
 
                     button.PerformClick();
-                    CentraleProject.WaitFor(() => level.Text == "OFF", "the relay off");
+                    CentraleProject.WaitFor(() => level.Text == "ON", "the relay on");
 
-                    // Someone switches it on elsewhere: the central unit reports it to the page.
-                    Assert.Equal(0, elsewhere.SendFunctionSet(1, 1, 1, new byte[] { 255 }));
-                    CentraleProject.WaitFor(() => level.Text == "ON", "the relay on again");
+                    // Someone switches it off elsewhere: the central unit reports it to the page.
+                    TdsPort elsewhere = new TdsPort("127.0.0.1", unit.TdsPort);
+                    Assert.True(elsewhere.Connect());
+                    Assert.Equal(0, elsewhere.SendFunctionSet(1, 1, 1, new byte[] { 0 }));
+                    CentraleProject.WaitFor(() => level.Text == "OFF", "the relay off again");
                     elsewhere.Close();
-                }, ConnectOnly);
+                }, ConnectAndTransmit);
             }
         }
 
@@ -112,7 +100,7 @@ namespace Tests.Configuration
                     string[] rows = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[3].Value).ToArray();
                     Assert.Equal("OK ", rows[0]);
                     Assert.Equal("ERROR Unexpected interface found (TDS14065)", rows[1]);
-                }, ConnectOnly);
+                }, ConnectAndTransmit);
             }
         }
     }

@@ -2,15 +2,12 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using be.cyladex.communication;
-using be.cyladex.communication.socket;
 using be.cyladex.nbtbase.classes;
 using be.cyladex.nbtbase.usercontrols;
 using be.cyladex.nbtfile.doip;
 using NBTTABLE;
 using Tests.Communication;
 using be.cyladex.prosoft;
-using be.cyladex.prosoft.connections;
 using be.cyladex.prosoft.forms;
 using Xunit;
 
@@ -258,35 +255,36 @@ namespace Tests.Configuration
             string shown = null, afterSet = null;
             using (var centrale = new CentraleStandIn())
             {
-                // The central unit knows the flag as set (central 0, function 15, load 1).
-                var other = new TdsPort("127.0.0.1", centrale.TdsPort);
-                Assert.True(other.Connect());
-                other.SendFunctionSet(0, 15, 1, new byte[] { 255 });
-                other.Close();
                 RunList("functionsToolStripMenuItem", list =>
                 {
                     ComboBox kinds = ProgramRun.Find<ComboBox>(list, "cmbList");
                     kinds.SelectedIndex = kinds.Items.Cast<CmbObject>().ToList().FindIndex(k => k.Index == 15);
-                    Click(list, "btnNew");
+                    Grid(list).CurrentCell = Grid(list).Rows[0].Cells[0];
                     Label value = ProgramRun.Find<Label>(list, "lblLevelVal");
                     WaitFor(() => ProgramRun.Find<GroupBox>(list, "grbTestOnline").Visible && value.Text != "");
                     shown = value.Text;
-                    ProgramRun.Find<DomainUpDown>(list, "dudLevel").SelectedIndex = 1;
+                    ProgramRun.Find<DomainUpDown>(list, "dudLevel").SelectedIndex = 0;
                     Click(list, "btnLevel");
                     WaitFor(() => value.Text != shown);
                     afterSet = value.Text;
-                }, run => run.On<FormFlag>(Ok), after: main => main.mConnector.Stop(true), before: () =>
+                }, run => run.Answer(text => DialogResult.No).On<FormComError>(report => Click(report, "btnOK")).On<FormCom>(com =>
                 {
+                    CentraleProject.Connect(com);
+                    Click(com, "btnTransmit");
+                    WaitFor(() => com.IsDisposed || !com.Visible);
+                }), after: main => main.mConnector.Stop(true), before: () =>
+                {
+                    // The central unit knows the flag (central 0, function 15, load 1) from the transmit.
+                    Table.flags.Add(1, new TTFlag("Holiday", 1));
                     FormMain main = Application.OpenForms.OfType<FormMain>().First();
                     main.ActiveCentrale.IpAdres = "127.0.0.1";
                     main.ActiveCentrale.PortNr = centrale.SshPort;
-                    main.mConnector.SwitchToLocal(ConnectionType.IP);
-                    CentraleConnection connection = main.mConnector.GetConnectionForKey(main.ActiveCentrale.Nr);
-                    WaitFor(() => connection.TdsPort != null && connection.TdsPort.ConnectionStatus == ConnectionStatus.Connected);
+                    main.ActiveCentrale.SerialNumber = centrale.SerialNumber;
+                    CentraleProject.Click(main, "Transmit");
                 });
             }
-            Assert.Equal("On", shown);
-            Assert.Equal("Off", afterSet);
+            Assert.Equal("Off", shown);
+            Assert.Equal("On", afterSet);
         }
 
         private static void WaitFor(Func<bool> condition)

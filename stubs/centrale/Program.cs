@@ -40,7 +40,7 @@ namespace Centrale
                 tdsPort = sshPort + 1;
 
             SshStub.Start(sshPort, rootDir, serialNumber);
-            var tds = new TdsServer(InterfaceList.Load(interfacesFile));
+            var tds = new TdsServer(InterfaceList.Load(interfacesFile), new StubRoot(rootDir));
             tds.Start(tdsPort);
             Console.WriteLine("centrale: SSH on 127.0.0.1:" + sshPort + ", TDS on 127.0.0.1:" + tdsPort + ", root " + System.IO.Path.GetFullPath(rootDir) + ", serial " + serialNumber);
             Console.WriteLine("centrale ready");

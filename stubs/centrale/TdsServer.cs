@@ -1,6 +1,7 @@
 // Part of the stand-in central unit (see Program.cs): its TDS port.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -15,7 +16,8 @@ namespace Centrale
     /// The unit keeps a state per (central, function, load): FunctionSet (7) stores it and reports
     /// it (type 16) to every connection that logs the function (FunctionLog, 3, state not 0);
     /// FunctionGet (6) and FunctionGroupGet (9) answer with that report, or with type 6 for a load
-    /// it has no state for; InterfaceGet (5) answers with the interface's status packet; an
+    /// it has no state for. A load of the configuration transmitted to it (Configured) is off
+    /// until it is set. InterfaceGet (5) answers with the interface's status packet; an
     /// interface message (18) to an IR interface is answered by it (IrInterface). Other frames
     /// are acknowledged only.
     /// </summary>
@@ -23,16 +25,20 @@ namespace Centrale
     {
         private const byte STX = 0x02;
         private const byte ACK = 0x0D;
+        private const byte MOTOR = 6;
+        private const string LOCAL_INI = "/cyladex/jprosoft/local.ini";
 
         private readonly InterfaceList mInterfaces;
         private readonly IrInterface mIrInterface;
+        private readonly StubRoot mRoot;
         private readonly Dictionary<Tuple<byte, byte, int>, byte[]> mStates = new Dictionary<Tuple<byte, byte, int>, byte[]>();
         private readonly List<Client> mClients = new List<Client>();
         private TcpListener mListener;
 
-        public TdsServer(InterfaceList interfaces)
+        public TdsServer(InterfaceList interfaces, StubRoot root)
         {
             mInterfaces = interfaces;
+            mRoot = root;
             mIrInterface = new IrInterface(interfaces);
         }
 
@@ -154,17 +160,51 @@ namespace Centrale
 
         /// <summary>
         /// The extended report (16) of a load: cen, fnc, ldH, ldL, error 0, state; or type 6 (cen,
-        /// fnc, ldH, ldL) when the unit has no state for it.
+        /// fnc, ldH, ldL) when the unit has no state for it. A configured load without one is off:
+        /// zero, and a motor also not running.
         /// </summary>
         private byte[] StateReport(byte cen, byte fnc, int ld)
         {
+            var key = Tuple.Create(cen, fnc, ld);
             byte[] state;
             lock (mStates)
-                mStates.TryGetValue(Tuple.Create(cen, fnc, ld), out state);
+            {
+                if (!mStates.TryGetValue(key, out state) && Configured(cen, fnc, ld))
+                    mStates[key] = state = new byte[fnc == MOTOR ? 2 : 1];
+            }
             byte[] head = { cen, fnc, (byte)(ld >> 8), (byte)ld };
             if (state == null)
                 return Frame(new byte[] { 6 }.Concat(head).ToArray());
             return Frame(new byte[] { 16 }.Concat(head).Concat(new byte[] { 0 }).Concat(state).ToArray());
+        }
+
+        /// <summary>
+        /// Whether the configuration the program transmitted (local.ini, as it sends it by scp)
+        /// holds the load: an output or input ("+;index;fnc;ld;…" after the "I;kind;name;cen;…"
+        /// line of its interface), or a function ("F;fnc;ld;…", which the program addresses on
+        /// central 0).
+        /// </summary>
+        private bool Configured(byte cen, byte fnc, int ld)
+        {
+            string[] lines;
+            try
+            {
+                lines = File.ReadAllLines(mRoot.Map(LOCAL_INI));
+            }
+            catch (IOException) // none transmitted yet, or one on its way
+            {
+                return false;
+            }
+            string interfaceCen = null;
+            foreach (string[] f in lines.Select(line => line.Split(';')).Where(f => f.Length > 3))
+            {
+                if (f[0] == "I")
+                    interfaceCen = f[3];
+                else if (f[0] == "+" && interfaceCen == cen.ToString() && f[2] == fnc.ToString() && f[3] == ld.ToString()
+                    || f[0] == "F" && cen == 0 && f[1] == fnc.ToString() && f[2] == ld.ToString())
+                    return true;
+            }
+            return false;
         }
 
         private static byte[] Frame(byte[] payload)
