@@ -1,10 +1,12 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using be.cyladex.guitable.guitable;
 using be.cyladex.nbtfile.doip;
 using be.cyladex.prosoft;
 using be.cyladex.prosoft.forms;
+using be.cyladex.prosoft.forms.gui;
 using NBTTABLE;
 using Tests.Communication;
 using Xunit;
@@ -13,7 +15,7 @@ namespace Tests.Configuration
 {
     /// <summary>
     /// The transmit dialog against the stand-in central unit: connect, transmit, receive, a
-    /// central unit that cannot be reached and the licence check before a transmit.
+    /// central unit that cannot be reached, the licence check before a transmit and the SD card check.
     /// </summary>
     public class FormComTests
     {
@@ -127,6 +129,27 @@ namespace Tests.Configuration
                     Assert.Equal("Receive", receive.Text);
                     receive.PerformClick();
                     CentraleProject.WaitFor(() => com.IsDisposed || !com.Visible, "the received project");
+                }));
+            }
+        }
+
+        [Theory]
+        [InlineData(true, "The SD card of the central unit is OK.")]
+        [InlineData(false, "No SD card was found in the central unit.")]
+        public void TheSdCardCheckShowsTheAnswerOfTheCentralUnit(bool card, string answer)
+        {
+            using (var unit = new CentraleStandIn())
+            {
+                if (card)
+                    Directory.CreateDirectory(Path.Combine(unit.RootDir, "sdcard"));
+                string file = CentraleProject.Save(unit, unit.SshPort);
+                ProgramRun.Run(new[] { file }, (main, run) => CentraleProject.Click(main, "Transmit"), run => run.Answer(text => DialogResult.No).On<FormCom>(com =>
+                {
+                    CentraleProject.Connect(com);
+                    ConnectionDisplay row = CentraleProject.Descendants(com).OfType<ConnectionDisplay>().Single();
+                    ((ToolStripItem)typeof(ConnectionDisplay).GetField("tsmCheckSD", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(row)).PerformClick();
+                    CentraleProject.WaitFor(() => run.Messages.Contains(answer), "the answer of the central unit");
+                    com.Close();
                 }));
             }
         }

@@ -12,12 +12,16 @@ namespace Centrale
     /// Runs one exec request: "echo ack" (keep-alive), "echo TEXT >> FILE" (/dev/iocmd),
     /// "rm PATH", the scripts /cyladex/system/getlogdiroutput.sh and
     /// /cyladex/system/getserialnumber.sh, and "scp -f"/"scp -t". Returns the exit status.
+    /// An SD card request on the command device is answered in SD_RESULT_FILE (AnswerSdRequest).
     /// </summary>
     public class StubShell
     {
         public const string LOG_DIR_SCRIPT = "/cyladex/system/getlogdiroutput.sh";
         public const string SERIAL_NUMBER_SCRIPT = "/cyladex/system/getserialnumber.sh";
         public const string LOG_DIR = "/cyladex/httpdir/gui_data";
+        public const string COMMAND_DEVICE = "/dev/iocmd";
+        public const string SD_CARD_DIR = "/sdcard";
+        public const string SD_RESULT_FILE = "/temp/sdcard";
 
         private readonly StubRoot mRoot;
         private readonly string mSerialNumber;
@@ -68,7 +72,32 @@ namespace Centrale
             string file = mRoot.Map(words[redirect + 1]);
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.AppendAllText(file, text, Encoding.ASCII);
+            if (words[redirect + 1] == COMMAND_DEVICE && (text == "3SC\n" || text == "3SF\n"))
+                AnswerSdRequest(text == "3SF\n");
             return 0;
+        }
+
+        /// <summary>
+        /// Checks (3SC) or formats (3SF, empties it) the card, the folder SD_CARD_DIR, and writes
+        /// the result code as the program reads it: no card 7 (format 20), a read-only card 5
+        /// (format 10: write protected), else 2 (format 11).
+        /// </summary>
+        private void AnswerSdRequest(bool format)
+        {
+            string card = mRoot.Map(SD_CARD_DIR);
+            int result = format ? 11 : 2;
+            if (!Directory.Exists(card))
+                result = format ? 20 : 7;
+            else if ((File.GetUnixFileMode(card) & UnixFileMode.UserWrite) == 0)
+                result = format ? 10 : 5;
+            else if (format)
+            {
+                Directory.Delete(card, true);
+                Directory.CreateDirectory(card);
+            }
+            string answer = mRoot.Map(SD_RESULT_FILE);
+            Directory.CreateDirectory(Path.GetDirectoryName(answer));
+            File.WriteAllText(answer, result + "\n");
         }
 
         private int Remove(List<string> words, Stream channel)

@@ -76,10 +76,13 @@ namespace be.cyladex.prosoft.connections
         public const string REBOOT_COMMAND = "reboot";
         /// <summary>
         /// The SD card actions are written to the unit's command device, like the log request of
-        /// CentralUnitLogService ("3PL").
+        /// CentralUnitLogService ("3PL"); the unit answers with the result code (FormCom.SendLogReport)
+        /// in SD_RESULT_FILE, within SD_TIMEOUT seconds.
         /// </summary>
         public const string SD_CHECK_COMMAND = "echo 3SC >> /dev/iocmd";
         public const string SD_FORMAT_COMMAND = "echo 3SF >> /dev/iocmd";
+        public const string SD_RESULT_FILE = "/temp/sdcard";
+        public const int SD_TIMEOUT = 120;
         /// <summary>
         /// The network adapter of a central unit on USB carries this in its description; the
         /// adapter's DHCP server is the central unit.
@@ -106,6 +109,8 @@ namespace be.cyladex.prosoft.connections
         public const int RESULT_SD_FORMAT_FAILED = 8;
         public const int RESULT_SD_FORMAT_OK = 11;
         public const int RESULT_CONNECTION_BROKEN = 13;
+        public const int RESULT_SD_FORMAT_TIMEOUT = 14;
+        public const int RESULT_SD_CHECK_TIMEOUT = 22;
         public const int RESULT_RECEIVED = 17;
         public const int RESULT_RECEIVE_FAILED = 18;
         #endregion
@@ -940,24 +945,25 @@ namespace be.cyladex.prosoft.connections
         }
 
         /// <summary>
-        /// Asks the central unit to check its SD card: 2 when it took the request, 4 when it
-        /// refused it, 13 when it could not be reached.
+        /// Asks the central unit to check its SD card: its answer (2 OK, 3, 5, 6, 7), 4 when it
+        /// refused the request, 22 when no answer came, 13 when it could not be reached.
         /// </summary>
         public bool CheckSD(ConnectionDisplay display)
         {
-            return StartSdAction(display, ACT_SD_CHECK, SD_CHECK_COMMAND, RESULT_SD_OK, RESULT_SD_CHECK_NOT_STARTED, "StatusSdCheck");
+            return StartSdAction(display, ACT_SD_CHECK, SD_CHECK_COMMAND, RESULT_SD_CHECK_TIMEOUT, RESULT_SD_CHECK_NOT_STARTED, "StatusSdCheck");
         }
 
         /// <summary>
-        /// Asks the central unit to format its SD card: 11 when it took the request, 8 when it
-        /// refused it, 13 when it could not be reached.
+        /// Asks the central unit to format its SD card: its answer (11 formatted, 5, 6, 9, 10,
+        /// 12, 20), 8 when it refused the request, 14 when no answer came, 13 when it could not be
+        /// reached.
         /// </summary>
         public bool FormatSD(ConnectionDisplay display)
         {
-            return StartSdAction(display, ACT_SD_FORMAT, SD_FORMAT_COMMAND, RESULT_SD_FORMAT_OK, RESULT_SD_FORMAT_FAILED, "StatusSdFormat");
+            return StartSdAction(display, ACT_SD_FORMAT, SD_FORMAT_COMMAND, RESULT_SD_FORMAT_TIMEOUT, RESULT_SD_FORMAT_FAILED, "StatusSdFormat");
         }
 
-        private bool StartSdAction(ConnectionDisplay display, int action, string command, int ok, int refused, string statusKey)
+        private bool StartSdAction(ConnectionDisplay display, int action, string command, int timedOut, int refused, string statusKey)
         {
             lock (mLock)
             {
@@ -970,8 +976,9 @@ namespace be.cyladex.prosoft.connections
                     try
                     {
                         SetStatus(mStatus, mRes.GetString(statusKey));
-                        SshCommand run = GetSsh().GetSshClient(new CentralConnectionStatusInfo()).RunCommand(command);
-                        result = run.ExitStatus == 0 ? ok : refused;
+                        SshClient client = GetSsh().GetSshClient(new CentralConnectionStatusInfo());
+                        client.RunCommand("rm " + SD_RESULT_FILE);
+                        result = client.RunCommand(command).ExitStatus == 0 ? ReadSdResult(timedOut) : refused;
                     }
                     catch (Exception ex)
                     {
@@ -983,6 +990,30 @@ namespace be.cyladex.prosoft.connections
                 mTransferThread.Start();
             }
             return true;
+        }
+
+        /// <summary>
+        /// The code the central unit writes to SD_RESULT_FILE in answer to an SD card request, or
+        /// timedOut when none comes within SD_TIMEOUT seconds.
+        /// </summary>
+        private int ReadSdResult(int timedOut)
+        {
+            for (int i = 0; i < SD_TIMEOUT; i++)
+            {
+                try
+                {
+                    using (MemoryStream ms = new MemoryStream())
+                    {
+                        GetSsh().GetScpClient(new CentralConnectionStatusInfo()).Download(SD_RESULT_FILE, ms);
+                        return int.Parse(System.Text.Encoding.ASCII.GetString(ms.ToArray()).Trim());
+                    }
+                }
+                catch (ScpException)
+                {
+                    Thread.Sleep(1000);
+                }
+            }
+            return timedOut;
         }
         #endregion
 
