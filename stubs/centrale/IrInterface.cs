@@ -13,7 +13,8 @@ namespace Centrale
     /// ready (result 10), and a second later with a progress packet (command 0xFF, packet 1 of 1)
     /// and the code of the key pressed on its remote control (result 0, the code after it). The stand-in remote control presses key 1, 2, 3 ...
     /// in turn, each an NEC frame at 38 kHz: the carrier byte, then marks and spaces in steps of
-    /// 100 µs. Test (command 2): the interface sends the code and answers success. A reply is
+    /// 100 µs. Test (command 2): the interface sends the code and answers success, or "no code"
+    /// (result 8) when the message holds none. A reply is
     /// cen, bus, address, command, result[, code].
     /// </summary>
     public class IrInterface
@@ -22,6 +23,7 @@ namespace Centrale
         private const byte RECORD_IR = 1;
         private const byte TEST_IR = 2;
         private const byte SUCCESS = 0;
+        private const byte NO_CODE_TRANSMITTED = 8;
         private const byte NO_COMMAND_EXECUTED = 10;
         private const byte CARRIER_38_KHZ = 38;
         private const byte PROGRESS = 0xFF;
@@ -66,7 +68,7 @@ namespace Centrale
                     break;
                 case TEST_IR:
                     Console.WriteLine("tds: IR interface " + p[1] + "." + p[2] + " sends " + (p.Length - 4) + " code bytes");
-                    reply(head.Concat(new[] { SUCCESS }).ToArray());
+                    reply(head.Concat(new[] { p.Length > 4 ? SUCCESS : NO_CODE_TRANSMITTED }).ToArray());
                     break;
                 default:
                     Console.WriteLine("tds: IR interface command " + p[3] + " unknown");
