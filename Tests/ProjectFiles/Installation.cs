@@ -14,9 +14,9 @@ namespace Tests.ProjectFiles
     /// <summary>
     /// A small installation made the way the program's editors make one: two central units, a
     /// relay and a dimmer interface, a push-button interface, a sensor interface (a temperature
-    /// zone and a pulse counter), fifteen blinds driven from an OLED panel, a room, moods and
-    /// functions, clock lines, users and a GUI with a page whose items switch the relay and show
-    /// the temperature.
+    /// zone and a pulse counter), fifteen blinds driven from an OLED panel and an unnamed motor, a
+    /// room, moods and functions, clock lines, users and a GUI with a page whose items switch the
+    /// relay and show the temperature.
     /// </summary>
     static class Installation
     {
@@ -98,6 +98,11 @@ namespace Tests.ProjectFiles
                 table.ointerfaces[new BusAdres(1, 1, 103 + m / 4).GetHashCode()].mMotors.Add(m % 4, blind);
                 panel.SetFncSet(m < 8 ? m : 24 + m - 8, true, new TTFncSet(6, (short)(m + 1), 1, 0, 0, 0), table);
             }
+            // The dialog makes four motors an interface: the last one is left without name.
+            TTMotor unnamed = TTMotor.CreateMotor((Interfaces)201);
+            unnamed.Centrale = 1;
+            unnamed.Load = 16;
+            table.ointerfaces[new BusAdres(1, 1, 106).GetHashCode()].mMotors.Add(3, unnamed);
             OledIcons.Install(panel);
 
             // Functions: a local mood, a timed function and a flag.

@@ -34,6 +34,7 @@ namespace Tests.ProjectFiles
             // Empty fields are written as a space; they read back empty.
             Assert.Equal("", opened.users.Groups[0].Password);
             Assert.Null(opened.users.Users[1].AccessRules[0].Schedule);
+            Assert.Equal("", opened.ointerfaces[new BusAdres(1, 1, 106).GetHashCode()].mMotors[3].Name);
         }
 
         [Fact]

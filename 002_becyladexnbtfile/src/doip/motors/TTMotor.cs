@@ -100,17 +100,19 @@ namespace be.cyladex.nbtfile.doip.motors
         }
 
         /// <summary>
-        /// "+;index;103;load;name;power". A motor without name is written as "&lt;NOT USED&gt;".
+        /// "+;index;103;load;name;power". A motor without name is written as a space: the reader
+        /// leaves a motor named "&lt;NOT USED&gt;" out.
         /// </summary>
         protected override void WriteMotorDefinitionLine(NbtStreamWriter stwr, DoipTable table)
         {
-            string name = stwr.CheckName(Name, "<NOT USED>");
+            string name = stwr.CheckName(Name, " ");
             stwr.WriteData("+", mMotorIndexOnInterface, (int)Functions.MOTOR, Load, name, mPower);
         }
 
         /// <summary>
         /// Reads the "+" line written by WriteMotorDefinitionLine; the central unit is not on the
-        /// line, the reader takes it from the interface. A line without power keeps power 0.
+        /// line, the reader takes it from the interface. A line without power keeps power 0; a
+        /// name of a space is no name.
         /// </summary>
         public override void InitFromNbt(string line, int version)
         {
@@ -118,7 +120,7 @@ namespace be.cyladex.nbtfile.doip.motors
             mMotorIndexOnInterface = int.Parse(sets[1]);
             mAdres.mFnc = MOTOR_FUNCTION;
             mAdres.mNr = short.Parse(sets[3]);
-            Name = sets[4];
+            Name = sets[4] == " " ? "" : sets[4];
             if (sets.Length > 5) mPower = int.Parse(sets[5]);
         }
 
