@@ -164,6 +164,30 @@ namespace Tests.Configuration
         }
 
         [Fact]
+        public void NewGeneralMoodListsTheNamedOutputsUpToTheLastDimmer()
+        {
+            string[] outputs = null;
+            RunList("functionsToolStripMenuItem", list =>
+            {
+                ComboBox kinds = ProgramRun.Find<ComboBox>(list, "cmbList");
+                kinds.SelectedIndex = kinds.Items.Cast<CmbObject>().ToList().FindIndex(k => k.Index == 10);
+                Click(list, "btnNew");
+            }, run => run.On<FormGMD>(mood =>
+            {
+                outputs = ProgramRun.Find<FlowLayoutPanel>(mood, "flpFunctions").Controls.OfType<DataGridView>().Single()
+                    .Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
+                mood.Close();
+            }), before: () =>
+            {
+                OutputInterface dimmers = new OutputInterface("Dimmers", 155, new BusAdres(1, 1, 102), 0, 1, 0, 0);
+                dimmers.mDimmers.Add(0, new TTDimmer("Spots", 4, 1, 1, 1, 40, false, 10));
+                dimmers.mDimmers.Add(1, new TTDimmer("Wall", 4, 1, 1, 2, 40, false, 10));
+                Table.ointerfaces.Add(dimmers.Address.GetHashCode(), dimmers);
+            });
+            Assert.Equal(new[] { "DIM 1 Spots", "DIM 2 Wall" }, outputs);
+        }
+
+        [Fact]
         public void CopyOfATunableWhiteFunctionOpensInItsEditor()
         {
             int edited = 0;

@@ -105,7 +105,7 @@ namespace Tests.ProjectFiles
             table.ointerfaces[new BusAdres(1, 1, 106).GetHashCode()].mMotors.Add(3, unnamed);
             OledIcons.Install(panel);
 
-            // Functions: a local mood, a timed function and a flag.
+            // Functions: a local mood, a timed function, a flag and a general mood.
             TTLocalMood mood = new TTLocalMood("Evening", table.GetNextFunctionAdress(8, 0), 8);
             mood.mOutput[0] = new TTFncSet((byte)Functions.RELAY, 1, 1, 1, 0, 0);
             mood.mOutput[1] = new TTFncSet((byte)Functions.DIMMER, 1, 1, 2, 40, 0);
@@ -115,6 +115,12 @@ namespace Tests.ProjectFiles
             table.timedfncs.Add(stairs.Load, stairs);
             TTFlag away = new TTFlag("Away", table.GetNextFunctionAdress(15, 0), 1, 5);
             table.flags.Add(away.Load, away);
+            // A general mood as its dialog keeps one: the ceiling on, the spots (the last dimmer)
+            // at 40 %.
+            TTGeneralMood dinner = new TTGeneralMood("Dinner", 1, table.GetNextFunctionAdress(10, 1), false);
+            dinner.SetRlvl(1, 100, 1);
+            dinner.SetDlvl(1, 40, 1);
+            table.generalmoods.Add(dinner.Load, dinner);
 
             // Clock lines on central A: the mood at 7:05 on weekdays, the socket off at 23:30.
             table.clocks.Add(0, new TTClockLine(new DateTime(2024, 3, 5, 7, 5, 0), new TTFncSet(8, mood.Load, 0, 1, 0, 0), 0, 0, 0, 0x3E, 1, 1, true, "Wake up"));

@@ -31,6 +31,7 @@ namespace Tests.ProjectFiles
             Assert.Equal(first.Keys, second.Keys);
             string[] differ = first.Keys.Where(name => !Content(name, first[name]).SequenceEqual(Content(name, second[name]))).ToArray();
             Assert.True(differ.Length == 0, string.Join("\n", differ.Select(name => name + " differs:\n" + Show(Content(name, first[name])) + "\n----\n" + Show(Content(name, second[name])))));
+            Assert.Equal(40, opened.generalmoods.Values[0].GetDlvl(1, 1));
             // Empty fields are written as a space; they read back empty.
             Assert.Equal("", opened.users.Groups[0].Password);
             Assert.Null(opened.users.Users[1].AccessRules[0].Schedule);

@@ -751,13 +751,12 @@ namespace be.cyladex.nbtfile.doip
                         for (short i = 1; i <= tabel.GetMaxRelais(); i++)
                         {
                             // Each relay and dimmer level is written only if it is used and the
-                            // output has a name. Dimmers stop one below GetMaxDimmer, while relays
-                            // include the maximum.
+                            // output has a name.
                             if (fnc.GetRlvl(i, adres) != (int)TTGeneralMood.Levels.NotUsed)
                                 if (tabel.GetName((int)KindMapping.Relays, (int)i, adres) != "")
                                     WriteFncSet(new TTFncSet(1, i, (byte)adres, (byte)0, (byte)fnc.GetRlvl(i, adres), 0), file, 'r');
                         }
-                        for (short i = 1; i < tabel.GetMaxDimmer(); i++)
+                        for (short i = 1; i <= tabel.GetMaxDimmer(); i++)
                         {
                             if (fnc.GetDlvl(i, adres) != (int)TTGeneralMood.Levels.NotUsed)
                             {

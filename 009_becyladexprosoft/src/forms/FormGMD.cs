@@ -95,7 +95,7 @@ namespace be.cyladex.prosoft.forms
                     if (name != "")
                         AddRow(table, (byte)KindMapping.Relays, i, cen, name, mMood.GetRlvl(i, cen));
                 }
-                for (int i = 1; i < table.GetMaxDimmer(); i++)
+                for (int i = 1; i <= table.GetMaxDimmer(); i++)
                 {
                     string name = table.GetName((int)KindMapping.Dimmers, i, cen);
                     if (name != "")
