@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using be.cyladex.prosoft;
 using be.cyladex.prosoft.forms;
+using be.cyladex.nbtbase.constants;
 using be.cyladex.nbtfile.doip;
+using be.cyladex.print.print;
 using Xunit;
 
 namespace Tests.Configuration
@@ -187,6 +190,30 @@ namespace Tests.Configuration
             }
             Assert.Equal(1, units.Length);
             Assert.Contains("Central unit A", units[0]);
+        }
+
+        [Fact]
+        public void PrintTakesEveryPageOfAPulseCounter()
+        {
+            string[] texts = null;
+            ProgramRun.Run(new string[0], (main, run) =>
+            {
+                InputInterface counter = Table.CreateInterface((int)Interfaces.PULSE_COUNTER, Table.Centrales.Values[0]);
+                Table.InputInterfaces.Add(counter.Address.GetHashCode(), counter);
+                Menus.Click(main, "printToolStripMenuItem");
+            }, StartNew(run => run.On<FormPrint>(print =>
+            {
+                // the interfaces only: a central unit prints from the entry assembly's resources
+                ProgramRun.Find<Button>(print, "btnNone").PerformClick();
+                ProgramRun.Find<CheckedListBox>(print, "clbSections").SetItemChecked(1, true);
+                // the lines that Preview and Print lay out
+                var lines = (List<PrintLine>)typeof(FormPrint)
+                    .GetMethod("CollectLines", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(print, null);
+                texts = lines.Where(l => l.IsData && l.Texts[0].StartsWith("Input")).Select(l => l.Texts[0]).ToArray();
+                print.Close();
+            })));
+            // eight inputs a page, the pages numbered from 1
+            Assert.Equal(Enumerable.Range(1, 16).Select(i => "Input " + i), texts);
         }
 
         [Fact]

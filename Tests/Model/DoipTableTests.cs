@@ -67,7 +67,7 @@ namespace Tests.Model
             TTDaliRGBDimmer rgb = new TTDaliRGBDimmer("Colours", 1, 1) { DaliDimmer = new TTFncSet(2, 4, 1) };
             PrintElement element = new PrintElement();
 
-            rgb.Print(element, table, rgb.GetHashCode(), false, 0);
+            rgb.Print(element, table, rgb.GetHashCode(), false, 1);
 
             Assert.Equal("DIM A 4 Spot", element.Lines.Last().Texts[2]);
         }
@@ -80,7 +80,7 @@ namespace Tests.Model
             TTAudioZone zone = new TTAudioZone("Kitchen", 2, 5);
             PrintElement element = new PrintElement();
 
-            zone.Print(element, table, TTAudioZone.GenerateLookUpKey(2, 5), false, 0);
+            zone.Print(element, table, TTAudioZone.GenerateLookUpKey(2, 5), false, 1);
 
             Assert.Equal(new[] { "Audio zone B 5:", "Kitchen" }, element.Lines.Single().Texts);
         }

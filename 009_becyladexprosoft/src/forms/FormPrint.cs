@@ -104,7 +104,7 @@ namespace be.cyladex.prosoft.forms
                 element.AddBlankLine();
                 foreach (KeyValuePair<int, IPrintable> item in section.Items)
                 {
-                    for (int page = 0; page < item.Value.RequiredPages; page++)
+                    for (int page = 1; page <= item.Value.RequiredPages; page++)
                         item.Value.Print(element, mTable, item.Key, chkExtended.Checked, page);
                 }
                 element.AddBlankLine();

@@ -3,8 +3,8 @@ using be.cyladex.nbtfile.doip;
 namespace be.cyladex.print.print
 {
     /// <summary>
-    /// An object of the project that prints itself: Print is called once per page, page 0 up to
-    /// RequiredPages - 1, and writes that page's lines to the element.
+    /// An object of the project that prints itself: Print is called once per page, page 1 up to
+    /// RequiredPages, and writes that page's lines to the element.
     /// </summary>
     public interface IPrintable
     {
