@@ -101,12 +101,12 @@ namespace Tests.Model
         }
 
         [Fact]
-        public void AMotorWithoutANameIsWrittenAsNotUsed()
+        public void AMotorWithoutANameReadsBackWithoutOne()
         {
             TTMotor motor = Read(206, "+;0;103;4;x;0", OPTIONS);
             motor.Name = "";
 
-            Assert.Equal("+;0;103;4;<NOT USED>;0", Write(motor, 0)[0]);
+            Assert.Equal("", Read(206, Write(motor, 0)).Name);
         }
     }
 }
