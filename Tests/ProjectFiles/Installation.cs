@@ -14,9 +14,9 @@ namespace Tests.ProjectFiles
     /// <summary>
     /// A small installation made the way the program's editors make one: two central units, a
     /// relay and a dimmer interface, a push-button interface, a sensor interface (a temperature
-    /// zone and a pulse counter), fifteen blinds driven from an OLED panel, a room, moods and
-    /// functions, clock lines, users and a GUI with a page whose items switch the relay and show
-    /// the temperature.
+    /// zone and a pulse counter), fifteen blinds driven from an OLED panel and an unnamed motor, a
+    /// room, moods and functions, clock lines, users and a GUI with a page whose items switch the
+    /// relay and show the temperature.
     /// </summary>
     static class Installation
     {
@@ -98,9 +98,14 @@ namespace Tests.ProjectFiles
                 table.ointerfaces[new BusAdres(1, 1, 103 + m / 4).GetHashCode()].mMotors.Add(m % 4, blind);
                 panel.SetFncSet(m < 8 ? m : 24 + m - 8, true, new TTFncSet(6, (short)(m + 1), 1, 0, 0, 0), table);
             }
+            // The dialog makes four motors an interface: the last one is left without name.
+            TTMotor unnamed = TTMotor.CreateMotor((Interfaces)201);
+            unnamed.Centrale = 1;
+            unnamed.Load = 16;
+            table.ointerfaces[new BusAdres(1, 1, 106).GetHashCode()].mMotors.Add(3, unnamed);
             OledIcons.Install(panel);
 
-            // Functions: a local mood, a timed function and a flag.
+            // Functions: a local mood, a timed function, a flag and a general mood.
             TTLocalMood mood = new TTLocalMood("Evening", table.GetNextFunctionAdress(8, 0), 8);
             mood.mOutput[0] = new TTFncSet((byte)Functions.RELAY, 1, 1, 1, 0, 0);
             mood.mOutput[1] = new TTFncSet((byte)Functions.DIMMER, 1, 1, 2, 40, 0);
@@ -110,6 +115,12 @@ namespace Tests.ProjectFiles
             table.timedfncs.Add(stairs.Load, stairs);
             TTFlag away = new TTFlag("Away", table.GetNextFunctionAdress(15, 0), 1, 5);
             table.flags.Add(away.Load, away);
+            // A general mood as its dialog keeps one: the ceiling on, the spots (the last dimmer)
+            // at 40 %.
+            TTGeneralMood dinner = new TTGeneralMood("Dinner", 1, table.GetNextFunctionAdress(10, 1), false);
+            dinner.SetRlvl(1, 100, 1);
+            dinner.SetDlvl(1, 40, 1);
+            table.generalmoods.Add(dinner.Load, dinner);
 
             // Clock lines on central A: the mood at 7:05 on weekdays, the socket off at 23:30.
             table.clocks.Add(0, new TTClockLine(new DateTime(2024, 3, 5, 7, 5, 0), new TTFncSet(8, mood.Load, 0, 1, 0, 0), 0, 0, 0, 0x3E, 1, 1, true, "Wake up"));
