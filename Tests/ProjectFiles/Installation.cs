@@ -98,7 +98,8 @@ namespace Tests.ProjectFiles
                 table.ointerfaces[new BusAdres(1, 1, 103 + m / 4).GetHashCode()].mMotors.Add(m % 4, blind);
                 panel.SetFncSet(m < 8 ? m : 24 + m - 8, true, new TTFncSet(6, (short)(m + 1), 1, 0, 0, 0), table);
             }
-            OledIcons.Install(panel);
+            // the OLED icon library shipped beside the program, loaded as the program does at start
+            new be.cyladex.oledtable.oledtable.OLEDLibrary().OLEDInit(AppDomain.CurrentDomain.BaseDirectory);
 
             // Functions: a local mood, a timed function and a flag.
             TTLocalMood mood = new TTLocalMood("Evening", table.GetNextFunctionAdress(8, 0), 8);
