@@ -103,7 +103,8 @@ namespace Tests.ProjectFiles
             unnamed.Centrale = 1;
             unnamed.Load = 16;
             table.ointerfaces[new BusAdres(1, 1, 106).GetHashCode()].mMotors.Add(3, unnamed);
-            OledIcons.Install(panel);
+            // the OLED icon library shipped beside the program, loaded as the program does at start
+            new be.cyladex.oledtable.oledtable.OLEDLibrary().OLEDInit(AppDomain.CurrentDomain.BaseDirectory);
 
             // Functions: a local mood, a timed function, a flag and a general mood.
             TTLocalMood mood = new TTLocalMood("Evening", table.GetNextFunctionAdress(8, 0), 8);
