@@ -98,6 +98,8 @@ namespace Tests.ProjectFiles
                 table.ointerfaces[new BusAdres(1, 1, 103 + m / 4).GetHashCode()].mMotors.Add(m % 4, blind);
                 panel.SetFncSet(m < 8 ? m : 24 + m - 8, true, new TTFncSet(6, (short)(m + 1), 1, 0, 0, 0), table);
             }
+            // FormInputDef's OK
+            panel.CheckRemoveExtraFunctions();
             OledIcons.Install(panel);
 
             // Functions: a local mood, a timed function and a flag.

@@ -432,8 +432,7 @@ namespace be.cyladex.nbtfile.doip
         }
 
         /// <summary>
-        /// Drops the extra function sets that hold no function, so that only the extra functions
-        /// in use are written.
+        /// Empties the extra function sets that hold no function (a button keeps both sets).
         /// </summary>
         public void CheckRemoveExtraFunctions()
         {
@@ -442,9 +441,9 @@ namespace be.cyladex.nbtfile.doip
                 if (button == null)
                     continue;
                 if (button.ExtraShort != null && button.ExtraShort.mFnc == 0)
-                    button.ExtraShort = null;
+                    button.ExtraShort = new TTFncSet();
                 if (button.ExtraLong != null && button.ExtraLong.mFnc == 0)
-                    button.ExtraLong = null;
+                    button.ExtraLong = new TTFncSet();
             }
         }
 
