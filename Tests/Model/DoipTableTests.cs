@@ -117,12 +117,16 @@ namespace Tests.Model
             // A two-address module at 1.1 also takes 1.2.
             InputInterface module = table.CreateInterface((int)Interfaces.DIGITAL_INPUT_8I_EXTRA20016, a);
             table.InputInterfaces.Add(module.Address.GetHashCode(), module);
+            module.AddExtraInterfaces(table);
+            InputInterface half = table.InputInterfaces[new BusAdres(1, 1, 2).GetHashCode()];
 
             InputInterface counter = table.CreateInterface((int)Interfaces.PULSE_COUNTER, a);
 
             // Both halves of the module have 8 inputs and 8 sensor zones, numbered from 1.
             Assert.Equal(new BusAdres(1, 1, 1), module.Address);
             Assert.Equal(new BusAdres(1, 1, 3), counter.Address);
+            Assert.Equal(9, half.mInpStart);
+            Assert.Equal(9, half.SensStart);
             Assert.Equal(17, counter.mInpStart);
             Assert.Equal(17, counter.SensStart);
         }

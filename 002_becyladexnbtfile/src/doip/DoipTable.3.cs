@@ -136,7 +136,7 @@ namespace be.cyladex.nbtfile.doip
         /// A new interface takes a free block of inputs and one of sensor zones, as many as its
         /// kind has (-1 for a kind without); its audio zones, sources and other devices get their
         /// numbers one by one (-1: no range). The extra part of a module (addMInterface) numbers
-        /// on after the interface it belongs to.
+        /// on after the interface's own part of the module's block.
         /// </summary>
         public int[] GetNextILatch(int kind, bool addMInterface, InputInterface inputInterface, int cen)
         {
@@ -144,9 +144,9 @@ namespace be.cyladex.nbtfile.doip
             {
                 return new int[]
                 {
-                    NextAfter(inputInterface.mInpStart, inputInterface.TotalInputCount),
-                    NextAfter(inputInterface.SensStart, inputInterface.TotalSensorZoneCount),
-                    NextAfter(inputInterface.AudZoneStart, inputInterface.TotalAudioZoneCount),
+                    NextAfter(inputInterface.mInpStart, inputInterface.mInpCount),
+                    NextAfter(inputInterface.SensStart, inputInterface.mSensCount),
+                    NextAfter(inputInterface.AudZoneStart, inputInterface.mAudZoneCount),
                     NextAfter(inputInterface.AudSourceStart, inputInterface.mAudSourceCount),
                     NextAfter(inputInterface.OtherDeviceStart, inputInterface.mOtherCount)
                 };

@@ -770,12 +770,13 @@ namespace be.cyladex.nbtfile.doip
 
         /// <summary>
         /// Adds count interfaces of kind at the addresses right after this one (address hash + 1 ..
-        /// + count) where there is none yet, each with the name of this interface. The extra
-        /// addresses of a module are parts of the same module, so they are of the class of this
-        /// interface.
+        /// + count) where there is none yet, each with the name of this interface and the numbers
+        /// after those of the part before it. The extra addresses of a module are parts of the
+        /// same module, so they are of the class of this interface.
         /// </summary>
         protected void AddExtraInterfaces(DoipTable table, int kind, int count)
         {
+            InputInterface previous = this;
             for (int i = 1; i <= count; i++)
             {
                 BusAdres address = new BusAdres(Address.CentralUnit, Address.Autobus, Address.AutobusAddress + i);
@@ -784,6 +785,8 @@ namespace be.cyladex.nbtfile.doip
                 InputInterface extra = (InputInterface)Activator.CreateInstance(GetType(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { kind, true }, null);
                 extra.Address = address;
                 extra.Name = Name;
+                extra.SetStartOffsets(new InputStartOffsets(table.GetNextILatch(kind, true, previous, Address.CentralUnit)));
+                previous = extra;
                 table.InputInterfaces.Add(address.GetHashCode(), extra);
             }
         }
