@@ -31,6 +31,11 @@ namespace Tests.InterfacesTests
                 new[] { "o;2;192.168.1.20;502" } },
             { Kind.HVAC_INTERFACE, i => { i.Address.IpAddress = "192.168.1.21"; i.Address.IpPort = 8080; },
                 new[] { "o;192.168.1.21;8080" } },
+            { Kind.Ip_Interface, i => { i.Address.IpAddress = "192.168.1.22"; i.Address.IpPort = 1255; },
+                new[] { "o;0;192.168.1.22;1255" } },
+            { Kind.Ip_Interface, i => { i.Address.UUID = "Kitchen:anna:czNjcmV0"; i.Address.IpPort = 1255; },
+                new[] { "o;1;Kitchen:anna:czNjcmV0;1255" } },
+            { Kind.Interface15260, i => { }, new string[0] },
             { Kind.CARD_6, i => ((CardInputInterface)i).PortaEnabled = false,
                 new[] { "o;False" } },
             { Kind.DIGITALINPUT, i => { i.SetBeepOnIR(false); i.SetAuditiveFeedback(true); i.mAudiozone = AudioZoneKey; i.mSensorzone = SensorKey; },
@@ -40,7 +45,7 @@ namespace Tests.InterfacesTests
         // The option line and display lines of an interface, and the "I" line that makes it again.
         private static List<string> OptionAndDisplayLines(List<string> lines)
         {
-            return lines.Where(l => l.StartsWith("I;") || l.StartsWith("o;")
+            return lines.Where(l => l.StartsWith("I;") || l.StartsWith("o;") || l.Length == 0
                 || l.StartsWith("+;") && new[] { "16", "18", "215" }.Contains(l.Split(';')[2])).ToList();
         }
 

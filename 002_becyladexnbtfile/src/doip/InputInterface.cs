@@ -853,7 +853,9 @@ namespace be.cyladex.nbtfile.doip
         {
             stwr.WriteData("I", GetKind(), Name, Address.CentralUnit, Address.Autobus, Address.AutobusAddress,
                 mRelStart, mDimStart, mMotStart, mInpStart, SensStart, AudZoneStart, AudSourceStart, OtherDeviceStart, mFanStart);
-            stwr.WriteLine(GetOptionLine());
+            string options = GetOptionLine();
+            if (options != null)
+                stwr.WriteLine(options);
             WriteDigInputs(stwr, true, true, table);
             WriteAnaInputs(stwr, table);
             WriteAudZones(stwr, table);
@@ -882,6 +884,15 @@ namespace be.cyladex.nbtfile.doip
         {
             if (sets[1].Equals("l") || sets[1].Equals("d"))
                 ProcessDisplayInfo(sets);
+            else if (IsAVSoftInterface())
+            {
+                // AVSoftInterface.GetOptionLine: "o;1;UUID;port" or "o;0;IP address;port".
+                if (sets[1].Equals("1"))
+                    Address.UUID = sets[2];
+                else
+                    Address.IpAddress = sets[2];
+                Address.IpPort = int.Parse(sets[3]);
+            }
             else
                 ProcessStandardOptions(sets, fixAudioZoneLoad);
         }
