@@ -98,6 +98,8 @@ namespace Tests.ProjectFiles
                 table.ointerfaces[new BusAdres(1, 1, 103 + m / 4).GetHashCode()].mMotors.Add(m % 4, blind);
                 panel.SetFncSet(m < 8 ? m : 24 + m - 8, true, new TTFncSet(6, (short)(m + 1), 1, 0, 0, 0), table);
             }
+            // FormInputDef's OK
+            panel.CheckRemoveExtraFunctions();
             // The dialog makes four motors an interface: the last one is left without name.
             TTMotor unnamed = TTMotor.CreateMotor((Interfaces)201);
             unnamed.Centrale = 1;

@@ -432,8 +432,7 @@ namespace be.cyladex.nbtfile.doip
         }
 
         /// <summary>
-        /// Drops the extra function sets that hold no function, so that only the extra functions
-        /// in use are written.
+        /// Empties the extra function sets that hold no function (a button keeps both sets).
         /// </summary>
         public void CheckRemoveExtraFunctions()
         {
@@ -442,9 +441,9 @@ namespace be.cyladex.nbtfile.doip
                 if (button == null)
                     continue;
                 if (button.ExtraShort != null && button.ExtraShort.mFnc == 0)
-                    button.ExtraShort = null;
+                    button.ExtraShort = new TTFncSet();
                 if (button.ExtraLong != null && button.ExtraLong.mFnc == 0)
-                    button.ExtraLong = null;
+                    button.ExtraLong = new TTFncSet();
             }
         }
 
@@ -771,12 +770,13 @@ namespace be.cyladex.nbtfile.doip
 
         /// <summary>
         /// Adds count interfaces of kind at the addresses right after this one (address hash + 1 ..
-        /// + count) where there is none yet, each with the name of this interface. The extra
-        /// addresses of a module are parts of the same module, so they are of the class of this
-        /// interface.
+        /// + count) where there is none yet, each with the name of this interface and the numbers
+        /// after those of the part before it. The extra addresses of a module are parts of the
+        /// same module, so they are of the class of this interface.
         /// </summary>
         protected void AddExtraInterfaces(DoipTable table, int kind, int count)
         {
+            InputInterface previous = this;
             for (int i = 1; i <= count; i++)
             {
                 BusAdres address = new BusAdres(Address.CentralUnit, Address.Autobus, Address.AutobusAddress + i);
@@ -785,6 +785,8 @@ namespace be.cyladex.nbtfile.doip
                 InputInterface extra = (InputInterface)Activator.CreateInstance(GetType(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { kind, true }, null);
                 extra.Address = address;
                 extra.Name = Name;
+                extra.SetStartOffsets(new InputStartOffsets(table.GetNextILatch(kind, true, previous, Address.CentralUnit)));
+                previous = extra;
                 table.InputInterfaces.Add(address.GetHashCode(), extra);
             }
         }
@@ -851,7 +853,9 @@ namespace be.cyladex.nbtfile.doip
         {
             stwr.WriteData("I", GetKind(), Name, Address.CentralUnit, Address.Autobus, Address.AutobusAddress,
                 mRelStart, mDimStart, mMotStart, mInpStart, SensStart, AudZoneStart, AudSourceStart, OtherDeviceStart, mFanStart);
-            stwr.WriteLine(GetOptionLine());
+            string options = GetOptionLine();
+            if (options != null)
+                stwr.WriteLine(options);
             WriteDigInputs(stwr, true, true, table);
             WriteAnaInputs(stwr, table);
             WriteAudZones(stwr, table);
@@ -880,6 +884,15 @@ namespace be.cyladex.nbtfile.doip
         {
             if (sets[1].Equals("l") || sets[1].Equals("d"))
                 ProcessDisplayInfo(sets);
+            else if (IsAVSoftInterface())
+            {
+                // AVSoftInterface.GetOptionLine: "o;1;UUID;port" or "o;0;IP address;port".
+                if (sets[1].Equals("1"))
+                    Address.UUID = sets[2];
+                else
+                    Address.IpAddress = sets[2];
+                Address.IpPort = int.Parse(sets[3]);
+            }
             else
                 ProcessStandardOptions(sets, fixAudioZoneLoad);
         }
