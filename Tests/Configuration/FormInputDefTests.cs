@@ -211,7 +211,9 @@ namespace Tests.Configuration
             }, () =>
             {
                 Assert.True(shown);
-                Assert.NotNull(Single().mSensorDisplayInfo);
+                // keys 9 to 16 take the next address (kind 44), which FormList copies with the panel
+                Assert.Equal(new[] { 43, 44 }, Table.InputInterfaces.Values.Select(i => (int)i.Kind));
+                Assert.NotNull(Table.InputInterfaces.Values[0].mSensorDisplayInfo);
             }, run => run.On<FormLCD>(lcd =>
             {
                 shown = true;

@@ -8,7 +8,8 @@ namespace be.cyladex.nbtfile.doip.interfaces
     /// The classic touch panels of the interface catalogue (TDS12001, the LCD touch panel
     /// TDS12015 and the discontinued TDS12005, 12006, 12008, 12016, 12017): eight touch keys with
     /// feedback LEDs. The kind numbers are the catalogue's; the input definition form lays out
-    /// their keys by kind.
+    /// their keys by kind. TDS12001 (38) and TDS12015 (43) take a second address for their keys 9
+    /// to 16 (kinds 39 and 44), which FormList copies with them.
     /// </summary>
     public class TouchPanelInterface : InputInterface
     {
@@ -40,6 +41,17 @@ namespace be.cyladex.nbtfile.doip.interfaces
             return true;
         }
 
+        public override int GetMaxExtraCount()
+        {
+            return GetKind() == 38 || GetKind() == 43 ? 1 : 0;
+        }
+
+        public override void AddExtraInterfaces(DoipTable table)
+        {
+            if (GetMaxExtraCount() > 0)
+                AddExtraInterfaces(table, GetKind() + 1);
+        }
+
         public override int GetTDS()
         {
             return GetTDS(GetKind());
@@ -52,8 +64,10 @@ namespace be.cyladex.nbtfile.doip.interfaces
         {
             switch (kind)
             {
-                case 38: return 12001;
-                case 43: return 12015;
+                case 38:
+                case 39: return 12001;
+                case 43:
+                case 44: return 12015;
                 case 16: return 12005;
                 case 6: return 12006;
                 case 8: return 12008;
