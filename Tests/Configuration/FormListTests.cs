@@ -12,6 +12,7 @@ using Tests.Communication;
 using be.cyladex.prosoft;
 using be.cyladex.prosoft.connections;
 using be.cyladex.prosoft.forms;
+using be.cyladex.prosoft.forms.gui;
 using Xunit;
 
 namespace Tests.Configuration
@@ -201,9 +202,23 @@ namespace Tests.Configuration
                 TreeView tree = ProgramRun.Find<TreeView>(picker, "trvInterfaces");
                 tree.SelectedNode = tree.Nodes[0].Nodes[0];
                 Click(picker, "btnOK");
-            }).On<FormOutputDef>(Ok));
+            }).On<FormOutputDef>(def =>
+            {
+                // Three outputs, and a power typed for each of the first two while its row is picked.
+                NumericUpDown count = ProgramRun.Find<NumericUpDown>(def, "nudCount");
+                count.Focus();
+                count.Value = 3;
+                for (int row = 1; row <= 2; row++)
+                {
+                    ProgramRun.Find<TextBox>(ProgramRun.Find<OutputLoadItem>(def, "pnlLoad" + row), "txbName0").Focus();
+                    ProgramRun.Find<TextBox>(def, "txbPower").Focus();
+                    ProgramRun.Find<TextBox>(def, "txbPower").Text = (100 * row).ToString();
+                }
+                Ok(def);
+            }));
             Assert.Equal(new[] { "1.101 ROB|ROB A 1.101" }, interfaces);
-            Assert.Equal(8, relays);
+            Assert.Equal(3, relays);
+            Assert.Equal(new[] { 100, 200, 0 }, Table.ointerfaces.Values[0].mRelays.Values.Select(r => r.mPower));
         }
 
         [Fact]

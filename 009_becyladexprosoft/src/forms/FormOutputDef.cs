@@ -183,10 +183,9 @@ namespace be.cyladex.prosoft.forms
         {
             List<TTOutput> outputs = GetOutputs().Take(outputLoadList1.MaximumLoadCount).ToList();
             outputLoadList1.LoadCount = Math.Max(1, outputs.Count);
-            while (outputs.Count < outputLoadList1.MaximumLoadCount)
-                outputs.Add(null);
-            outputLoadList1.SetOutputs(outputs);
-            ShowOptions(outputs[0]);
+            // The rows past the outputs are hidden and keep what they held: a row needs an output.
+            outputLoadList1.SetOutputs(Enumerable.Range(0, outputs.Count).ToDictionary(i => i, i => outputs[i]));
+            ShowOptions(outputs.FirstOrDefault());
         }
 
         private void OutputLoadList_PropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -204,6 +203,10 @@ namespace be.cyladex.prosoft.forms
             Control old = mOptions as Control;
             if (old != null)
             {
+                // The focus goes to the row picked first: removed while they hold it, the old
+                // options would pass it on to another row, whose options would lie over these.
+                if (old.ContainsFocus)
+                    ActiveControl = outputLoadList1.ActiveOutputLoadItem;
                 pnlOptions.Controls.Remove(old);
                 old.Dispose();
             }
