@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -222,11 +224,14 @@ namespace Tests.Configuration
         }
 
         [Fact]
-        public void CeilingFanEditsThroughItsInterface()
+        public void CeilingFanEditsThroughItsInterfaceAndFansReopenOnTheirModules()
         {
             string edited = null;
+            string file = Path.Combine(Path.GetTempPath(), "c-" + Guid.NewGuid().ToString("N") + ".nbt");
+            Queue<int> picks = new Queue<int>(new[] { 203, 205 });
             RunList("outputsToolStripMenuItem", list =>
             {
+                Click(list, "btnNew");
                 Click(list, "btnNew");
                 ComboBox kinds = ProgramRun.Find<ComboBox>(list, "cmbList");
                 kinds.SelectedIndex = kinds.Items.Cast<CmbObject>().ToList().FindIndex(k => k.Index == 219);
@@ -235,14 +240,27 @@ namespace Tests.Configuration
             }, run => run.On<FormSelectInterface>(picker =>
             {
                 TreeView tree = ProgramRun.Find<TreeView>(picker, "trvInterfaces");
-                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).First(n => ((CmbObject)n.Tag).Index == 203);
+                int kind = picks.Dequeue();
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).First(n => ((CmbObject)n.Tag).Index == kind);
                 Click(picker, "btnOK");
             }).On<FormOutputDef>(def =>
             {
                 edited = def.Text;
                 Ok(def);
-            }));
+            }).OnFileDialogs(file), main => Menus.Click(main, "saveAsToolStripMenuItem"));
             Assert.Equal("CSF - TDS13522", edited);
+            try
+            {
+                ProgramRun.Run(new[] { file }, (main, run) =>
+                {
+                    Assert.Empty(run.Messages);
+                    Assert.Equal(new[] { 1, 1 }, Table.ointerfaces.Values.Select(o => o.mFans.Count));
+                });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]

@@ -143,6 +143,11 @@ namespace be.cyladex.prosoft.forms
                     short load = fanLoads[i];
                     string name = mKind == KIND_CEILING_FAN ? "Fan " + load : "Fan coil " + load;
                     TTMultiSpeedFanBase fan = mKind == KIND_CEILING_FAN ? (TTMultiSpeedFanBase)new TTVentilation(name, load, cen) : new TTFanCoil(name, load, cen);
+                    // The fan's first function set switches a relay of the interface: the reader
+                    // finds the fan's interface through that relay.
+                    short relay = (short)(mInterface.mRelStart + i);
+                    mInterface.mRelays.Add(i, new TTRelay("", 0, 0, cen, relay, 0));
+                    fan.FunctionSetList.Add(1, new TTFncSet((byte)Functions.RELAY, relay, cen));
                     mInterface.mFans.Add(load, fan);
                 }
                 else if (Groups.Contains(GROUP_MOTORS))
@@ -167,12 +172,14 @@ namespace be.cyladex.prosoft.forms
         }
 
         /// <summary>
-        /// The outputs in the order of the interface: relays, dimmers, motors, fans.
+        /// The outputs in the order of the interface: relays, dimmers, motors, fans (the relays of
+        /// a fan interface are its fans').
         /// </summary>
         private List<TTOutput> GetOutputs()
         {
             List<TTOutput> outputs = new List<TTOutput>();
-            outputs.AddRange(mInterface.mRelays.OrderBy(o => o.Key).Select(o => (TTOutput)o.Value));
+            if (!IsFanInterface)
+                outputs.AddRange(mInterface.mRelays.OrderBy(o => o.Key).Select(o => (TTOutput)o.Value));
             outputs.AddRange(mInterface.mDimmers.OrderBy(o => o.Key).Select(o => (TTOutput)o.Value));
             outputs.AddRange(mInterface.mMotors.OrderBy(o => o.Key).Select(o => (TTOutput)o.Value));
             outputs.AddRange(mInterface.mFans.Values.Cast<TTOutput>());
