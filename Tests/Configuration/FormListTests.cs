@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -9,6 +11,7 @@ using NBTTABLE;
 using Tests.Communication;
 using be.cyladex.prosoft;
 using be.cyladex.prosoft.forms;
+using be.cyladex.prosoft.forms.gui;
 using Xunit;
 
 namespace Tests.Configuration
@@ -222,17 +225,34 @@ namespace Tests.Configuration
                 TreeView tree = ProgramRun.Find<TreeView>(picker, "trvInterfaces");
                 tree.SelectedNode = tree.Nodes[0].Nodes[0];
                 Click(picker, "btnOK");
-            }).On<FormOutputDef>(Ok));
+            }).On<FormOutputDef>(def =>
+            {
+                // Three outputs, and a power typed for each of the first two while its row is picked.
+                NumericUpDown count = ProgramRun.Find<NumericUpDown>(def, "nudCount");
+                count.Focus();
+                count.Value = 3;
+                for (int row = 1; row <= 2; row++)
+                {
+                    ProgramRun.Find<TextBox>(ProgramRun.Find<OutputLoadItem>(def, "pnlLoad" + row), "txbName0").Focus();
+                    ProgramRun.Find<TextBox>(def, "txbPower").Focus();
+                    ProgramRun.Find<TextBox>(def, "txbPower").Text = (100 * row).ToString();
+                }
+                Ok(def);
+            }));
             Assert.Equal(new[] { "1.101 ROB|ROB A 1.101" }, interfaces);
-            Assert.Equal(8, relays);
+            Assert.Equal(3, relays);
+            Assert.Equal(new[] { 100, 200, 0 }, Table.ointerfaces.Values[0].mRelays.Values.Select(r => r.mPower));
         }
 
         [Fact]
-        public void CeilingFanEditsThroughItsInterface()
+        public void CeilingFanEditsThroughItsInterfaceAndFansReopenOnTheirModules()
         {
             string edited = null;
+            string file = Path.Combine(Path.GetTempPath(), "c-" + Guid.NewGuid().ToString("N") + ".nbt");
+            Queue<int> picks = new Queue<int>(new[] { 203, 205 });
             RunList("outputsToolStripMenuItem", list =>
             {
+                Click(list, "btnNew");
                 Click(list, "btnNew");
                 ComboBox kinds = ProgramRun.Find<ComboBox>(list, "cmbList");
                 kinds.SelectedIndex = kinds.Items.Cast<CmbObject>().ToList().FindIndex(k => k.Index == 219);
@@ -241,14 +261,27 @@ namespace Tests.Configuration
             }, run => run.On<FormSelectInterface>(picker =>
             {
                 TreeView tree = ProgramRun.Find<TreeView>(picker, "trvInterfaces");
-                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).First(n => ((CmbObject)n.Tag).Index == 203);
+                int kind = picks.Dequeue();
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).First(n => ((CmbObject)n.Tag).Index == kind);
                 Click(picker, "btnOK");
             }).On<FormOutputDef>(def =>
             {
                 edited = def.Text;
                 Ok(def);
-            }));
+            }).OnFileDialogs(file), main => Menus.Click(main, "saveAsToolStripMenuItem"));
             Assert.Equal("CSF - TDS13522", edited);
+            try
+            {
+                ProgramRun.Run(new[] { file }, (main, run) =>
+                {
+                    Assert.Empty(run.Messages);
+                    Assert.Equal(new[] { 1, 1 }, Table.ointerfaces.Values.Select(o => o.mFans.Count));
+                });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]

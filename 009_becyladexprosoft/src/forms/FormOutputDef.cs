@@ -143,6 +143,11 @@ namespace be.cyladex.prosoft.forms
                     short load = fanLoads[i];
                     string name = mKind == KIND_CEILING_FAN ? "Fan " + load : "Fan coil " + load;
                     TTMultiSpeedFanBase fan = mKind == KIND_CEILING_FAN ? (TTMultiSpeedFanBase)new TTVentilation(name, load, cen) : new TTFanCoil(name, load, cen);
+                    // The fan's first function set switches a relay of the interface: the reader
+                    // finds the fan's interface through that relay.
+                    short relay = (short)(mInterface.mRelStart + i);
+                    mInterface.mRelays.Add(i, new TTRelay("", 0, 0, cen, relay, 0));
+                    fan.FunctionSetList.Add(1, new TTFncSet((byte)Functions.RELAY, relay, cen));
                     mInterface.mFans.Add(load, fan);
                 }
                 else if (Groups.Contains(GROUP_MOTORS))
@@ -167,12 +172,14 @@ namespace be.cyladex.prosoft.forms
         }
 
         /// <summary>
-        /// The outputs in the order of the interface: relays, dimmers, motors, fans.
+        /// The outputs in the order of the interface: relays, dimmers, motors, fans (the relays of
+        /// a fan interface are its fans').
         /// </summary>
         private List<TTOutput> GetOutputs()
         {
             List<TTOutput> outputs = new List<TTOutput>();
-            outputs.AddRange(mInterface.mRelays.OrderBy(o => o.Key).Select(o => (TTOutput)o.Value));
+            if (!IsFanInterface)
+                outputs.AddRange(mInterface.mRelays.OrderBy(o => o.Key).Select(o => (TTOutput)o.Value));
             outputs.AddRange(mInterface.mDimmers.OrderBy(o => o.Key).Select(o => (TTOutput)o.Value));
             outputs.AddRange(mInterface.mMotors.OrderBy(o => o.Key).Select(o => (TTOutput)o.Value));
             outputs.AddRange(mInterface.mFans.Values.Cast<TTOutput>());
@@ -183,10 +190,9 @@ namespace be.cyladex.prosoft.forms
         {
             List<TTOutput> outputs = GetOutputs().Take(outputLoadList1.MaximumLoadCount).ToList();
             outputLoadList1.LoadCount = Math.Max(1, outputs.Count);
-            while (outputs.Count < outputLoadList1.MaximumLoadCount)
-                outputs.Add(null);
-            outputLoadList1.SetOutputs(outputs);
-            ShowOptions(outputs[0]);
+            // The rows past the outputs are hidden and keep what they held: a row needs an output.
+            outputLoadList1.SetOutputs(Enumerable.Range(0, outputs.Count).ToDictionary(i => i, i => outputs[i]));
+            ShowOptions(outputs.FirstOrDefault());
         }
 
         private void OutputLoadList_PropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -204,6 +210,10 @@ namespace be.cyladex.prosoft.forms
             Control old = mOptions as Control;
             if (old != null)
             {
+                // The focus goes to the row picked first: removed while they hold it, the old
+                // options would pass it on to another row, whose options would lie over these.
+                if (old.ContainsFocus)
+                    ActiveControl = outputLoadList1.ActiveOutputLoadItem;
                 pnlOptions.Controls.Remove(old);
                 old.Dispose();
             }
