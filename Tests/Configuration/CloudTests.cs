@@ -7,6 +7,7 @@ using be.cyladex.nbtfile.doip;
 using be.cyladex.prosoft;
 using be.cyladex.prosoft.Classes.cloud;
 using be.cyladex.prosoft.Classes.cloud.Models;
+using be.cyladex.prosoft.Classes.Extensions;
 using be.cyladex.prosoft.clouds;
 using be.cyladex.prosoft.Extensions;
 using be.cyladex.prosoft.forms;
@@ -134,10 +135,31 @@ namespace Tests.Configuration
                         WaitFor(() => ProgramRun.Find<Panel>(form, "pnlConnected").Visible);
                         Assert.Equal("Home", ProgramRun.Find<TextBox>(form, "txbInstallationNameConnected").Text);
                         ProgramRun.Find<Button>(form, "btnDelete").PerformClick();
-                        WaitFor(() => WorkspaceContext.Current.DoipTableManager.DoipTable.NbtMetaData.CloudIdentifier == 0);
+                        WaitFor(() => ProgramRun.Find<Panel>(form, "pnlNotConnected").Visible);
+                        Assert.Equal("Create", ProgramRun.Find<Button>(form, "btnAddToCloud").Text);
                         ProgramRun.Find<OKCancelPanel>(form, "okCancelPanel1").OKButton.PerformClick();
                     })
                     .Answer(text => text.Contains("transmit") ? DialogResult.Cancel : DialogResult.OK));
+            }
+        }
+
+        [Fact]
+        public void FormInstallationTellsOfACentralUnitRemovedFromTheProject()
+        {
+            using (new CloudStandIn())
+            {
+                SignInBeforeTheStart();
+                ProgramRun.Run(new string[0], (main, run) =>
+                {
+                    DoipTable table = WorkspaceContext.Current.DoipTableManager.DoipTable;
+                    table.Centrales[1].SerialNumber = "4711";
+                    table.Centrales.Add(2, new CentralUnit(2, DoipTable.TYPE_MICROS, "Annex") { SerialNumber = "4712" });
+                    table.NbtMetaData.CloudIdentifier = WorkspaceContext.Current.CloudService.CreateInstallationAsync("Home", table.Centrales.Values.Select(c => c.ToCentralUnitInfo())).Result.Id;
+                    table.Centrales.Remove(2);
+                    MenuItem(main, "cloudToolStripMenuItem").PerformClick();
+                    Assert.Contains(run.Messages, m => m.Contains("do not match"));
+                }, run => run.On<FormOpen>(open => ProgramRun.Find<Button>(open, "btnNewMicros").PerformClick())
+                    .Answer(text => DialogResult.Cancel));
             }
         }
 

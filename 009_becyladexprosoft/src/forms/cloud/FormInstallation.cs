@@ -201,10 +201,11 @@ namespace be.cyladex.prosoft.forms.cloud
         {
             foreach (var centralUnitInfo in installation.CentralUnits)
             {
-                // Each cloud central unit is looked up in the file by its IdInProsoft, and the
-                // serial numbers are compared as text, so a cloud serial of 42 matches only a file
-                // serial stored as "42".
-                if (WorkspaceContext.Current.DoipTableManager.DoipTable.Centrales[centralUnitInfo.IdInProsoft].SerialNumber != centralUnitInfo.SerialNumber.ToString())
+                // Each cloud central unit is looked up in the file by its IdInProsoft (one the file
+                // no longer holds is left to the count check), and the serial numbers are compared
+                // as text, so a cloud serial of 42 matches only a file serial stored as "42".
+                CentralUnit centralUnit;
+                if (WorkspaceContext.Current.DoipTableManager.DoipTable.Centrales.TryGetValue(centralUnitInfo.IdInProsoft, out centralUnit) && centralUnit.SerialNumber != centralUnitInfo.SerialNumber.ToString())
                     return false;
             }
             return true;
@@ -250,7 +251,7 @@ namespace be.cyladex.prosoft.forms.cloud
                 if (ex.Message.Contains("Bad credentials") || ex.Message.Contains("No device with that authentication"))
                     TTMessageBox.Show("Prosoft encountered a problem with the credentials please retry.", MessageBoxButtons.OK);
                 else
-                    TTMessageBox.Show("Failed to add the installation to the cloud. Please log in again and retry\\n");
+                    TTMessageBox.Show("Failed to add the installation to the cloud. Please log in again and retry\n");
             }
             // The dialog closes after both success and failure.
             Close();
@@ -278,16 +279,18 @@ namespace be.cyladex.prosoft.forms.cloud
                 }
                 else
                 {
-                    TTMessageBox.Show("Failed to remove the installation from the cloud. Please log in again and retry\\n");
+                    TTMessageBox.Show("Failed to remove the installation from the cloud. Please log in again and retry\n");
                     Close();
                 }
             }
             else
             {
                 // A successful removal changes the file, so it is marked unsaved and the user is
-                // offered a transmit; the dialog stays open.
+                // offered a transmit; the dialog stays open and offers to create an installation.
                 mFormMain.SetSaved(false);
                 HandleChangeInInstallation();
+                btnAddToCloud.Text = "Create";
+                ShowNotConnectedUI();
             }
         }
 
