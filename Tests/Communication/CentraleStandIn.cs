@@ -16,14 +16,18 @@ namespace Tests.Communication
     {
         private readonly Process mProcess;
 
-        public CentraleStandIn(params string[] interfaceLines)
+        public CentraleStandIn(params string[] interfaceLines) : this("TDS15105-0042", interfaceLines)
+        {
+        }
+
+        public CentraleStandIn(string serialNumber, string[] interfaceLines)
         {
             WorkDir = Path.Combine(Path.GetTempPath(), "centrale-" + Guid.NewGuid().ToString("N"));
             RootDir = Path.Combine(WorkDir, "root");
             Directory.CreateDirectory(RootDir);
             string interfacesFile = Path.Combine(WorkDir, "interfaces.txt");
             File.WriteAllLines(interfacesFile, interfaceLines);
-            SerialNumber = "TDS15105-0042";
+            SerialNumber = serialNumber;
             // The program reaches the TDS port at the SSH port + 1.
             do
             {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -12,6 +13,7 @@ using be.cyladex.prosoft.clouds;
 using be.cyladex.prosoft.Extensions;
 using be.cyladex.prosoft.forms;
 using be.cyladex.prosoft.forms.cloud;
+using Tests.Communication;
 using Xunit;
 
 namespace Tests.Configuration
@@ -69,6 +71,7 @@ namespace Tests.Configuration
         public void FormInstallationChecksTheNameAndCreatesTheInstallationOfTheUserItSignsIn()
         {
             using (new CloudStandIn())
+            using (var unit = new CentraleStandIn("4711", new string[0]))
             {
                 SignInBeforeTheStart();
                 bool transmitOffered = false;
@@ -76,6 +79,8 @@ namespace Tests.Configuration
                 {
                     DoipTable table = WorkspaceContext.Current.DoipTableManager.DoipTable;
                     table.Centrales[1].SerialNumber = "4711";
+                    table.Centrales[1].IpAdres = "127.0.0.1";
+                    table.Centrales[1].PortNr = unit.SshPort;
                     MenuItem(main, "cloudToolStripMenuItem").PerformClick();
 
                     Assert.Contains(run.Messages, m => m.Contains("invalid characters"));
@@ -86,7 +91,9 @@ namespace Tests.Configuration
                     Assert.Equal("Summer house", created.Name);
                     Assert.Equal(4711, created.CentralUnits.Single().SerialNumber);
                     Assert.Equal(created.Id, WorkspaceContext.Current.Installation.Id);
+                    Assert.True(File.Exists(Path.Combine(unit.RootDir, "cyladex", "jprosoft", "config.ini")));
                 }, run => run.On<FormOpen>(open => ProgramRun.Find<Button>(open, "btnNewMicros").PerformClick())
+                    .On<FormComError>(report => ProgramRun.Find<Button>(report, "btnOK").PerformClick())
                     .On<FormLogin>(login => SignIn(login, CloudStandIn.OtherUser, CloudStandIn.OtherPassword))
                     .On<FormInstallation>(form =>
                     {
@@ -101,7 +108,7 @@ namespace Tests.Configuration
                     .Answer(text =>
                     {
                         transmitOffered |= text.Contains("transmit");
-                        return text.Contains("transmit") ? DialogResult.Cancel : DialogResult.OK;
+                        return text.Contains("restart") ? DialogResult.No : DialogResult.OK;
                     }));
             }
         }

@@ -712,6 +712,14 @@ namespace be.cyladex.prosoft.connections
             {
                 if (!IsConnected())
                 {
+                    // A transmit asked for before Connect (FormCom's autoSend) connects first.
+                    Connect();
+                    Thread connecting = mConnectThread;
+                    if (connecting != null)
+                        connecting.Join();
+                }
+                if (!IsConnected())
+                {
                     report.AddError(mRes.GetString("NotConnected"));
                     SetStatus(mStatus, mRes.GetString("StatusTransmitFailed"));
                     return;
