@@ -81,6 +81,11 @@ namespace be.cyladex.communication
             get { return mConnectionStatus; }
         }
 
+        /// <summary>
+        /// Why the last Connect could not open the link.
+        /// </summary>
+        public string ConnectError { get; private set; }
+
         #region Link
         protected abstract void OpenTransport();
         protected abstract void CloseTransport();
@@ -104,8 +109,9 @@ namespace be.cyladex.communication
                 {
                     OpenTransport();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    ConnectError = ex.Message;
                     mConnectionStatus = ConnectionStatus.Error;
                     return false;
                 }

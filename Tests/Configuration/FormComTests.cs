@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using be.cyladex.guitable.guitable;
 using be.cyladex.nbtfile.doip;
@@ -51,7 +52,7 @@ namespace Tests.Configuration
                 {
                     string status = CentraleProject.Connect(com);
                     if (wrongPort)
-                        Assert.StartsWith("Could not connect to 127.0.0.1:" + (port + 1) + ".", status);
+                        Assert.Equal("Could not connect to 127.0.0.1:" + (port + 1) + ". " + new SocketException((int)SocketError.ConnectionRefused).Message, status);
                     else
                         Assert.Equal("The central unit at 127.0.0.1:" + port + " refused the password of serial number 111.", status);
                     Assert.False(ProgramRun.Find<Button>(com, "btnTransmit").Enabled);

@@ -433,7 +433,7 @@ namespace be.cyladex.prosoft.connections
 
                 if (!tdsPort.Connect())
                 {
-                    Failed(generation, ConnectionStatus.Error, string.Format(mRes.GetString("StatusConnectFailed"), host + ":" + (sshPort + 1), ""));
+                    Failed(generation, ConnectionStatus.Error, string.Format(mRes.GetString("StatusConnectFailed"), host + ":" + (sshPort + 1), tdsPort.ConnectError));
                     return;
                 }
                 try
