@@ -19,7 +19,6 @@ namespace Cloud
     ///   POST api/installations {name, centralUnits}      → the new installation
     ///   GET / DELETE api/installations/{id}
     ///   POST api/installations/{id}/centralunits {serialNumber, idInProsoft} → the added unit
-    ///   GET / DELETE api/centralunits/{id}/tunnel        → {sshRelayServerName, sshRelayServerPort}
     /// Every request but the first two carries the device credentials (basic authentication,
     /// device id and secret); an unknown device gets 401 "No device with that authentication", a
     /// known one with a wrong secret 401 "Bad credentials". A refusal carries {message}.
@@ -103,7 +102,7 @@ namespace Cloud
             if (path.Length == 2 && path[1] == "devices" && method == "POST")
             {
                 SignIn signIn = Read<SignIn>(request);
-                DeviceCredentials credentials = signIn == null ? null : mStore.RegisterDevice(signIn.UserName, signIn.Password, signIn.DeviceName);
+                DeviceCredentials credentials = signIn == null ? null : mStore.RegisterDevice(signIn.UserName, signIn.Password);
                 if (credentials == null)
                     return Refuse(401, "Bad credentials", out answer);
                 answer = credentials;
@@ -157,20 +156,6 @@ namespace Cloud
                         answer = mStore.AddCentralUnit(userName, id, given);
                         return answer == null ? Refuse(404, "No installation " + id, out answer) : 201;
                     }
-                    break;
-                case "centralunits":
-                    if (path.Length != 4 || path[3] != "tunnel" || !long.TryParse(path[2], out id))
-                        break;
-                    if (method == "GET")
-                    {
-                        CentralUnitInfo centralUnit = mStore.GetCentralUnit(userName, id);
-                        if (centralUnit == null)
-                            return Refuse(404, "No central unit " + id, out answer);
-                        answer = new SshTunnelInfo { SshRelayServerName = centralUnit.SshRelayServerName, SshRelayServerPort = centralUnit.SshRelayServerPort };
-                        return 200;
-                    }
-                    if (method == "DELETE")
-                        return mStore.DeleteTunnel(userName, id) ? 204 : Refuse(404, "No central unit " + id, out answer);
                     break;
             }
             return NotFound(out answer);

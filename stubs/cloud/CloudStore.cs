@@ -33,14 +33,14 @@ namespace Cloud
         /// <summary>
         /// Registers a device for the user; null when the name or password is wrong.
         /// </summary>
-        public DeviceCredentials RegisterDevice(string userName, string password, string deviceName)
+        public DeviceCredentials RegisterDevice(string userName, string password)
         {
             lock (mLock)
             {
                 string known;
                 if (userName == null || !mUsers.TryGetValue(userName, out known) || known != password)
                     return null;
-                var device = new Device { Id = mNextDeviceId++, Secret = Convert.ToHexString(RandomNumberGenerator.GetBytes(16)), UserName = userName, Name = deviceName };
+                var device = new Device { Id = mNextDeviceId++, Secret = Convert.ToHexString(RandomNumberGenerator.GetBytes(16)), UserName = userName };
                 mDevices[device.Id] = device;
                 return new DeviceCredentials { DeviceId = device.Id, DeviceSecret = device.Secret, UserName = userName };
             }
@@ -122,31 +122,6 @@ namespace Cloud
             }
         }
 
-        /// <summary>
-        /// The central unit with this id in one of the user's installations; null when none.
-        /// </summary>
-        public CentralUnitInfo GetCentralUnit(string userName, long centralUnitId)
-        {
-            lock (mLock)
-                return mInstallations.Where(i => i.Owner == userName).SelectMany(i => i.Info.CentralUnits).FirstOrDefault(c => c.Id == centralUnitId);
-        }
-
-        /// <summary>
-        /// Forgets the relay tunnel of the user's central unit; false when the user has no such unit.
-        /// </summary>
-        public bool DeleteTunnel(string userName, long centralUnitId)
-        {
-            lock (mLock)
-            {
-                CentralUnitInfo centralUnit = GetCentralUnit(userName, centralUnitId);
-                if (centralUnit == null)
-                    return false;
-                centralUnit.SshRelayServerName = null;
-                centralUnit.SshRelayServerPort = 0;
-                return true;
-            }
-        }
-
         private Installation Find(string userName, long id)
         {
             return mInstallations.FirstOrDefault(i => i.Owner == userName && i.Info.Id == id);
@@ -169,7 +144,6 @@ namespace Cloud
             public long Id;
             public string Secret;
             public string UserName;
-            public string Name;
         }
 
         private sealed class Installation

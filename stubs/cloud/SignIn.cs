@@ -6,6 +6,5 @@ namespace Cloud
     {
         public string UserName { get; set; }
         public string Password { get; set; }
-        public string DeviceName { get; set; }
     }
 }
