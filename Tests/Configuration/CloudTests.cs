@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -7,10 +8,12 @@ using be.cyladex.nbtfile.doip;
 using be.cyladex.prosoft;
 using be.cyladex.prosoft.Classes.cloud;
 using be.cyladex.prosoft.Classes.cloud.Models;
+using be.cyladex.prosoft.Classes.Extensions;
 using be.cyladex.prosoft.clouds;
 using be.cyladex.prosoft.Extensions;
 using be.cyladex.prosoft.forms;
 using be.cyladex.prosoft.forms.cloud;
+using Tests.Communication;
 using Xunit;
 
 namespace Tests.Configuration
@@ -68,6 +71,7 @@ namespace Tests.Configuration
         public void FormInstallationChecksTheNameAndCreatesTheInstallationOfTheUserItSignsIn()
         {
             using (new CloudStandIn())
+            using (var unit = new CentraleStandIn("4711", new string[0]))
             {
                 SignInBeforeTheStart();
                 bool transmitOffered = false;
@@ -75,6 +79,8 @@ namespace Tests.Configuration
                 {
                     DoipTable table = WorkspaceContext.Current.DoipTableManager.DoipTable;
                     table.Centrales[1].SerialNumber = "4711";
+                    table.Centrales[1].IpAdres = "127.0.0.1";
+                    table.Centrales[1].PortNr = unit.SshPort;
                     MenuItem(main, "cloudToolStripMenuItem").PerformClick();
 
                     Assert.Contains(run.Messages, m => m.Contains("invalid characters"));
@@ -85,7 +91,9 @@ namespace Tests.Configuration
                     Assert.Equal("Summer house", created.Name);
                     Assert.Equal(4711, created.CentralUnits.Single().SerialNumber);
                     Assert.Equal(created.Id, WorkspaceContext.Current.Installation.Id);
+                    Assert.True(File.Exists(Path.Combine(unit.RootDir, "cyladex", "jprosoft", "config.ini")));
                 }, run => run.On<FormOpen>(open => ProgramRun.Find<Button>(open, "btnNewMicros").PerformClick())
+                    .On<FormComError>(report => ProgramRun.Find<Button>(report, "btnOK").PerformClick())
                     .On<FormLogin>(login => SignIn(login, CloudStandIn.OtherUser, CloudStandIn.OtherPassword))
                     .On<FormInstallation>(form =>
                     {
@@ -100,7 +108,7 @@ namespace Tests.Configuration
                     .Answer(text =>
                     {
                         transmitOffered |= text.Contains("transmit");
-                        return text.Contains("transmit") ? DialogResult.Cancel : DialogResult.OK;
+                        return text.Contains("restart") ? DialogResult.No : DialogResult.OK;
                     }));
             }
         }
@@ -134,10 +142,31 @@ namespace Tests.Configuration
                         WaitFor(() => ProgramRun.Find<Panel>(form, "pnlConnected").Visible);
                         Assert.Equal("Home", ProgramRun.Find<TextBox>(form, "txbInstallationNameConnected").Text);
                         ProgramRun.Find<Button>(form, "btnDelete").PerformClick();
-                        WaitFor(() => WorkspaceContext.Current.DoipTableManager.DoipTable.NbtMetaData.CloudIdentifier == 0);
+                        WaitFor(() => ProgramRun.Find<Panel>(form, "pnlNotConnected").Visible);
+                        Assert.Equal("Create", ProgramRun.Find<Button>(form, "btnAddToCloud").Text);
                         ProgramRun.Find<OKCancelPanel>(form, "okCancelPanel1").OKButton.PerformClick();
                     })
                     .Answer(text => text.Contains("transmit") ? DialogResult.Cancel : DialogResult.OK));
+            }
+        }
+
+        [Fact]
+        public void FormInstallationTellsOfACentralUnitRemovedFromTheProject()
+        {
+            using (new CloudStandIn())
+            {
+                SignInBeforeTheStart();
+                ProgramRun.Run(new string[0], (main, run) =>
+                {
+                    DoipTable table = WorkspaceContext.Current.DoipTableManager.DoipTable;
+                    table.Centrales[1].SerialNumber = "4711";
+                    table.Centrales.Add(2, new CentralUnit(2, DoipTable.TYPE_MICROS, "Annex") { SerialNumber = "4712" });
+                    table.NbtMetaData.CloudIdentifier = WorkspaceContext.Current.CloudService.CreateInstallationAsync("Home", table.Centrales.Values.Select(c => c.ToCentralUnitInfo())).Result.Id;
+                    table.Centrales.Remove(2);
+                    MenuItem(main, "cloudToolStripMenuItem").PerformClick();
+                    Assert.Contains(run.Messages, m => m.Contains("do not match"));
+                }, run => run.On<FormOpen>(open => ProgramRun.Find<Button>(open, "btnNewMicros").PerformClick())
+                    .Answer(text => DialogResult.Cancel));
             }
         }
 

@@ -438,7 +438,7 @@ namespace be.cyladex.prosoft.connections
 
                 if (!tdsPort.Connect())
                 {
-                    Failed(generation, ConnectionStatus.Error, string.Format(mRes.GetString("StatusConnectFailed"), host + ":" + (sshPort + 1), ""));
+                    Failed(generation, ConnectionStatus.Error, string.Format(mRes.GetString("StatusConnectFailed"), host + ":" + (sshPort + 1), tdsPort.ConnectError));
                     return;
                 }
                 try
@@ -715,6 +715,14 @@ namespace be.cyladex.prosoft.connections
             ComErrorReport report = new ComErrorReport(DisplayName);
             try
             {
+                if (!IsConnected())
+                {
+                    // A transmit asked for before Connect (FormCom's autoSend) connects first.
+                    Connect();
+                    Thread connecting = mConnectThread;
+                    if (connecting != null)
+                        connecting.Join();
+                }
                 if (!IsConnected())
                 {
                     report.AddError(mRes.GetString("NotConnected"));
