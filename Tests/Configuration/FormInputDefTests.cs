@@ -136,7 +136,7 @@ namespace Tests.Configuration
                 OK(def);
             }, () =>
             {
-                InputInterface panel = Single();
+                InputInterface panel = Table.InputInterfaces.Values[0];
                 Assert.Equal(38, panel.GetKind());
                 Assert.Equal("Hall panel", panel.Name);
                 TTFncSet set = panel.GetButtonAtIndex(4).getSFncSet();
