@@ -1,6 +1,6 @@
 // Stands in for the SSH server of a central unit (its sshd with scp and the unit's shell scripts),
-// which the configuration program reaches through SSH.NET (013_becyladexcommunication): the log
-// collection of CentralUnitLogService and the keep-alive of ReverseTunnelSshConnectionManager.
+// which the configuration program reaches through SSH.NET (013_becyladexcommunication): the transmit,
+// receive and SD card requests of CentraleConnection and the log collection of CentralUnitLogService.
 // It listens on 127.0.0.1 only and maps every remote path into its root folder.
 using System;
 using System.Diagnostics;

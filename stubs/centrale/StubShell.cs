@@ -9,7 +9,7 @@ using System.Text;
 namespace Centrale
 {
     /// <summary>
-    /// Runs one exec request: "echo ack" (keep-alive), "echo TEXT >> FILE" (/dev/iocmd),
+    /// Runs one exec request: "echo TEXT", "echo TEXT >> FILE" (/dev/iocmd),
     /// "rm PATH", the scripts /cyladex/system/getlogdiroutput.sh and
     /// /cyladex/system/getserialnumber.sh, and "scp -f"/"scp -t". Returns the exit status.
     /// An SD card request on the command device is answered in SD_RESULT_FILE (AnswerSdRequest).
