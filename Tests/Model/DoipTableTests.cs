@@ -129,6 +129,17 @@ namespace Tests.Model
             Assert.Equal(9, half.SensStart);
             Assert.Equal(17, counter.mInpStart);
             Assert.Equal(17, counter.SensStart);
+
+            // FormList copies both halves to the next free addresses, adding each copy before the
+            // next is made; the copies number on as new interfaces do.
+            BusAdres next = module.CreateAddress(a, table);
+            for (int i = 0; i < 2; i++)
+            {
+                Interface copy = table.InputInterfaces[module.Address.GetHashCode() + i].CreateCopy(new BusAdres(1, 1, next.AutobusAddress + i), table);
+                table.InputInterfaces.Add(copy.Address.GetHashCode(), (InputInterface)copy);
+            }
+            Assert.Equal(new[] { 1, 9, 17, 25 }, table.InputInterfaces.Values.Select(input => input.mInpStart));
+            Assert.Equal(25, table.InputInterfaces.Values.Last().SensStart);
         }
 
         // FormList copies an output interface to the next free output address; the copy numbers

@@ -495,6 +495,17 @@ namespace be.cyladex.nbtfile.doip
             SensStart = offsets.SensorStart;
         }
 
+        /// <summary>
+        /// A copy at another address that takes the first free numbers of its kind on the table
+        /// (GetNextILatch), as a new interface does.
+        /// </summary>
+        public override Interface CreateCopy(BusAdres address, DoipTable table)
+        {
+            InputInterface copy = (InputInterface)base.CreateCopy(address, table);
+            copy.SetStartOffsets(new InputStartOffsets(table.GetNextILatch(GetKind(), false, null, address.CentralUnit)));
+            return copy;
+        }
+
         #endregion
 
         #region capabilities

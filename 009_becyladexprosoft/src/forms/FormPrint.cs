@@ -217,6 +217,9 @@ namespace be.cyladex.prosoft.forms
         {
             using (PrintPreviewDialog preview = new PrintPreviewDialog())
             {
+                // Mono's preview leaves its own controller on the document and only puts one in
+                // where another kind stands: each preview and print starts from a plain one.
+                mDocument.PrintController = new StandardPrintController();
                 preview.Document = mDocument;
                 preview.Width = 900;
                 preview.Height = 700;
@@ -234,6 +237,7 @@ namespace be.cyladex.prosoft.forms
                     return;
                 try
                 {
+                    mDocument.PrintController = new StandardPrintController();
                     mDocument.Print();
                 }
                 catch (Exception ex)

@@ -256,27 +256,11 @@ namespace be.cyladex.irtable.irtable
         }
 
         /// <summary>
-        /// The command with CR (carriageReturn) and then LF (lineFeed) at its end where it lacks them.
-        /// </summary>
-        public static byte[] Terminate(byte[] command, bool carriageReturn, bool lineFeed)
-        {
-            List<byte> bytes = new List<byte>(command);
-            bool endsWithLineFeed = bytes.Count > 0 && bytes[bytes.Count - 1] == LINE_FEED;
-            int end = endsWithLineFeed ? bytes.Count - 1 : bytes.Count;
-            if (carriageReturn && !(end > 0 && bytes[end - 1] == CARRIAGE_RETURN))
-                bytes.Insert(end, CARRIAGE_RETURN);
-            if (lineFeed && !endsWithLineFeed)
-                bytes.Add(LINE_FEED);
-            return bytes.ToArray();
-        }
-
-        /// <summary>
         /// Sends the send parts in order on the open port, pausing for the wait parts, and then
-        /// reads what the device answers until the port's read time-out; send parts get CR and LF as
-        /// Terminate adds them. Returns "ok" when nothing came back, else the answer as text; a port
-        /// error returns its message.
+        /// reads what the device answers until the port's read time-out. Returns "ok" when nothing
+        /// came back, else the answer as text; a port error returns its message.
         /// </summary>
-        public string TestCodeOnRS232(SerialPort port, bool carriageReturn, bool lineFeed)
+        public string TestCodeOnRS232(SerialPort port)
         {
             try
             {
@@ -285,10 +269,7 @@ namespace be.cyladex.irtable.irtable
                     if (part.IsWaitCode)
                         Thread.Sleep(part.GetTime());
                     else if (part.mDirection == SerialCodePart.DIRECTION_SEND && part.GetLength() > 0)
-                    {
-                        byte[] code = Terminate(part.GetCodeBytes(), carriageReturn, lineFeed);
-                        port.Write(code, 0, code.Length);
-                    }
+                        port.Write(part.GetCodeBytes(), 0, part.GetLength());
                 }
                 List<byte> answer = new List<byte>();
                 try

@@ -288,6 +288,20 @@ namespace be.cyladex.nbtfile.doip.interfaces
             AddExtraInterfaces(table, (int)Interfaces.DIGITAL_INPUT_8I2E_EXTRA20016);
         }
 
+        /// <summary>
+        /// The copy of the extra half numbers on after the copy of the first half at the address
+        /// before it, as AddExtraInterfaces numbers a new one.
+        /// </summary>
+        public override Interface CreateCopy(BusAdres address, DoipTable table)
+        {
+            InputInterface copy = (InputInterface)base.CreateCopy(address, table);
+            InputInterface first;
+            if (Kind == Interfaces.DIGITAL_INPUT_8I2E_EXTRA20016 && table.InputInterfaces.TryGetValue(address.GetHashCode() - 1, out first)
+                && first.Kind == Interfaces.DIGITAL_INPUT_8I_EXTRA20016)
+                copy.SetStartOffsets(new InputStartOffsets(table.GetNextILatch(GetKind(), true, first, address.CentralUnit)));
+            return copy;
+        }
+
         protected void PrintButton(PrintElement element, int index, bool kort, bool lang, bool remote, bool button,
             bool inverted, bool edge, DoipTable tabel, string knop)
         {

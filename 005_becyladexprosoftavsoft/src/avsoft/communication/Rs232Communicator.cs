@@ -13,8 +13,6 @@ namespace be.cyladex.prosoft.avsoft.avsoft.communication
     {
         private int mBaudRate;
         public string ComPortName { get; set; }
-        public bool AddCarriageReturn { get; set; }
-        public bool AddLineFeed { get; set; }
 
         public void SetBaudRate(int baudRate)
         {
@@ -31,7 +29,7 @@ namespace be.cyladex.prosoft.avsoft.avsoft.communication
                 // for replies short.
                 spRs232 = new SerialPort(ComPortName) { BaudRate = mBaudRate, DataBits = 8, Parity = Parity.None, StopBits = StopBits.One, ReadTimeout = 10 };
                 spRs232.Open();
-                var data = serialCode.TestCodeOnRS232(spRs232, AddCarriageReturn, AddLineFeed);
+                var data = serialCode.TestCodeOnRS232(spRs232);
                 // Any reply other than "ok" is passed to listeners as the test message.
                 if(data!="ok")
                 {

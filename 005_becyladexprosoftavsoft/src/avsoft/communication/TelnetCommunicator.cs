@@ -14,6 +14,8 @@ namespace be.cyladex.prosoft.avsoft.avsoft.communication
     /// </summary>
     public class TelnetCommunicator : SerialCommunicator
     {
+        private const byte CARRIAGE_RETURN = 0x0D;
+        private const byte LINE_FEED = 0x0A;
         private const int CONNECT_TIMEOUT_MS = 3000;
 
         private readonly object mLock = new object();
@@ -156,7 +158,17 @@ namespace be.cyladex.prosoft.avsoft.avsoft.communication
 
         private byte[] Terminate(byte[] command)
         {
-            return IsAscii ? SerialCode.Terminate(command, AddCarriageReturn, AddLineFeed) : command;
+            if (!IsAscii)
+                return command;
+            List<byte> bytes = new List<byte>(command);
+            bool endsWithLineFeed = bytes.Count > 0 && bytes[bytes.Count - 1] == LINE_FEED;
+            int end = endsWithLineFeed ? bytes.Count - 1 : bytes.Count;
+            bool endsWithCarriageReturn = end > 0 && bytes[end - 1] == CARRIAGE_RETURN;
+            if (AddCarriageReturn && !endsWithCarriageReturn)
+                bytes.Insert(end, CARRIAGE_RETURN);
+            if (AddLineFeed && !endsWithLineFeed)
+                bytes.Add(LINE_FEED);
+            return bytes.ToArray();
         }
 
         private void Send(byte[] bytes)

@@ -1,7 +1,6 @@
 using System;
 using System.IO.Ports;
 using be.cyladex.prosoft.avsoft.avsoft.communication;
-using be.cyladex.prosoft.avsoft.avsoft.interfaces;
 
 namespace be.cyladex.prosoft.avsoft.avsoft.userControls
 {
@@ -9,11 +8,9 @@ namespace be.cyladex.prosoft.avsoft.avsoft.userControls
     /// Tests RS232 codes on a serial port of this PC (Rs232Communicator): the user picks the port,
     /// FrmRecord gives the baud rate of the device type.
     /// </summary>
-    public partial class ucTestRS232 : ucTest, ILineSupportedTester
+    public partial class ucTestRS232 : ucTest
     {
         private int mBaudRate = 9600;
-        private bool mAddCarriageReturn;
-        private bool mAddLineFeed;
 
         public ucTestRS232()
         {
@@ -21,25 +18,10 @@ namespace be.cyladex.prosoft.avsoft.avsoft.userControls
             FillPorts();
         }
 
-        public bool AddCarriageReturn
-        {
-            get { return mAddCarriageReturn; }
-            set
-            {
-                mAddCarriageReturn = value;
-                OnCommunicatorChanged();
-            }
-        }
+        // Set by FrmRecord's designer; an RS232 device's codes hold their CR and LF themselves.
+        public bool AddCarriageReturn { get; set; }
 
-        public bool AddLineFeed
-        {
-            get { return mAddLineFeed; }
-            set
-            {
-                mAddLineFeed = value;
-                OnCommunicatorChanged();
-            }
-        }
+        public bool AddLineFeed { get; set; }
 
         /// <summary>
         /// The baud rate the codes are sent at (the device type's rate).
@@ -60,8 +42,6 @@ namespace be.cyladex.prosoft.avsoft.avsoft.userControls
                 return;
             communicator.SetBaudRate(mBaudRate);
             communicator.ComPortName = cmbPort.SelectedItem as string;
-            communicator.AddCarriageReturn = mAddCarriageReturn;
-            communicator.AddLineFeed = mAddLineFeed;
         }
 
         private void FillPorts()
