@@ -254,6 +254,7 @@ namespace GUISOFT.Controls
                                             }
                                             ms.Write(buffer, 0, read);
                                         }
+                                        ms.Position = 0;
                                         Bitmap iBitmap = new Bitmap(ms);
                                         IntPtr hBitmap = iBitmap.GetHbitmap();
                                         ImageBrush iImg2 = new ImageBrush(Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()));
@@ -349,6 +350,7 @@ namespace GUISOFT.Controls
         /// </summary>
         private void MJPEGWorkerThread()
         {
+        restart:
             if (!mRunning)
                 return;
 
@@ -373,6 +375,7 @@ namespace GUISOFT.Controls
             int bytesWritten = 0;
             // 1 means searching for a frame start and 2 means searching for the frame end.
             int searchPointer = 1;
+            bool retry = false;
 
             // start position at which we are starting to search for end marker
 			int startPosition = 0;
@@ -587,6 +590,7 @@ namespace GUISOFT.Controls
                                 // The frame runs from its start marker up to, but not including,
                                 // the end marker.
                                 ms.Write(buf, readposition, endMarker - readposition);
+                                ms.Position = 0;
 
                                 Bitmap iBitmap = new Bitmap(ms);
                                 IntPtr hBitmap = iBitmap.GetHbitmap();
@@ -644,9 +648,8 @@ namespace GUISOFT.Controls
                     if (mRunning == false)
                         return;
                 }
-                // Each retry is a nested call. The stream and response of this attempt close only
-                // when the nested call returns.
-                MJPEGWorkerThread();    // retry
+                // The stream and response of this attempt close before the next attempt starts.
+                retry = true;
             
             }
             catch (Exception e)
@@ -666,7 +669,7 @@ namespace GUISOFT.Controls
                     if (mRunning == false)
                         return;
                 }
-                MJPEGWorkerThread();    // retry
+                retry = true;
             }
             finally
             {
@@ -678,6 +681,8 @@ namespace GUISOFT.Controls
                 if (response != null)
                     response.Close();
             }
+            if (retry)
+                goto restart;
 
             
 
