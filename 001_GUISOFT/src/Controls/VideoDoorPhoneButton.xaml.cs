@@ -38,16 +38,23 @@ namespace GUISOFT.Controls
         }
 
         public static DependencyProperty ImageInsideButtonProperty
-        = DependencyProperty.Register("ImageInsideButton", typeof(ImageBrush), typeof(VideoDoorPhoneButton));
+        = DependencyProperty.Register("ImageInsideButton", typeof(ImageBrush), typeof(VideoDoorPhoneButton),
+            new PropertyMetadata(null, OnImageInsideButtonChanged));
+
+        private static void OnImageInsideButtonChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var button = (VideoDoorPhoneButton)d;
+            var brush = e.NewValue as ImageBrush;
+            button.mImage.Source = brush == null ? null : brush.ImageSource;
+        }
         public ImageBrush ImageInsideButton
         {
             get { return (ImageBrush)GetValue(ImageInsideButtonProperty); }
-            // Only this CLR setter copies the image into mImage; a value set through SetValue or a
-            // binding skips that step. A null value throws when ImageSource is read.
+            // The property changed callback copies the image into mImage for every way the value is
+            // set, including SetValue and bindings. A null value clears the image.
             set
             {
                 SetValue(ImageInsideButtonProperty, value);
-                this.mImage.Source = value.ImageSource;
             }
         }
 
