@@ -324,7 +324,7 @@ namespace GUISOFT.Grafieken
                             mStartDate = DateTime.Now.Date;
                         }
                         else
-                            mStartDate = monthlies[0].Keys[0].Date;
+                            mStartDate = monthlies[0].Count > 0 ? monthlies[0].Keys[0].Date : DateTime.Now.Date;
                         mEndDate = DateTime.Now.Date;
 
                         // Arguments go end first, then start, matching the SetDates(endDate,
@@ -370,9 +370,10 @@ namespace GUISOFT.Grafieken
                 if (!File.Exists(filename))
                 {
                     var adr = mItem.GetChartAddress();
+                    byte central = adr.Centrale == 0 ? (byte)mWindow.mLogInterpreters.Keys[0] : adr.Centrale;
                     if (adr.mFnc == 6)
-                        filename = mWindow.mLogInterpreters[adr.Centrale].mLogDir + "\\devices\\" + ((byte)103) + "\\" +
-                                   adr.Centrale + "-" + adr.mNr + filename.Substring(filename.LastIndexOf('-'));
+                        filename = mWindow.mLogInterpreters[central].mLogDir + "\\devices\\" + ((byte)103) + "\\" +
+                                   central + "-" + adr.mNr + filename.Substring(filename.LastIndexOf('-'));
                 }
 
                 if (!File.Exists(filename)) return null;
@@ -493,8 +494,9 @@ namespace GUISOFT.Grafieken
                 {
                     if (adres.mFnc == 6)
                     {
-                        filename = mWindow.mLogInterpreters[adres.Centrale].mLogDir + "\\devices\\" + ((byte)103) + "\\" +
-                                   adres.Centrale + "-" + adres.mNr + filename.Substring(filename.LastIndexOf('-'));
+                        byte central = adres.Centrale == 0 ? (byte)mWindow.mLogInterpreters.Keys[0] : adres.Centrale;
+                        filename = mWindow.mLogInterpreters[central].mLogDir + "\\devices\\" + ((byte)103) + "\\" +
+                                   central + "-" + adres.mNr + filename.Substring(filename.LastIndexOf('-'));
                         // After falling back to function 103, later matching and the value column
                         // follow 103.
                         fnct = (byte) 103;
