@@ -138,8 +138,8 @@ namespace be.cyladex.nbtfile.classes
                 }
             }
 
-            // Parts are built once here from the .ver file and current mUpgrading, so a later
-            // change of mTDS in SetExistingInterface does not rebuild them.
+            // Parts are built here from the .ver file and current mUpgrading; SetExistingInterface
+            // rebuilds them when it supplies the TDS of a module that reported none.
             SortedList<int, bool> UpgradeFlags = this.GetUpgradeInfo();
 
             foreach (KeyValuePair<int, bool> kvp in UpgradeFlags)
@@ -199,6 +199,11 @@ namespace be.cyladex.nbtfile.classes
             if(mUpgrading != 0 && mTDS == 0)
             {
                 mTDS = interf.mTDS;
+                UpgradeParts.Clear();
+                foreach (KeyValuePair<int, bool> kvp in this.GetUpgradeInfo())
+                {
+                    UpgradeParts.Add(new InterfaceUpgradePartInfo(kvp.Key, kvp.Value));
+                }
             }
             mName = "TDS" + interf.mTDS + " " + interf.mName;
             // Error values up to 100 are retry counts rather than failures; above 100 they are bus
