@@ -157,8 +157,10 @@ namespace be.cyladex.nbtfile.doip
                                 if (xPartsFile.Length >= 37)
                                 {
                                     mTTGlobalVar.mPwdProtect = bool.Parse(xPartsFile[36]);
-                                    mTTGlobalVar.mEnablePwdReset = bool.Parse(xPartsFile[37]);
-                                    mTTGlobalVar.EnableSunFunctionOverrule = bool.Parse(xPartsFile[38]);
+                                    if (xPartsFile.Length >= 38)
+                                        mTTGlobalVar.mEnablePwdReset = bool.Parse(xPartsFile[37]);
+                                    if (xPartsFile.Length >= 39)
+                                        mTTGlobalVar.EnableSunFunctionOverrule = bool.Parse(xPartsFile[38]);
                                 }
                                 // With fewer than 40 fields, auto temperature zones are switched
                                 // off explicitly rather than left at the default.
