@@ -1749,14 +1749,21 @@ namespace be.cyladex.nbtfile.doip
                             try
                             {
                                 // Errors collected while writing the panel arrive here as one
-                                // AggregateException. canediticons is then left unchanged for that
-                                // panel.
+                                // AggregateException. Each error is logged and canediticons is set
+                                // to false.
                                 bool existwriteable = WriteOLEDToMicros((AURUS_OLED_Interface)ii, icons, alarmIcon, tabel, tofile);
                                 if (!existwriteable) canediticons = false;
                             }
-                            catch (AggregateException)
+                            catch (AggregateException aex)
                             {
-
+                                canediticons = false;
+                                foreach (Exception inner in aex.InnerExceptions)
+                                    _relayLogStream.OnNext(new LogEntry(Origin.Network,
+                                                                    "Write nbt",
+                                                                    GetType().Name,
+                                                                    String.Format("Failed to write OLED panel {0}. {1}", ii.Name, inner.Message),
+                                                                    inner.StackTrace,
+                                                                    EventLogEntryType.Error));
                             }
                         }
                     }
