@@ -100,11 +100,12 @@ namespace Tests.Model
         }
 
         // The target a level gives on the central unit: a temperature as 2·°C+80 (5..30 °C, or
-        // -40..80 °C with action 28), light on the log scale, 0-10 V as the step of 1023, pulses
-        // in whole hundreds.
+        // -40..80 °C with action 28), humidity in %, light on the log scale, 0-10 V as the step
+        // of 1023, pulses in whole hundreds.
         [Theory]
         [InlineData(1, 21.5f, 0, 123)]
         [InlineData(1, -10f, 28, 60)]
+        [InlineData(2, 55f, 0, 55)]
         [InlineData(4, 99f, 0, 80)]
         [InlineData(7, 2.5f, 0, 256)]
         [InlineData(8, 3.57f, 0, 300)]
@@ -118,6 +119,7 @@ namespace Tests.Model
         [Theory]
         [InlineData(1, 31f, 0)]
         [InlineData(1, 81f, 28)]
+        [InlineData(2, 101f, 0)]
         [InlineData(7, 10f, 0)]
         [InlineData(8, 320f, 0)]
         public void ALevelOutsideTheRangeOfItsTypeIsRefused(int type, float level, byte act)

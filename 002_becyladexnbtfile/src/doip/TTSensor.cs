@@ -1428,10 +1428,10 @@ namespace be.cyladex.nbtfile.doip
                     value = (float)(Math.Pow(10.0, (double)val / 40.0) - 1.0);
                     break;
                 case 2:  // Humidity
-                    // This checks val, which is still 0 here, so a humidity preset never throws
-                    // and returns 0.
-                    if (val < 0 || val > 100)
+                    // The preset must lie within 0..100 % and is used as the target level.
+                    if (value < 0 || value > 100)
                         throw new InvalidValueException();
+                    val = (int)value;
                     break;
                 case 7:  // 0-10V 1024bit
                 case 102:  // HCM 0-3.5-10V 1024bit
