@@ -390,7 +390,7 @@ namespace be.cyladex.nbtfile.doip
         public void CheckUrl()
         {
             // Adds the scheme only to non-empty URLs; setting Url raises HasCamera notifications.
-            if (Url.StartsWith("http://")==false && Url.Trim().Equals("")==false)
+            if (Url.StartsWith("http://", StringComparison.OrdinalIgnoreCase)==false && Url.StartsWith("https://", StringComparison.OrdinalIgnoreCase)==false && Url.Trim().Equals("")==false)
                 Url = "http://" + Url;
         }
 
