@@ -23,6 +23,8 @@ namespace Tests.InterfacesTests
                 new[] { "o;3;0;0;0;0;True" } },
             { Kind.AURUS_TFT, i => { var t = (AURUS_TFT_Interface)i; t.SetDisplayTimeOut(60); t.GetScreenSaver().ScreenSaverType = 2; t.GetScreenSaver().SetOption(1, 30); t.GetScreenSaver().SetOption(2, 5); },
                 new[] { "o;3;0;0;0;0;60;2;30;5", "+;1;18;257;Display on Panel", "o;c;0" } },
+            { Kind.WIFI_APP, i => ((AURUS_TFT_Interface)i).SetDisplayTimeOut(60),
+                new[] { "o;3;0;0;0;0;60" } },
             { Kind.AURUS_OLED_4_S, i => { var o = (AURUS_OLED_Interface)i; o.mSensorDisplayInfo.Add(new LcdInfo(SensorKey)); o.mAudioDisplayInfo.Add(new LcdInfo(AudioZoneKey)); o.SetDisplayTimeOut(30); o.mFeedBackLedsOFF = true; },
                 new[] { "o;3;0;0;0;0", "+;1;16;257;Display on Panel", "o;l;" + SensorKey, "o;a;1;2", "o;t;30;True" } },
             { Kind.HVAC_INTERFACE_MODBUS, i => i.Option = (int)HVACBrand.Toshiba,

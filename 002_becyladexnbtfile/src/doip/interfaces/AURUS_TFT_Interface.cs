@@ -99,8 +99,10 @@ namespace be.cyladex.nbtfile.doip.interfaces
 
         protected override string GetOptionLine()
         {
-            // GetScreenSaver returns null when Kind is not AURUS_TFT, so writing the line would
-            // then throw.
+            // GetScreenSaver returns null when Kind is not AURUS_TFT, so the line then ends after
+            // the timeout.
+            if (GetScreenSaver() == null)
+                return base.GetOptionLine() + ";" + GetDisplayTimeOut();
             var scroptions = GetScreenSaver().GetOptions();
             var scroptionsString = "";
             foreach(byte b in scroptions)
@@ -113,6 +115,9 @@ namespace be.cyladex.nbtfile.doip.interfaces
 
         internal override void WriteDisplayInfo(NbtStreamWriter stwr, DoipTable table)
         {
+            // Only the TFT kind has a screen table, so other kinds write no display lines.
+            if (GetScreenTable() == null)
+                return;
             stwr.WriteLine("+;" + 1 + ";" + 18
                 + ";" + Address.GetHashCodeNC() + ";Display on " + Name);
             stwr.WriteLine(GetScreenTable().GetOptionString());
