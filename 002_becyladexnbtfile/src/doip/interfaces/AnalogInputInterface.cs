@@ -523,8 +523,8 @@ namespace be.cyladex.nbtfile.doip.interfaces
                         else
                         {
                             // With only one central unit, the packed value is tried as a plain
-                            // load on central 1. If that zone does not exist either, lst keeps two
-                            // entries and parsing sets[2] below fails.
+                            // load on central 1. If that zone does not exist either, the line is
+                            // skipped.
                             if (table.Centrales.Count == 1)
                             {
                                 if (table.audiozones.ContainsKey(TTAudioZone.GenerateLookUpKey(1, i)))
@@ -535,6 +535,8 @@ namespace be.cyladex.nbtfile.doip.interfaces
                             }
 
                         }
+                        if (lst.Count < 4)
+                            return;
                         sets = lst.ToArray();
                     }
                 }
