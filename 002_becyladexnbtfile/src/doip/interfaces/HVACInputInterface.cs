@@ -280,11 +280,12 @@ namespace be.cyladex.nbtfile.doip.interfaces
                 case Interfaces.HVAC_INTERFACE:
                 case Interfaces.HVAC_INTERFACE_2: //MitsubishiInterface:
                 case Interfaces.HVAC_INTERFACE_MODBUS:
-                    // Iterates over the configured count of sensors, not over the fixed count for
-                    // the kind.
-                    for (int sens = 0; sens < Sensors.Count; sens++)
+                    // Iterates over the fixed count of sensor slots for the kind, not over the
+                    // configured count of sensors, and prints the slots that hold a sensor zone.
+                    for (int sens = 0; sens < mSensCount; sens++)
                     {
-                        PrintSensButton(element, sens, tabel);
+                        if (Sensors.ContainsValue(sens))
+                            PrintSensButton(element, sens, tabel);
                     }
                     break;
             }
