@@ -143,7 +143,8 @@ namespace be.cyladex.nbtfile.doip.interfaces.audio
 						string type = " ";
 						string opt = "";
 
-						// mIRtable is not null-checked here, unlike in AddSerialDevicesToList.
+						// Skipped when no IR table is assigned, as in AddSerialDevicesToList.
+						if (mIRtable != null)
 						foreach (SerialOutput so in mIRtable.mOutputs)
 						{
 							foreach (TTSerialDevice dev in so.mDevices)
@@ -198,6 +199,7 @@ namespace be.cyladex.nbtfile.doip.interfaces.audio
 						string brand = " ";
 						string type = " ";
 
+						if (mIRtable != null)
 						foreach (SerialOutput so in mIRtable.mOutputs)
 						{
 							foreach (TTSerialDevice dev in so.mDevices)
@@ -233,6 +235,7 @@ namespace be.cyladex.nbtfile.doip.interfaces.audio
 						string brand = " ";
 						string type = " ";
 
+						if (mIRtable != null)
 						foreach (SerialOutput so in mIRtable.mOutputs)
 						{
 							foreach (TTSerialDevice dev in so.mDevices)
