@@ -105,10 +105,15 @@ namespace be.cyladex.nbtfile.doip.viewModels
                 if (value != mMotorFunction.MotorFunctionType)
                 {
                     // Valid levels are rebuilt after the type change because they depend on it;
-                    // only Function1Visible is notified.
+                    // the function visibility and text properties are notified.
                     mMotorFunction.MotorFunctionType = value;
                     InitValidLevelIndications();
                     OnPropertyChanged(FUNCTION1_VISIBLE_PROPERTY);
+                    OnPropertyChanged(FUNCTION2_VISIBLE_PROPERTY);
+                    OnPropertyChanged(FUNCTION3_VISIBLE_PROPERTY);
+                    OnPropertyChanged(FUNCTION1_TEXT_PROPERTY);
+                    OnPropertyChanged(FUNCTION2_TEXT_PROPERTY);
+                    OnPropertyChanged(FUNCTION3_TEXT_PROPERTY);
                 }
             }
         }
