@@ -31,6 +31,7 @@ namespace be.cyladex.nbtfile.usercontrols
             if (mParentFnc == 1000)
             {
                 cmbLevel.Enabled = false;
+                lvlbusy = false;
                 return;
             }
 
@@ -1295,7 +1296,7 @@ namespace be.cyladex.nbtfile.usercontrols
                         return;
                     }
                 }
-                else if (mFncset.Act == 60)
+                else if (mFncset.Act == 60 && cmbLevel.Items[i] is CmbObjectIdT<int, TTAudioZone>)
                 {
                     var taz = ((CmbObjectIdT<int, TTAudioZone>)cmbLevel.Items[i]).DataObject;
                     if (mFncset.Data != null && mFncset.Data.SequenceEqual(taz.GetFunctionSelectorLevelValue()))
