@@ -659,7 +659,7 @@ namespace Cyladex.SmartCommunication
                     bytes[i] = (byte)(bytes[i] + 256);
                 }
             }
-            IntReport(bytes);
+            if (IntReport != null) { IntReport(bytes); }
         }
 
         private void OnLogReport(List<byte> RecBuff)
@@ -673,7 +673,7 @@ namespace Cyladex.SmartCommunication
             {
                 chars[i] = (char)RecBuff[i + 3];
             }
-            LogReport(chars);
+            if (LogReport != null) { LogReport(chars); }
         }
 
         private void OnUnknownDevice(List<byte> RecBuff)
