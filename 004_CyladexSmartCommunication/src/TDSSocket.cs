@@ -103,7 +103,7 @@ namespace Cyladex.SmartCommunication
             {
                 try
                 {
-                    IpSocket.Shutdown(SocketShutdown.Both);
+                    try { IpSocket.Shutdown(SocketShutdown.Both); } catch (Exception) { }
                     IpSocket.Close();
                     IpSocket = null;
                     if (socketClosed != null) { socketClosed(); }
@@ -197,9 +197,10 @@ namespace Cyladex.SmartCommunication
                 }
                 else
                 {
-                    IpSocket.Close();
+                    CloseSocket();
                 }
             }
+            catch (SocketException) { CloseSocket(); }
             catch (Exception) { }
         }
 
