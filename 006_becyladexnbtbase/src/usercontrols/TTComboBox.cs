@@ -48,7 +48,11 @@ namespace be.cyladex.nbtbase.usercontrols
                 SelectedIndex = 0;
                 this.Enabled = false;
             }
-            else SelectedKey = key;
+            else
+            {
+                this.Enabled = true;
+                SelectedKey = key;
+            }
         }
 
         public int SelectedKey
