@@ -207,6 +207,11 @@ namespace be.cyladex.nbtbase.usercontrols
                     {
                         //"max dropdown gaat misschien wel onder de screen uitkomen wnt er is genbeoeg ruimte om het aan de bovenkant te displayen"
                         difTop = screen.Top - totalSize - 2;
+                        if (difTop < 0)
+                        {
+                            totalSize += difTop;
+                            difTop = 0;
+                        }
                     }
                     else
                     {
