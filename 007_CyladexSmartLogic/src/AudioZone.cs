@@ -55,8 +55,8 @@ namespace Cyladex.SmartLogic
             return names;
         }
         /// <summary>
-        /// Without the source, presets are named "0" to "9"; with it, each of the ten indexes must
-        /// exist in Presets or the lookup throws.
+        /// Without the source, presets are named "0" to "9"; with it, each of the ten indexes
+        /// missing from Presets gets an empty string.
         /// </summary>
         public string[] GetPresetNames(int sourceIndex)
         {
@@ -69,7 +69,7 @@ namespace Cyladex.SmartLogic
             else
             {
                 for (int i = 0; i < AudioSource.MAX_PRESETS_PER_SOURCE; i++)
-                    presetNames[i] = mAudioSources[sourceIndex].Presets[i];
+                    presetNames[i] = mAudioSources[sourceIndex].Presets.ContainsKey(i) ? mAudioSources[sourceIndex].Presets[i] : "";
             }
 
             return presetNames;
