@@ -71,7 +71,7 @@ namespace Cyladex.SmartLogic
                             inst.mConnectionItems.Add((ConnectionItem)itm);
                         }
                     }
-                    else
+                    else if (inst != null)
                     {
                         byte central = itm.mCentrale;
                         byte fnc = itm.mFnc;
