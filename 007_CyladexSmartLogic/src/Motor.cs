@@ -143,8 +143,8 @@ namespace Cyladex.SmartLogic
             if (data[1] == 0x00)
                 up = false;
 
-            mOn = up;
-            mUp = on;
+            mOn = on;
+            mUp = up;
 
             if (data.Length > 2)
                 ProtectionStatus = UpdateProtectionStatus(data[2]);//update all state data
@@ -177,7 +177,7 @@ namespace Cyladex.SmartLogic
 
             // Wind protection: any value, except 0000 means that protection is active or was active since last readout.
 
-            if ((combinedState & 0x0F) == 1)
+            if ((combinedState & 0x0F) != 0)
             {
                 return MotorProtectionVisibility.PROTECTION_WIND_VISIBLE;
             }
@@ -383,6 +383,8 @@ namespace Cyladex.SmartLogic
         /// </summary>
         private void SetPositionFromTimer(int position)
         {
+            if ((mPosition < mTargetPosition && position > mTargetPosition) || (mPosition > mTargetPosition && position < mTargetPosition))
+                position = mTargetPosition;
             mPosition = position;
 
             if (mPosition == mTargetPosition)

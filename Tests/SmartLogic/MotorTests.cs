@@ -42,7 +42,7 @@ namespace Tests.SmartLogic
         public void DirectionAndMotionGiveTheRunStates(byte direction, byte motion, MotorRunState toZero, MotorRunState toHundred)
         {
             Motor motor = Blind();
-            motor.Update(0, new[] { direction, motion });
+            motor.Update(0, new[] { motion, direction });
             Assert.Equal(toZero, motor.RunStateToZero);
             Assert.Equal(toHundred, motor.RunStateToHundred);
             Assert.Equal("", motor.PositionText); // no position in the report

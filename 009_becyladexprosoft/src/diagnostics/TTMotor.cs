@@ -72,7 +72,7 @@ namespace be.cyladex.prosoft.diagnostics
                 status.Add("Stopped");
             if (data.Length > 2)
             {
-                if (mHasWindProtection && (data[2] & 0x0F) == 1)
+                if (mHasWindProtection && (data[2] & 0x0F) != 0)
                     status.Add("Wind protection");
                 int sun = (data[2] & 0xF0) >> 4;
                 if (mHasSunProtection && (sun == 1 || sun == 2))
