@@ -64,16 +64,18 @@ namespace Cyladex.SmartLogic
             List<int> bufferlist = null;
             try
             {
-                FileStream fs = new FileStream(fileName, FileMode.Open);
-                bufferlist = new List<int>();
-
-                int x = 0;
-                while (x >= 0)
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                 {
-                    x = fs.ReadByte();
-                    bufferlist.Add(x);
+                    bufferlist = new List<int>();
+
+                    int x = 0;
+                    while (x >= 0)
+                    {
+                        x = fs.ReadByte();
+                        bufferlist.Add(x);
+                    }
+                    return bufferlist;
                 }
-                return bufferlist;
             }
             catch (Exception)
             {
