@@ -85,7 +85,7 @@ namespace be.cyladex.prosoft.diagnostics
 
         internal void Clear()
         {
-            foreach (Control ctrl in Controls) ctrl.Dispose();
+            for (int i = Controls.Count - 1; i >= 0; i--) Controls[i].Dispose();
             Controls.Clear();
             Reset();
         }
