@@ -283,17 +283,23 @@ namespace be.cyladex.prosoft.diagnostics
         {
             // The label strip is fixed at y 30..45, and the curent label is centred on x 100,
             // which assumes a slider about 200 px wide.
-            e.Graphics.FillRectangle(new System.Drawing.SolidBrush(SystemColors.Control), 0, 30, 200, 15);
-            int minX = 0;
-            SizeF sizeF = e.Graphics.MeasureString(mCurLabel, new Font("Arial", 8, FontStyle.Bold));
-            int curX = (int)(100 - sizeF.Width / 2);
-            sizeF = e.Graphics.MeasureString(mMaxLabel, new Font("Arial", 8F));
-            int maxX = (int)(Width - sizeF.Width);
+            using (SolidBrush controlBrush = new System.Drawing.SolidBrush(SystemColors.Control))
+            using (SolidBrush textBrush = new SolidBrush(Color.Black))
+            using (Font boldFont = new Font("Arial", 8F, FontStyle.Bold))
+            using (Font font = new Font("Arial", 8F))
+            {
+                e.Graphics.FillRectangle(controlBrush, 0, 30, 200, 15);
+                int minX = 0;
+                SizeF sizeF = e.Graphics.MeasureString(mCurLabel, boldFont);
+                int curX = (int)(100 - sizeF.Width / 2);
+                sizeF = e.Graphics.MeasureString(mMaxLabel, font);
+                int maxX = (int)(Width - sizeF.Width);
 
 
-            e.Graphics.DrawString(mMinLabel, new Font("Arial", 8F), new SolidBrush(Color.Black), minX, 30);
-            e.Graphics.DrawString(mCurLabel, new Font("Arial", 8F, FontStyle.Bold), new SolidBrush(Color.Black), curX, 30);
-            e.Graphics.DrawString(mMaxLabel, new Font("Arial", 8F), new SolidBrush(Color.Black), maxX, 30);
+                e.Graphics.DrawString(mMinLabel, font, textBrush, minX, 30);
+                e.Graphics.DrawString(mCurLabel, boldFont, textBrush, curX, 30);
+                e.Graphics.DrawString(mMaxLabel, font, textBrush, maxX, 30);
+            }
             if (mIsInError)
             {
                 Pen mPen = new Pen(Brushes.Red, 3);
