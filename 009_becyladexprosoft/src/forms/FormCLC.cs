@@ -237,7 +237,7 @@ namespace be.cyladex.prosoft.forms
                 cmbApplication.SelectedItem    = cmbApplication.Items.OfType<ResourceCmbObjectT<ResourceKeyWrapper>>().FirstOrDefault(x => x.Index == (int)TTCLCFunction.ApplicationMode);
                 cmbSensorLocation.SelectedItem = cmbSensorLocation.Items.OfType<ResourceCmbObjectT<ResourceKeyWrapper>>().FirstOrDefault(x => x.Index == (int)TTCLCFunction.SensorLocation);
 
-                if (TTCLCFunction.LightSensor.Lvl != 0xFF)
+                if (TTCLCFunction.LightSensor != null && TTCLCFunction.LightSensor.Lvl != 0xFF)
                     upDefaultTarget.SelectedItem = upDefaultTarget.Items.OfType<DudObject>().FirstOrDefault(x => x.GetIndex() == TTCLCFunction.LightSensor.Lvl);
 
                 if (TTCLCFunction.SafetyTargetInLux != -1)
@@ -269,23 +269,23 @@ namespace be.cyladex.prosoft.forms
                 {
                     fncArea1.ClcCorrectionMode = (CLCCorrectionMode)TTCLCFunction.LightSourceArea1.Act;
                     fncArea1.CorrectionLevel   = TTCLCFunction.LightSourceArea1.Lvl;
+                    fncArea1.SetAdress(TTCLCFunction.LightSourceArea1.mFnc, TTCLCFunction.LightSourceArea1.mCentrale, TTCLCFunction.LightSourceArea1.Load);
                 }
-                fncArea1.SetAdress(TTCLCFunction.LightSourceArea1.mFnc, TTCLCFunction.LightSourceArea1.mCentrale, TTCLCFunction.LightSourceArea1.Load);
 
 
                 if (TTCLCFunction.LightSourceArea2 != null)
                 {
                     fncArea2.ClcCorrectionMode = (CLCCorrectionMode)TTCLCFunction.LightSourceArea2.Act;
                     fncArea2.CorrectionLevel   = TTCLCFunction.LightSourceArea2.Lvl;
+                    fncArea2.SetAdress(TTCLCFunction.LightSourceArea2.mFnc, TTCLCFunction.LightSourceArea2.mCentrale, TTCLCFunction.LightSourceArea2.Load);
                 }
-                fncArea2.SetAdress(TTCLCFunction.LightSourceArea2.mFnc, TTCLCFunction.LightSourceArea2.mCentrale, TTCLCFunction.LightSourceArea2.Load);
 
                 if (TTCLCFunction.LightSourceArea3 != null)
                 {
                     fncArea3.ClcCorrectionMode = (CLCCorrectionMode)TTCLCFunction.LightSourceArea3.Act;
                     fncArea3.CorrectionLevel   = TTCLCFunction.LightSourceArea3.Lvl;
+                    fncArea3.SetAdress(TTCLCFunction.LightSourceArea3.mFnc, TTCLCFunction.LightSourceArea3.mCentrale, TTCLCFunction.LightSourceArea3.Load);
                 }
-                fncArea3.SetAdress(TTCLCFunction.LightSourceArea3.mFnc, TTCLCFunction.LightSourceArea3.mCentrale, TTCLCFunction.LightSourceArea3.Load);
 
             
                 // This runs after the model's own sensor has been selected, so a sensor passed to
