@@ -454,13 +454,19 @@ namespace be.cyladex.prosoft.forms
 			if (InitForm || mButtonChanged) return;
 			TTSensor sensor = GetCurrentSensor();
 			if (sensor == null) return;
+			float pulses;
+			if (!float.TryParse(txbPulsesPerUnit.Text, out pulses))
+			{
+				txbPulsesPerUnit.Text = sensor.PulseCountPerTotalUnit + "";
+				return;
+			}
 			if (!UpdateMaxPreview(sensor.GetSensType()))
 			{
 				MessageBox.Show(RsmInt.GetString("msbText11").Replace("\\n", "\n"), "CYLADEX " + RsmPro.GetString("Domotic_System"));
 				txbPulsesPerUnit.Text = sensor.PulseCountPerTotalUnit + "";
 				return;
 			}
-			sensor.PulseCountPerTotalUnit = float.Parse(txbPulsesPerUnit.Text);
+			sensor.PulseCountPerTotalUnit = pulses;
 			InitSensorPresets(sensor);
 		}
 
