@@ -707,6 +707,8 @@ namespace be.cyladex.prosoft.forms
                     case Interfaces.N22:
                         // Any entry already at the new key is removed first, so the Add below
                         // cannot fail on a duplicate key.
+                        if (Key == mKey && WorkspaceContext.Current.DoipTableManager.DoipTable.servussen.ContainsKey(Key))
+                            break;
                         if (WorkspaceContext.Current.DoipTableManager.DoipTable.servussen.ContainsKey(Key))
                             WorkspaceContext.Current.DoipTableManager.DoipTable.servussen.Remove(Key);
                         if (WorkspaceContext.Current.DoipTableManager.DoipTable.servussen.ContainsKey(mKey))
