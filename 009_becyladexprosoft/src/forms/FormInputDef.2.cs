@@ -487,16 +487,20 @@ namespace be.cyladex.prosoft.forms {
                         timeout = int.Parse(sender.Text);
                         // Typed numbers are accepted only from 1 to 60. Anything else is dropped,
                         // and the finally block below puts back the stored value.
-                        if (timeout > 0 && timeout <= 60)
-                            ((AURUS_OLED_BASE)InputInterface).SetDisplayTimeOut(timeout);
+                        if (timeout > 0 && timeout <= 60) {
+                            if (InputInterface is AURUS_TFT_Interface) ((AURUS_TFT_Interface)InputInterface).SetDisplayTimeOut(timeout);
+                            else ((AURUS_OLED_BASE)InputInterface).SetDisplayTimeOut(timeout);
+                        }
                     } catch (Exception) {
                         // The text "never" fails int.Parse and lands here. It is stored as timeout
                         // 0, but only after two confirmations.
                         if (sender.Text.Equals("never")) {
                             var dr = MessageBox.Show("WARNING: This will shorten the lifetime of your AURUS Touch Panel\nOLED Display lifetime limited to about 1.5 years \nContinue?", "CYLADEX " + RsmPro.GetString("Domotic_System"), MessageBoxButtons.OKCancel, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button2);
                             if (dr == DialogResult.OK)
-                                if (MessageBox.Show("Are you really sure?", "CYLADEX " + RsmPro.GetString("Domotic_System"), MessageBoxButtons.YesNo, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
-                                    ((AURUS_OLED_BASE)InputInterface).SetDisplayTimeOut(0);
+                                if (MessageBox.Show("Are you really sure?", "CYLADEX " + RsmPro.GetString("Domotic_System"), MessageBoxButtons.YesNo, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button2) == DialogResult.Yes) {
+                                    if (InputInterface is AURUS_TFT_Interface) ((AURUS_TFT_Interface)InputInterface).SetDisplayTimeOut(0);
+                                    else ((AURUS_OLED_BASE)InputInterface).SetDisplayTimeOut(0);
+                                }
                         }
                     }
                 } finally {
