@@ -944,6 +944,7 @@ namespace be.cyladex.prosoft.forms
                     mSwitchButtons[0].Location = new Point(21, 78);
                     break;
             }
+            this.ResumeLayout();
         }
     }
 }
