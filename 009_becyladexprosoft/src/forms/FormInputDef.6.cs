@@ -84,13 +84,11 @@ namespace be.cyladex.prosoft.forms
                             case Interfaces.TTGUARD:
                                 audiozones[iAudIndex].mKind = 1; // AV-door
                                 int iTel = 0;
-                                // The loop compares a list position with an input number, so it
-                                // reads the first entry whose position differs from mInputNr. The
-                                // new zone is already in the list, so with no other zone present
-                                // it reads back the new zone's own parameter, which is still zero.
+                                // The loop reads the first zone that belongs to another input of
+                                // this interface. With no other zone present, iTel stays zero.
                                 for (int l = 0; l < InputInterface.mAudZones.Count; l++)
                                 {
-                                    if (l != mInputNr)
+                                    if (InputInterface.mAudZones.Values[l] != mInputNr)
                                     {
                                         iTel = audiozones[InputInterface.mAudZones.Keys[l]].mParam;
                                         break;
