@@ -482,7 +482,7 @@ namespace be.cyladex.prosoft.forms
                 case (int)Sensors.HUM_SENSOR:
                     // Presets are hidden when the sensor's first function is not used, since there
                     // is nothing for them to act on.
-                    if (tempsens.GetFnc(0) == (int)Funcs.FUNC_NOTUSED)
+                    if (tempsens == null || tempsens.GetFnc(0) == (int)Funcs.FUNC_NOTUSED)
                         pnlPresets.Visible = false;
                     else
                         pnlPresets.Visible = true;
@@ -496,7 +496,7 @@ namespace be.cyladex.prosoft.forms
                 case (int)Sensors.ANALOG_SENSOR:
                 case (int)Sensors.SUN_ANALOG_SENSOR:
                 case (int)Sensors.WIND_SENSOR:
-                    if (tempsens.GetFnc(0) == (int)Funcs.FUNC_NOTUSED)
+                    if (tempsens == null || tempsens.GetFnc(0) == (int)Funcs.FUNC_NOTUSED)
                         pnlPresets.Visible = false;
                     else
                         pnlPresets.Visible = true;
@@ -509,7 +509,7 @@ namespace be.cyladex.prosoft.forms
                     break;
                 case (int)Sensors.PULSE_SENSOR:
                 case (int)Sensors.POWER_SENSOR :
-                    if (tempsens.GetFnc(0) == (int)Funcs.FUNC_NOTUSED)
+                    if (tempsens == null || tempsens.GetFnc(0) == (int)Funcs.FUNC_NOTUSED)
                         pnlPresets.Visible = false;
                     else
                         pnlPresets.Visible = true;
