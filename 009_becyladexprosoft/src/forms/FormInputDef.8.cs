@@ -131,10 +131,10 @@ namespace be.cyladex.prosoft.forms
         {
             for (var x = 0; x < InputInterface.Sensors.Count; x++)
             {
-                // The comparison is between the loop position x and mInputNr. A match is a sensor
-                // with the same external zone number, either in the same group or in any group
-                // when groupnr is -1.
-                if (x != mInputNr)
+                // The comparison is between the input number of the sensor at x and mInputNr. A
+                // match is a sensor with the same external zone number, either in the same group or
+                // in any group when groupnr is -1.
+                if (InputInterface.Sensors.Values[x] != mInputNr)
                 {
                     // Only the first conflicting sensor is reported, by name when it can be read
                     // and as "sensor ?" when it cannot.
