@@ -476,11 +476,11 @@ namespace be.cyladex.prosoft.forms
         // shown again.
         if (!CheckExternalSensorAvailable(cmbSystemAdr.SelectedKey, cmbZoneNr.SelectedKey))
         {
-          cmbSystemAdr.SelectedKey = sensorzones[InputInterface.Sensors.Keys[mInputNr]].mSystemNr;
+          cmbSystemAdr.SelectedKey = sensorzones[InputInterface.Sensors.Keys[InputInterface.Sensors.IndexOfValue(mInputNr)]].mSystemNr;
           return;
         }
 
-        sensorzones[InputInterface.Sensors.Keys[mInputNr]].mSystemNr = cmbSystemAdr.SelectedKey;
+        sensorzones[InputInterface.Sensors.Keys[InputInterface.Sensors.IndexOfValue(mInputNr)]].mSystemNr = cmbSystemAdr.SelectedKey;
 
         if (InputInterface.Kind == Interfaces.EXTERNALHVACREMOTESENSORINTERFACE)
           FillLsbExternalSensors(mInputNr);
@@ -499,11 +499,11 @@ namespace be.cyladex.prosoft.forms
       {
         if (!CheckExternalSensorAvailable(cmbSystemAdr.SelectedKey, cmbZoneNr.SelectedKey))
         {
-          cmbSystemAdr.SelectedKey = sensorzones[InputInterface.Sensors.Keys[mInputNr]].mSystemNr;
+          cmbSystemAdr.SelectedKey = sensorzones[InputInterface.Sensors.Keys[InputInterface.Sensors.IndexOfValue(mInputNr)]].mSystemNr;
           return;
         }
 
-        sensorzones[InputInterface.Sensors.Keys[mInputNr]].mExternalZoneNr = cmbZoneNr.SelectedKey;
+        sensorzones[InputInterface.Sensors.Keys[InputInterface.Sensors.IndexOfValue(mInputNr)]].mExternalZoneNr = cmbZoneNr.SelectedKey;
         
         if (InputInterface.Kind == Interfaces.EXTERNALHVACREMOTESENSORINTERFACE)
           FillLsbExternalSensors(mInputNr);
@@ -678,7 +678,7 @@ namespace be.cyladex.prosoft.forms
       // Sets the external zone of the current sensor from its text form. A driver converter
       // validates the text on DARKLAN_BT_GW. Any rejected text is replaced by the stored zone
       // string.
-      var sensorid = InputInterface.Sensors.Keys[mInputNr];
+      var sensorid = InputInterface.Sensors.Keys[InputInterface.Sensors.IndexOfValue(mInputNr)];
       var tSensor = sensorzones[sensorid];
       if (InputInterface.Kind == Interfaces.DARKLAN_BT_GW)
       {
@@ -706,7 +706,7 @@ namespace be.cyladex.prosoft.forms
               text = text.Insert(4, "0");
             if (text.Length != 6)
             {
-              txbDaikinZoneNr.Text = sensorzones[InputInterface.Sensors[mInputNr]].GetExternalSensZoneStr(InputInterface.GetKind());
+              txbDaikinZoneNr.Text = tSensor.GetExternalSensZoneStr(InputInterface.GetKind());
               return;
             }
 
@@ -721,13 +721,13 @@ namespace be.cyladex.prosoft.forms
             }
             else
             {
-              txbDaikinZoneNr.Text = sensorzones[InputInterface.Sensors[mInputNr]].GetExternalSensZoneStr(InputInterface.GetKind());
+              txbDaikinZoneNr.Text = tSensor.GetExternalSensZoneStr(InputInterface.GetKind());
               return;
             }
           }
           catch (Exception exc)
           {
-            txbDaikinZoneNr.Text = sensorzones[InputInterface.Sensors.Keys[mInputNr]].GetExternalSensZoneStr(InputInterface.GetKind());
+            txbDaikinZoneNr.Text = tSensor.GetExternalSensZoneStr(InputInterface.GetKind());
             return;
           }
         }
@@ -741,7 +741,7 @@ namespace be.cyladex.prosoft.forms
           }
           catch (Exception exc)
           {
-            txbDaikinZoneNr.Text = sensorzones[InputInterface.Sensors.Keys[mInputNr]].GetExternalSensZoneStr(InputInterface.GetKind());
+            txbDaikinZoneNr.Text = tSensor.GetExternalSensZoneStr(InputInterface.GetKind());
           }
         }
 
@@ -749,7 +749,7 @@ namespace be.cyladex.prosoft.forms
         {
           if (!CheckExternalSensorAvailable(-1, zoneNr))
           {
-            txbDaikinZoneNr.Text = sensorzones[InputInterface.Sensors.Keys[mInputNr]].GetExternalSensZoneStr(InputInterface.GetKind());
+            txbDaikinZoneNr.Text = tSensor.GetExternalSensZoneStr(InputInterface.GetKind());
             return;
           }
 
@@ -758,7 +758,7 @@ namespace be.cyladex.prosoft.forms
         }
         catch (Exception exc)
         {
-          txbDaikinZoneNr.Text = sensorzones[InputInterface.Sensors.Keys[mInputNr]].GetExternalSensZoneStr(InputInterface.GetKind());
+          txbDaikinZoneNr.Text = tSensor.GetExternalSensZoneStr(InputInterface.GetKind());
         }
       }
     }
