@@ -76,6 +76,7 @@ namespace be.cyladex.prosoft.forms
         int mLog = -1;
         int mFnc = 0;
         int mLd = 0;
+        int mEnterRow = -1;
 
         /// <summary>
         /// Required designer variable.
@@ -100,6 +101,7 @@ namespace be.cyladex.prosoft.forms
             RsmCategories = new System.Resources.ResourceManager("be.cyladex.resources.Resources.Categories", typeof(be.cyladex.resources.Resources.ProsoftNames).Assembly);
             dtgList.ColumnHeaderMouseClick += dtgList_ColumnHeaderMouseClick;
             dtgList.ColumnHeaderMouseDoubleClick += dtgList_ColumnHeaderMouseDoubleClick;
+            dtgList.PreviewKeyDown += dtgList_PreviewKeyDown;
             FrmMain = parent;
             this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Column2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -2108,13 +2110,21 @@ namespace be.cyladex.prosoft.forms
                 FrmMain.FillHList();
         }
 
+        private void dtgList_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            // The row is taken before the grid moves the selection on Enter.
+            if (e.KeyCode == Keys.Enter)
+                mEnterRow = dtgList.SelectedRows.Count > 0 ? dtgList.SelectedRows[0].Index : -1;
+        }
+
         private void dtgList_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
             Char temp = e.KeyChar;
-            if (temp == 13)
+            if (temp == 13 && mEnterRow >= 0)
             {
-                int index = dtgList.SelectedRows[0].Index;
-                StartEdit(index - 1);
+                int index = mEnterRow;
+                mEnterRow = -1;
+                StartEdit(index);
             }
         }
 
