@@ -223,6 +223,8 @@ namespace be.cyladex.prosoft.forms
 			// The table must exist before ReadXML, which fills it and sets it to null on failure.
 			dTabel = new Tabel();
 			ReadXML();
+			if (dTabel == null)
+				return;
 			DrawMainLayout();
 			DrawSearchInterfacesPanel();
 			DrawMonitorPanel();
