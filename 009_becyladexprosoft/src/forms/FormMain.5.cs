@@ -595,10 +595,9 @@ namespace be.cyladex.prosoft.forms
                     TreeNode tn = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString(vvdp.Value, true, true), 2, 2);
                     tn.Tag = new int[] { vvdp.Value.mAdres.mFnc, vvdp.Value.mAdres.mNr };
                     trnode.Nodes.Add(tn);
-                    // Restarting at steps 0 clears the visit counter and sets the warning header
-                    // from tn's parent, which is trnode. Depth tracking therefore begins anew
-                    // below each video door phone.
-                    ZoekFunctie(vvdp.Value.mAdres.mFnc, vvdp.Value.mAdres.mNr, 0, 12, vvdp.Value.Room, tn, vvdp.Value.mAdres.Centrale, notUsed, noOutputs);
+                    // The search continues at the current depth, so the visit counter and the
+                    // warning header are kept below each video door phone.
+                    ZoekFunctie(vvdp.Value.mAdres.mFnc, vvdp.Value.mAdres.mNr, steps, 12, vvdp.Value.Room, tn, vvdp.Value.mAdres.Centrale, notUsed, noOutputs);
                     if (tn.Nodes.Count == 0)
                         AddToNotUsed(vvdp.Value.mAdres.mFnc, vvdp.Key, notUsed);
                 }
