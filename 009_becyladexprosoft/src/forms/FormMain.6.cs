@@ -526,12 +526,8 @@ namespace be.cyladex.prosoft.forms
                 // uitloggen bij 3de poging (door wachtwoord fout)
                 if (i == 3)
                 {
+                    // The reader waits out the minute itself before it gives up.
                     TTMessageBox.Show("Too many failed attempts, please wait one minute");
-                    try
-                    {
-                        Thread.Sleep(60000);
-                    }
-                    catch (Exception ex) { }
                 }
                 else
                 {
