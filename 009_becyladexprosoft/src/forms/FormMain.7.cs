@@ -592,7 +592,16 @@ namespace be.cyladex.prosoft.forms
 				//save nbt file
 				string filename = DlgSave.FileName;
 				if (!filename.EndsWith(".nbt")) filename += ".nbt";
+				bool wasSaved = mSaved;
+				mSaved = false;
 				SaveNBT(filename);
+				if (!mSaved)
+				{
+					// A failed save during form closing cancels the close, as a cancelled Save As does.
+					mSaved = wasSaved;
+					if (e != null && e.GetType() == new FormClosingEventArgs(CloseReason.None, false).GetType()) ((CancelEventArgs)e).Cancel = true;
+					return;
+				}
 				mFilename = filename;
 				Text = Application.ProductName + " - " + mFilename;
 				Saved = true;
