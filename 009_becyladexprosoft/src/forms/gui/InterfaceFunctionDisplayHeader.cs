@@ -244,8 +244,9 @@ namespace be.cyladex.prosoft.forms.gui
         /// </summary>
         private void txbName0_Lostfocus(object sender, EventArgs e)
         {
-            // ScreenDevice must be set before the text box loses focus, since it is read here
-            // without a null check.
+            // Nothing is done while no ScreenDevice is set.
+            if (ScreenDevice == null)
+                return;
             if (ScreenDevice.Name == txbName0.Text)
                 return;
             if (string.IsNullOrEmpty(txbName0.Text))
@@ -309,6 +310,8 @@ namespace be.cyladex.prosoft.forms.gui
             {
                 this.components.Dispose();
             }
+            if (disposing && WorkspaceContext.Current != null)
+                WorkspaceContext.Current.DoipTableManager.DoipTable.rooms.CollectionChanged -= Rooms_CollectionChanged;
             base.Dispose(disposing);
         }
 
