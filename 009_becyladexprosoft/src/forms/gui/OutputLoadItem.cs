@@ -100,6 +100,7 @@ namespace be.cyladex.prosoft.forms.gui
             if (WorkspaceContext.Current != null)
             {
                 WorkspaceContext.Current.DoipTableManager.DoipTable.rooms.CollectionChanged +=Rooms_CollectionChanged;
+                this.Disposed += (s, args) => { if (WorkspaceContext.Current != null) WorkspaceContext.Current.DoipTableManager.DoipTable.rooms.CollectionChanged -= Rooms_CollectionChanged; };
                 // A synthetic Reset fills the room list from the rooms already in the table.
                 Rooms_CollectionChanged(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
             }
@@ -254,11 +255,13 @@ namespace be.cyladex.prosoft.forms.gui
         private void cmbIcon0_SelectedValueChanged(object sender, EventArgs e)
         {
             CmbObject icon = (CmbObject)this.cmbIcon0.SelectedItem;
+            if (icon == null) return;
             this.Output.Icon = icon.Index;
         }
         private void cmbRoom0_SelectedValueChanged(object sender, EventArgs e)
         {
             CmbObjectIdT<int, Room> room = (CmbObjectIdT<int, Room>)cmbRoom0.SelectedItem;
+            if (room == null) return;
             this.Output.Room = room.Id;
             // Dummy rooms can be chosen but not edited.
             btnEdit0.Enabled = !room.DataObject.IsDummyRoom;
@@ -329,6 +332,7 @@ namespace be.cyladex.prosoft.forms.gui
 
         private void txbName0_TextChanged(object sender, EventArgs e)
         {
+            if (this.Output == null) return;
             this.Output.Name = this.txbName0.Text;
         }
 
