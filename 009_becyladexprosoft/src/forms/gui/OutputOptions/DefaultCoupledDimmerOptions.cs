@@ -112,11 +112,12 @@ namespace be.cyladex.prosoft.forms.gui.OutputOptions
         }
 
         /// <summary>
-        /// This also fires when a new dimmer is loaded or the level type changes. Dimmer must
-        /// already be set by then.
+        /// This also fires when a new dimmer is loaded or the level type changes. Nothing is
+        /// written while no dimmer is set.
         /// </summary>
         private void nudMinDimLevel_ValueChanged(object sender, EventArgs e)
         {
+            if (Dimmer == null) return;
             Dimmer.SetMinimumDimValueInVolt(nudMinDimLevel.Value, MinimumDimLevelSupportType);
         }
 
