@@ -374,13 +374,18 @@ namespace be.cyladex.prosoft.forms.gui.OutputOptions
             try
             {
                 PowerFetDimmer.LampTypeId = lampType.Id;
+                if (lampType.LampTypeSettings == null)
+                {
+                    return;
+                }
+
                 PowerFetDimmer.CurveType = lampType.LampTypeSettings.CurveType;
                 PowerFetDimmer.EdgeType = (EdgeType)lampType.LampTypeSettings.EdgeTypeId;
                 PowerFetDimmer.MinimumDimLevel = lampType.LampTypeSettings.MinimumDimLevel;
                 nudMinDimLevel.Value = (decimal)PowerFetDimmer.MinimumDimLevel;
 
                 // also set curvetype
-                cmbAdvCurveType.SelectedItem = (from x in cmbAdvCurveType.Items.OfType<ResourceCmbObjectT<CurveType>>() where x.DataObject.Id == PowerFetDimmer.CurveType.Id select x).FirstOrDefault();
+                cmbAdvCurveType.SelectedItem = (from x in cmbAdvCurveType.Items.OfType<ResourceCmbObjectT<CurveType>>() where PowerFetDimmer.CurveType != null && x.DataObject.Id == PowerFetDimmer.CurveType.Id select x).FirstOrDefault();
 
                 // also set edge
                 if (PowerFetDimmer.EdgeType == EdgeType.EdgeLeading)
