@@ -253,7 +253,14 @@ namespace be.cyladex.prosoft.usercontrols
                 return this.mMotionDetector;
             try
             {
-                if (this.mInterface.MotionDetectorAddress == null)
+                // A detector that another interface defines is only shared, so this interface
+                // gets its own new detector instead of a copy of that one.
+                bool ownedByOther = false;
+                if (this.mInterface.MotionDetectorAddress != null)
+                    foreach (InputInterface item in this.mTable.InputInterfaces.Values)
+                        if (item is AURUS_SENSE_Interface && !item.Address.Equals(this.mInterface.Address) && ((AURUS_SENSE_Interface)item).DefineMotionDetector && this.mInterface.MotionDetectorAddress.Equals(((AURUS_SENSE_Interface)item).MotionDetectorAddress))
+                            ownedByOther = true;
+                if (this.mInterface.MotionDetectorAddress == null || ownedByOther)
                     this.mMotionDetector = new TTMotionDetector(this.mInterface.Name + ": Motion Detector", this.mTable.GetNextFunctionAdress(12, 0, false));
                 else
                     this.mMotionDetector = (TTMotionDetector)this.mTable.GetDevice(this.mInterface.MotionDetectorAddress).Clone();
