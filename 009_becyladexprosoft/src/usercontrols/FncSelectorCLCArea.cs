@@ -291,7 +291,10 @@ namespace be.cyladex.prosoft.usercontrols
 
         private void cmbFnc_SelectedValueChanged(object sender, EventArgs e)
         {
-            // Throws if the selection is cleared, since SelectedItem is cast without a null check.
+            // A cleared selection leaves FunctionType as it is.
+            if (cmbFnc.SelectedItem == null)
+                return;
+
             FunctionType = ((ResourceCmbObjectT < ResourceKeyWrapper>) cmbFnc.SelectedItem).Index;
         }
 
