@@ -190,9 +190,9 @@ namespace ProcessHostCustomControl
             Dispatcher.ShutdownStarted += new EventHandler(delegate(object s, EventArgs ea) { CloseAttachedProcess(); });
             this.IsVisibleChanged += new DependencyPropertyChangedEventHandler(delegate(object s, DependencyPropertyChangedEventArgs ea)
             {
-                // Visibility is read rather than ea.NewValue, so a control hidden through a
-                // collapsed parent still reports Visible and the child window is shown.
-                if (this.Visibility == Visibility.Visible)
+                // ea.NewValue is the effective visibility, so a control hidden through a
+                // collapsed parent also hides the child window.
+                if ((bool)ea.NewValue)
                     ShowChildWindow();
                 else
                     HideChildWindow();
@@ -225,7 +225,7 @@ namespace ProcessHostCustomControl
         public void Start()
         {
             // The hosting Window is found by walking logical parents; if none is a Window, mWindow
-            // stays null and the later TranslatePoint and WindowInteropHelper calls get null.
+            // stays null, OnRender skips reparenting and the later TranslatePoint calls get null.
             if (this.mWindow == null)
             {
                 FrameworkElement parent = this.Parent as FrameworkElement; 
@@ -304,6 +304,16 @@ namespace ProcessHostCustomControl
                 if (!String.IsNullOrEmpty(pName))
                 {
                     //PROCESS AF I INSTANCE
+                    if (TT_PROCES_LIST.ContainsKey(ProcessPath) && TT_PROCES_LIST[ProcessPath].mProcess.HasExited)
+                    {
+                        if (mProc == null || mProc.HasExited)
+                        {
+                            mProc = null;
+                            mProcID = 0;
+                            mAttachedHwnd = IntPtr.Zero;
+                        }
+                        TT_PROCES_LIST.Remove(ProcessPath);
+                    }
                     if (TT_PROCES_LIST.ContainsKey(ProcessPath))//process er oprettet i denne session
                     {
                         TTProcesInfo m = TT_PROCES_LIST[ProcessPath];
@@ -331,10 +341,15 @@ namespace ProcessHostCustomControl
                                 //multible instancer
                                 for (int i = 0; i < lProcesses.Length; i++)
                                 {
-                                    PROCESS_BASIC_INFORMATION pbi;
-                                    int pbi_l;
-                                    NativeMethods.NtQueryInformationProcess(lProcesses[i].Handle, 0, out pbi, Marshal.SizeOf(typeof(PROCESS_BASIC_INFORMATION)), out pbi_l);
-                                    m.Add(pbi.UniqueProcessId, pbi.InheritedFromUniqueProcessId);
+                                    try
+                                    {
+                                        PROCESS_BASIC_INFORMATION pbi;
+                                        int pbi_l;
+                                        NativeMethods.NtQueryInformationProcess(lProcesses[i].Handle, 0, out pbi, Marshal.SizeOf(typeof(PROCESS_BASIC_INFORMATION)), out pbi_l);
+                                        m.Add(pbi.UniqueProcessId, pbi.InheritedFromUniqueProcessId);
+                                    }
+                                    catch (Exception)
+                                    { }
                                 }
                                 List<int> p = new List<int>();
 
@@ -531,7 +546,7 @@ namespace ProcessHostCustomControl
             }
             // done makes the restyle and reparent run once per attached window; resizing is then
             // left to OnRenderSizeChanged.
-            if (mAttachedHwnd != IntPtr.Zero && !done)
+            if (mAttachedHwnd != IntPtr.Zero && !done && mWindow != null)
             {  // Change the window styles so that the title bar and frame are removed
 
                 // Load the current window styles into memory
