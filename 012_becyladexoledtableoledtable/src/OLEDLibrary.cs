@@ -257,7 +257,9 @@ namespace be.cyladex.oledtable.oledtable
         //*************************************************************************
         private void readOLEDArrows(string folder,SortedList<string,OLEDArrow> arrowsList)
         {
-            // A missing folder throws here. That exception is not caught inside this method.
+            // A missing folder gives no arrows.
+            if (!Directory.Exists(folder))
+                return;
             String[] files = Directory.GetFiles(folder);
 
             for (int i = 0; i < files.Length;i++ )
