@@ -289,6 +289,7 @@ namespace be.cyladex.communication
             catch (Exception exc)
             {
                 _relayLogStream.OnNext(new LogEntry(be.cyladex.nbtbase.classes.Origin.Client, "GetLogs", GetType().Name, string.Format("Failed to retrieve or parse the logs entry list for central unit {0}. {1}", _centralConnectionService.ProsoftCentralUnitId, exc.Message), exc.StackTrace, EventLogEntryType.Error));
+                throw;
             }
             // first we sort all the dates to have the most recent first
             historyDates = historyDates.OrderByDescending(x => x).ToList();
@@ -435,6 +436,7 @@ namespace be.cyladex.communication
             catch (System.Exception exc)
             {
                 _relayLogStream.OnNext(new LogEntry(be.cyladex.nbtbase.classes.Origin.Client, "GetLogs", GetType().Name, string.Format("Failed to get file {0} from central unit {1}. {2}", fileName, _centralConnectionService.ProsoftCentralUnitId, exc.Message), exc.StackTrace, EventLogEntryType.Error));
+                if (File.Exists(newFileName)) File.Delete(newFileName);
                 return false;
             }
         }
@@ -504,7 +506,7 @@ namespace be.cyladex.communication
 
 
 
-                List<DateTime> historyDates = null;
+                List<DateTime> historyDates = new List<DateTime>();
                 List<string> todayLogs = new List<string>();
 
 
