@@ -391,8 +391,8 @@ namespace be.cyladex.communication.socket
         }
         public async Task<SshCentralConnection> GetValidReverseTunnelConnectionAsync(CentralConnectionStatusInfo statusInfo)
         {
-            // The retry count is kept per instance and is never reset, so once the limit is
-            // reached, later calls fail after a single attempt.
+            // The retry count is kept per instance and is reset after a successful connection, so
+            // once the limit is reached, later calls fail after a single attempt until one succeeds.
             statusInfo.TotalRetryCounts = OpenReverseTunnelRetryCount;
             if (CentralConnectionService != null && CentralConnectionService.ConnectionStatus >= ConnectionStatus.Connected &&
                 LocalPortForwardingConnection.ConnectionStatus >= ConnectionStatus.Connected)
@@ -422,6 +422,7 @@ namespace be.cyladex.communication.socket
                     // Assigning through the setter builds the forwarding connection before
                     // CreateReverseTunnelConnection uses it.
                     SshTunnelInfo = await tunnelInfoTask;
+                    if (LocalPortForwardingConnection == null || LocalPortForwardingConnection.IsDisposed) OnSshTunnelInfoChanged();
 
 
                 }
@@ -452,7 +453,9 @@ namespace be.cyladex.communication.socket
                 {
                     // A failed attempt has already cleared SshTunnelInfo, so the next loop
                     // requests a new tunnel.
-                    return CreateReverseTunnelConnection(statusInfo);
+                    SshCentralConnection connection = CreateReverseTunnelConnection(statusInfo);
+                    _currentTotalReverseTunnelRetryCount = 0;
+                    return connection;
                 }
                 catch (Exception ex)
                 {
