@@ -17,7 +17,7 @@ namespace Tests.OledTable
                 bmp.Save(Path.Combine(dir, name), ImageFormat.Png);
         }
 
-        // The program starts the load on a thread with its own folder (FormMain.3): built-in icons
+        // The program starts the load on a thread with its own folder (FormMain.Start): built-in icons
         // by category folder, arrows as pairs per orientation.
         [Fact]
         public void LoadsIconsAndArrowsFromTheProgramFolder()

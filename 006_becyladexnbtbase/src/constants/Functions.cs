@@ -56,7 +56,7 @@ namespace be.cyladex.nbtbase.constants
         /// <summary>Key / push button (FncShort "KEY"; BINARY_INPUT_MOMX 52 in IniReader pass 2).</summary>
         BUTTON = 52,
 
-        /// <summary>Binary input / security zone (FncShort[61] "SEC"; BINARY_OUTPUT_MOMX 61; FormInputDef.2 zone &lt; 256).</summary>
+        /// <summary>Binary input / security zone (FncShort[61] "SEC"; BINARY_OUTPUT_MOMX 61; FormInputDef.TouchPanels zone &lt; 256).</summary>
         BINARYINPUT = 61,
 
         /// <summary>
