@@ -36,155 +36,155 @@ namespace be.cyladex.prosoft.forms
         /// </summary>
         public void FillHList(int cen, TreeView trView, SortedList<int, List<int>> notUsed, SortedList<int, List<int>> noOutputs)
         {
-            TreeNode node = new TreeNode(RsmText.GetString("LIST_REL"));
-            trView.Nodes.Add(node);
-            foreach (OutputInterface @interface in WorkspaceContext.Current.DoipTableManager.DoipTable.ointerfaces.Values)
+            TreeNode relayList = new TreeNode(RsmText.GetString("LIST_REL"));
+            trView.Nodes.Add(relayList);
+            foreach (OutputInterface relayInterface in WorkspaceContext.Current.DoipTableManager.DoipTable.ointerfaces.Values)
             {
                 // Only interfaces on the requested central unit are listed. Relays do not check a
                 // count first, unlike dimmers and motors.
-                if (@interface.Address.CentralUnit != cen)
+                if (relayInterface.Address.CentralUnit != cen)
                 {
                     continue;
                 }
-                foreach (KeyValuePair<int, TTRelay> pair in @interface.mRelays)
+                foreach (KeyValuePair<int, TTRelay> relayPair in relayInterface.mRelays)
                 {
                     // Relays with an empty name are left out of the tree, and ZoekFunctie is never
                     // called for them.
-                    if (!pair.Value.Name.Equals(""))
+                    if (!relayPair.Value.Name.Equals(""))
                     {
                         // On interfaces of kind 0xf9, relays whose Option is set are skipped.
                         // Relays on special relay interfaces are skipped in every case.
-                        if (((int)@interface.Kind == 0xf9) && pair.Value.Option)
+                        if (((int)relayInterface.Kind == 0xf9) && relayPair.Value.Option)
                         {
                             continue;
                         }
-                        if (@interface.IsSpecialRelayInterface())
+                        if (relayInterface.IsSpecialRelayInterface())
                         {
                             continue;
                         }
-                        TreeNode itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)pair.Value, true, true), 0, 0);
+                        TreeNode itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)relayPair.Value, true, true), 0, 0);
                         // The global relay number is the interface's start offset plus the key
                         // within the interface. For example, mRelStart 16 and key 3 give 19. The
                         // same number goes in the Tag and is passed to ZoekFunctie.
-                        int num2 = @interface.mRelStart + pair.Key;
+                        int relayNr = relayInterface.mRelStart + relayPair.Key;
                         // Tag[0] holds the function code and Tag[1] holds the number. The sort
                         // loop below reads Tag[1] of every sibling, so every child of this node
                         // must carry an int[] Tag of length 2 or more.
-                        itm.Tag = new int[] { 1, num2 };
-                        bool flag = false;
+                        itm.Tag = new int[] { 1, relayNr };
+                        bool inserted = false;
                         // Insertion sort. The new node goes before the first sibling whose number
                         // is at least as large. For example, with siblings 3 and 7, number 5 is
                         // inserted at index 1. A duplicate number goes before the existing one. If
                         // no sibling qualifies, the node is appended below.
-                        for (int i = 0; i < node.GetNodeCount(false); i++)
+                        for (int i = 0; i < relayList.GetNodeCount(false); i++)
                         {
-                            if ((((int[])node.Nodes[i].Tag)[1]) < num2)
+                            if ((((int[])relayList.Nodes[i].Tag)[1]) < relayNr)
                             {
                                 continue;
                             }
-                            flag = true;
-                            node.Nodes.Insert(i, itm);
+                            inserted = true;
+                            relayList.Nodes.Insert(i, itm);
                             break;
                         }
-                        if (!flag)
+                        if (!inserted)
                         {
-                            node.Nodes.Add(itm);
+                            relayList.Nodes.Add(itm);
                         }
                         // The casts to TTScreenDevice throw InvalidCastException if a relay value
                         // is not of that type. The same holds for dimmers and motors.
-                        this.ZoekFunctie(1, num2, 0, ((TTScreenDevice)pair.Value).Icon, ((TTScreenDevice)pair.Value).Room, itm, @interface.Address.CentralUnit, notUsed, noOutputs);
+                        this.ZoekFunctie(1, relayNr, 0, ((TTScreenDevice)relayPair.Value).Icon, ((TTScreenDevice)relayPair.Value).Room, itm, relayInterface.Address.CentralUnit, notUsed, noOutputs);
                     }
                 }
             }
-            TreeNode node1 = new TreeNode(RsmText.GetString("LIST_DIM"));
-            trView.Nodes.Add(node1);
-            foreach (OutputInterface anInterface2 in WorkspaceContext.Current.DoipTableManager.DoipTable.ointerfaces.Values)
+            TreeNode dimmerList = new TreeNode(RsmText.GetString("LIST_DIM"));
+            trView.Nodes.Add(dimmerList);
+            foreach (OutputInterface dimmerInterface in WorkspaceContext.Current.DoipTableManager.DoipTable.ointerfaces.Values)
             {
                 // Interfaces with no dimmers, or on another central unit, are skipped.
-                if ((anInterface2.mDimCount <= 0) || (anInterface2.Address.CentralUnit != cen))
+                if ((dimmerInterface.mDimCount <= 0) || (dimmerInterface.Address.CentralUnit != cen))
                 {
                     continue;
                 }
-                foreach (KeyValuePair<int, TTDimmer> pair2 in anInterface2.mDimmers)
+                foreach (KeyValuePair<int, TTDimmer> dimmerPair in dimmerInterface.mDimmers)
                 {
-                    if (pair2.Value.Name.Equals(""))
+                    if (dimmerPair.Value.Name.Equals(""))
                     {
                         continue;
                     }
-                    TreeNode node9 = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)pair2.Value, true, true), 0, 0);
+                    TreeNode dimmerItem = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)dimmerPair.Value, true, true), 0, 0);
                     // Same numbering as for relays: mDimStart plus the key. The same sorted
                     // insertion is used, keyed on Tag[1].
-                    int num3 = anInterface2.mDimStart + pair2.Key;
-                    node9.Tag = new int[] { 2, num3 };
-                    bool flag2 = false;
-                    for (int j = 0; j < node1.GetNodeCount(false); j++)
+                    int dimmerNr = dimmerInterface.mDimStart + dimmerPair.Key;
+                    dimmerItem.Tag = new int[] { 2, dimmerNr };
+                    bool inserted = false;
+                    for (int j = 0; j < dimmerList.GetNodeCount(false); j++)
                     {
-                        if ((((int[])node1.Nodes[j].Tag)[1]) < num3)
+                        if ((((int[])dimmerList.Nodes[j].Tag)[1]) < dimmerNr)
                         {
                             continue;
                         }
-                        flag2 = true;
-                        node1.Nodes.Insert(j, node9);
+                        inserted = true;
+                        dimmerList.Nodes.Insert(j, dimmerItem);
                         break;
                     }
-                    if (!flag2)
+                    if (!inserted)
                     {
-                        node1.Nodes.Add(node9);
+                        dimmerList.Nodes.Add(dimmerItem);
                     }
-                    this.ZoekFunctie(2, num3, 0, ((TTScreenDevice)pair2.Value).Icon, ((TTScreenDevice)pair2.Value).Room, node9, anInterface2.Address.CentralUnit, notUsed, noOutputs);
+                    this.ZoekFunctie(2, dimmerNr, 0, ((TTScreenDevice)dimmerPair.Value).Icon, ((TTScreenDevice)dimmerPair.Value).Room, dimmerItem, dimmerInterface.Address.CentralUnit, notUsed, noOutputs);
                 }
             }
-            TreeNode node20 = new TreeNode(RsmText.GetString("LIST_MOTOR"));
-            trView.Nodes.Add(node20);
-            foreach (OutputInterface anInterface4 in WorkspaceContext.Current.DoipTableManager.DoipTable.ointerfaces.Values)
+            TreeNode motorList = new TreeNode(RsmText.GetString("LIST_MOTOR"));
+            trView.Nodes.Add(motorList);
+            foreach (OutputInterface motorInterface in WorkspaceContext.Current.DoipTableManager.DoipTable.ointerfaces.Values)
             {
-                if ((anInterface4.mMotCount <= 0) || (anInterface4.Address.CentralUnit != cen))
+                if ((motorInterface.mMotCount <= 0) || (motorInterface.Address.CentralUnit != cen))
                 {
                     continue;
                 }
-                foreach (KeyValuePair<int, be.cyladex.nbtfile.doip.motors.TTMotor> pair4 in anInterface4.mMotors)
+                foreach (KeyValuePair<int, be.cyladex.nbtfile.doip.motors.TTMotor> motorPair in motorInterface.mMotors)
                 {
-                    if (!pair4.Value.Name.Equals(""))
+                    if (!motorPair.Value.Name.Equals(""))
                     {
-                        TreeNode node12 = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)pair4.Value, true, true), 0, 0);
+                        TreeNode motorItem = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)motorPair.Value, true, true), 0, 0);
                         // Same numbering as for relays: mMotStart plus the key. The same sorted
                         // insertion is used.
-                        int num5 = anInterface4.mMotStart + pair4.Key;
-                        node12.Tag = new int[] { 6, num5 };
-                        bool flag3 = false;
-                        for (int k = 0; k < node20.GetNodeCount(false); k++)
+                        int motorNr = motorInterface.mMotStart + motorPair.Key;
+                        motorItem.Tag = new int[] { 6, motorNr };
+                        bool inserted = false;
+                        for (int k = 0; k < motorList.GetNodeCount(false); k++)
                         {
-                            if ((((int[])node20.Nodes[k].Tag)[1]) < num5)
+                            if ((((int[])motorList.Nodes[k].Tag)[1]) < motorNr)
                             {
                                 continue;
                             }
-                            flag3 = true;
-                            node20.Nodes.Insert(k, node12);
+                            inserted = true;
+                            motorList.Nodes.Insert(k, motorItem);
                             break;
                         }
-                        if (!flag3)
+                        if (!inserted)
                         {
-                            node20.Nodes.Add(node12);
+                            motorList.Nodes.Add(motorItem);
                         }
-                        this.ZoekFunctie(6, num5, 0, ((TTScreenDevice)pair4.Value).Icon, ((TTScreenDevice)pair4.Value).Room, node12, anInterface4.Address.CentralUnit, notUsed, noOutputs);
+                        this.ZoekFunctie(6, motorNr, 0, ((TTScreenDevice)motorPair.Value).Icon, ((TTScreenDevice)motorPair.Value).Room, motorItem, motorInterface.Address.CentralUnit, notUsed, noOutputs);
                         // Sun and wind entries are added under the motor node after the motor's
                         // own functions.
-                        this.AddSunAndWindNode(pair4.Value, node12, notUsed, noOutputs);
+                        this.AddSunAndWindNode(motorPair.Value, motorItem, notUsed, noOutputs);
                     }
                 }
             }
-            TreeNode node22 = new TreeNode(RsmText.GetString("LIST_FAN"));
-            trView.Nodes.Add(node22);
-            // Fans are filled by the shared multi-speed helper under node22.
-            this.FillMultiSpeedFansHList<TTVentilation>(WorkspaceContext.Current.DoipTableManager.DoipTable.ventfncs, Functions.VENTCONTROL, cen, node22, notUsed, noOutputs);
+            TreeNode fanList = new TreeNode(RsmText.GetString("LIST_FAN"));
+            trView.Nodes.Add(fanList);
+            // Fans are filled by the shared multi-speed helper under fanList.
+            this.FillMultiSpeedFansHList<TTVentilation>(WorkspaceContext.Current.DoipTableManager.DoipTable.ventfncs, Functions.VENTCONTROL, cen, fanList, notUsed, noOutputs);
 
-            TreeNode node23 = new TreeNode(RsmText.GetString("LIST_FANCOIL"));
-            trView.Nodes.Add(node23);
-            // Fan coils are filled by the same helper, but into node23.
-            this.FillMultiSpeedFansHList<TTFanCoil>(WorkspaceContext.Current.DoipTableManager.DoipTable.fanCoilFunctions, Functions.FANCOILCONTROL, cen, node23, notUsed, noOutputs);
+            TreeNode fanCoilList = new TreeNode(RsmText.GetString("LIST_FANCOIL"));
+            trView.Nodes.Add(fanCoilList);
+            // Fan coils are filled by the same helper, but into fanCoilList.
+            this.FillMultiSpeedFansHList<TTFanCoil>(WorkspaceContext.Current.DoipTableManager.DoipTable.fanCoilFunctions, Functions.FANCOILCONTROL, cen, fanCoilList, notUsed, noOutputs);
 
-            TreeNode node25 = new TreeNode(RsmText.GetString("LIST_SENSOR"));
-            trView.Nodes.Add(node25);
+            TreeNode sensorList = new TreeNode(RsmText.GetString("LIST_SENSOR"));
+            trView.Nodes.Add(sensorList);
             // Sensors are filtered on their own Centrale rather than on an interface. Each sensor
             // is looked up under several function codes, all using the sensor's table key.
             for (int m = 0; m < ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Count; m++)
@@ -192,7 +192,7 @@ namespace be.cyladex.prosoft.forms
                 if (((int)((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale) == cen)
                 {
                     TreeNode itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]), true, true), 2, 2);
-                    node25.Nodes.Add(itm);
+                    sensorList.Nodes.Add(itm);
                     this.ZoekFunctie(0x15, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
                     this.ZoekFunctie(0x16, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
                     this.ZoekFunctie(0x17, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
@@ -203,8 +203,8 @@ namespace be.cyladex.prosoft.forms
                     this.ZoekFunctie(0x41, ((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Keys[m], 0, itm, ((TTSensor)((TTSortedList<int, TTSensor>)WorkspaceContext.Current.DoipTableManager.DoipTable.Sensors).Values[m]).Centrale, notUsed, noOutputs);
                 }
             }
-            TreeNode node26 = new TreeNode(RsmText.GetString("LIST_CTC"));
-            trView.Nodes.Add(node26);
+            TreeNode ctcList = new TreeNode(RsmText.GetString("LIST_CTC"));
+            trView.Nodes.Add(ctcList);
             // Daylight curves are not filtered on cen. A tc-dimmer is listed under a curve when
             // any of the curve's function sets matches its function, load and central unit. The
             // same dimmer can therefore appear under more than one curve.
@@ -213,13 +213,13 @@ namespace be.cyladex.prosoft.forms
                 // ToList takes the matches in a snapshot before the loop runs.
                 foreach (KeyValuePair<int, TTCDimmerBase> ctrlDimmer in WorkspaceContext.Current.DoipTableManager.DoipTable.tcDimmers.Where(tw => curvs.Value.GetAllFunctionSets().Any(x => x.mFnc == tw.Value.Fnc && x.Load == tw.Value.Load && x.mCentrale == tw.Value.Centrale)).ToList())
                 {
-                    TreeNode node29 = new TreeNode(GlbVar.FncShort[220] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((int)ctrlDimmer.Value.Centrale, 220, ctrlDimmer.Value.Load), 2, 2);
-                    node29.Tag = new int[] { 220, ctrlDimmer.Value.Load };
-                    node26.Nodes.Add(node29);
+                    TreeNode ctcItem = new TreeNode(GlbVar.FncShort[220] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((int)ctrlDimmer.Value.Centrale, 220, ctrlDimmer.Value.Load), 2, 2);
+                    ctcItem.Tag = new int[] { 220, ctrlDimmer.Value.Load };
+                    ctcList.Nodes.Add(ctcItem);
                 }
             }
-            TreeNode node30 = new TreeNode(RsmText.GetString("LIST_CLC"));
-            trView.Nodes.Add(node30);
+            TreeNode clcList = new TreeNode(RsmText.GetString("LIST_CLC"));
+            trView.Nodes.Add(clcList);
             // CLC functions are not filtered on cen either. Each one lists the tc-dimmers and
             // plain dimmers matched through its function sets, using function, load and central
             // unit.
@@ -227,7 +227,7 @@ namespace be.cyladex.prosoft.forms
             {
                 var itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString(clc.Value, true, true), 0, 0);
                 itm.Tag = new int[] { 25, clc.Value.Load };
-                node30.Nodes.Add(itm);
+                clcList.Nodes.Add(itm);
 
                 foreach (KeyValuePair<int, TTCDimmerBase> ctrlDimmer in WorkspaceContext.Current.DoipTableManager.DoipTable.tcDimmers.Where(tw => clc.Value.GetAllFunctionSets().Any(x => x.mFnc == tw.Value.Fnc && x.Load == tw.Value.Load && x.mCentrale == tw.Value.Centrale)).ToList())
                 {
@@ -248,8 +248,8 @@ namespace be.cyladex.prosoft.forms
                 if (itm.Nodes.Count == 0)
                     AddToNotUsed(26, clc.Key, notUsed);
             }
-            TreeNode node31 = new TreeNode(RsmText.GetString("LIST_AUDIO"));
-            trView.Nodes.Add(node31);
+            TreeNode audioList = new TreeNode(RsmText.GetString("LIST_AUDIO"));
+            trView.Nodes.Add(audioList);
             // Audio zones on this central unit are looked up under a fixed set of function codes,
             // all using the zone's Load as the number.
             foreach (TTAudioZone zone in ((TTSortedList<int, TTAudioZone>)WorkspaceContext.Current.DoipTableManager.DoipTable.audiozones).Values)
@@ -259,7 +259,7 @@ namespace be.cyladex.prosoft.forms
                     continue;
                 }
                 TreeNode itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString(zone, true, true), 0, 0);
-                node31.Nodes.Add(itm);
+                audioList.Nodes.Add(itm);
                 this.ZoekFunctie(0x20, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
                 this.ZoekFunctie(0x21, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
                 this.ZoekFunctie(0x22, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
@@ -285,38 +285,38 @@ namespace be.cyladex.prosoft.forms
                 this.ZoekFunctie(0x1f, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
                 this.ZoekFunctie(0x42, (int)zone.Load, 0, itm, (int)zone.Centrale, notUsed, noOutputs);
             }
-            TreeNode node32 = new TreeNode(RsmText.GetString("LIST_FLAG"));
-            trView.Nodes.Add(node32);
+            TreeNode flagList = new TreeNode(RsmText.GetString("LIST_FLAG"));
+            trView.Nodes.Add(flagList);
             // Flags are not filtered on cen. ZoekFunctie gets -1 as the central unit here.
             for (int n = 0; n < ((TTSortedList<int, TTFlag>)WorkspaceContext.Current.DoipTableManager.DoipTable.flags).Count; n++)
             {
                 TreeNode itm = new TreeNode(WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)((TTFlag)((TTSortedList<int, TTFlag>)WorkspaceContext.Current.DoipTableManager.DoipTable.flags).Values[n]), true, true), 0, 0);
-                node32.Nodes.Add(itm);
+                flagList.Nodes.Add(itm);
                 this.ZoekFunctie(15, ((TTSortedList<int, TTFlag>)WorkspaceContext.Current.DoipTableManager.DoipTable.flags).Keys[n], 0, ((TTFlag)((TTSortedList<int, TTFlag>)WorkspaceContext.Current.DoipTableManager.DoipTable.flags).Values[n]).Icon, ((TTFlag)((TTSortedList<int, TTFlag>)WorkspaceContext.Current.DoipTableManager.DoipTable.flags).Values[n]).Room, itm, -1, notUsed, noOutputs);
             }
-            TreeNode node33 = new TreeNode(RsmText.GetString("LIST_REGIMES"));
-            trView.Nodes.Add(node33);
+            TreeNode regimeList = new TreeNode(RsmText.GetString("LIST_REGIMES"));
+            trView.Nodes.Add(regimeList);
             // Exactly six regimes are listed, numbered 0 to 5, whatever the table contents.
-            for (int num9 = 0; num9 < 6; num9++)
+            for (int regime = 0; regime < 6; regime++)
             {
-                TreeNode itm = new TreeNode(GlbVar.FncShort[14] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.MakeString(14, num9, -1), 0, 0);
-                node33.Nodes.Add(itm);
-                this.ZoekFunctie(14, num9, 0, itm, -1, notUsed, noOutputs);
+                TreeNode itm = new TreeNode(GlbVar.FncShort[14] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.MakeString(14, regime, -1), 0, 0);
+                regimeList.Nodes.Add(itm);
+                this.ZoekFunctie(14, regime, 0, itm, -1, notUsed, noOutputs);
             }
-            TreeNode node34 = new TreeNode(RsmText.GetString("BUZ_DISP"));
-            trView.Nodes.Add(node34);
-            for (int num10 = 0; num10 < WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Count; num10++)
+            TreeNode inputInterfaceList = new TreeNode(RsmText.GetString("BUZ_DISP"));
+            trView.Nodes.Add(inputInterfaceList);
+            for (int interfaceIndex = 0; interfaceIndex < WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Count; interfaceIndex++)
             {
                 // Input interfaces on this central unit are looked up by their table key for codes
                 // 0x33 and 100. For 0xd8 they are looked up by the address value from
                 // GetHashCodeNC instead, so that lookup depends on the address and not on the key.
-                if (((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Address.CentralUnit == cen)
+                if (((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[interfaceIndex]).Address.CentralUnit == cen)
                 {
-                    TreeNode itm = new TreeNode(GlbVar.FncShort[100] + " " + ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Name, 0, 0);
-                    node34.Nodes.Add(itm);
-                    this.ZoekFunctie(0x33, WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Keys[num10], 0, itm, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Address.CentralUnit, notUsed, noOutputs);
-                    this.ZoekFunctie(100, WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Keys[num10], 0, itm, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Address.CentralUnit, notUsed, noOutputs);
-                    this.ZoekFunctie(0xd8, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Address.GetHashCodeNC(), 0, itm, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[num10]).Address.CentralUnit, notUsed, noOutputs);
+                    TreeNode itm = new TreeNode(GlbVar.FncShort[100] + " " + ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[interfaceIndex]).Name, 0, 0);
+                    inputInterfaceList.Nodes.Add(itm);
+                    this.ZoekFunctie(0x33, WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Keys[interfaceIndex], 0, itm, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[interfaceIndex]).Address.CentralUnit, notUsed, noOutputs);
+                    this.ZoekFunctie(100, WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Keys[interfaceIndex], 0, itm, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[interfaceIndex]).Address.CentralUnit, notUsed, noOutputs);
+                    this.ZoekFunctie(0xd8, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[interfaceIndex]).Address.GetHashCodeNC(), 0, itm, ((InputInterface)WorkspaceContext.Current.DoipTableManager.DoipTable.InputInterfaces.Values[interfaceIndex]).Address.CentralUnit, notUsed, noOutputs);
                 }
             }
             // GUI tables with TDS 0x3b01 are added to the same category for every central unit.
@@ -326,47 +326,47 @@ namespace be.cyladex.prosoft.forms
                 if (gui.Value.TDS == 0x3b01)
                 {
                     TreeNode itm = new TreeNode(GlbVar.FncShort[100] + " " + gui.Value.GetName(), 0, 0);
-                    node34.Nodes.Add(itm);
+                    inputInterfaceList.Nodes.Add(itm);
                     this.ZoekFunctie(100, gui.Key, 0, itm, 0, notUsed, noOutputs);
                     this.ZoekFunctie(0xd8, gui.Key, 0, itm, 0, notUsed, noOutputs);
                 }
             }
             // Only this category, Email and Others are pruned by RemoveEmptyNodes. The earlier
             // categories keep empty entries.
-            this.RemoveEmptyNodes(node34);
-            TreeNode node37 = new TreeNode(RsmText.GetString("Email"));
-            trView.Nodes.Add(node37);
-            for (int num11 = 0; num11 < ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Count; num11++)
+            this.RemoveEmptyNodes(inputInterfaceList);
+            TreeNode emailList = new TreeNode(RsmText.GetString("Email"));
+            trView.Nodes.Add(emailList);
+            for (int messageIndex = 0; messageIndex < ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Count; messageIndex++)
             {
                 // Only messages of type 2 are listed.
-                if (((TTMessage)((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Values[num11]).mMessageType == 2)
+                if (((TTMessage)((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Values[messageIndex]).mMessageType == 2)
                 {
-                    TreeNode itm = new TreeNode(GlbVar.FncShort[0x36] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.MakeString(0x36, ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Keys[num11], -1), 2, 2);
-                    itm.Tag = new int[] { 0x36, ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Keys[num11] };
-                    node37.Nodes.Add(itm);
-                    this.ZoekFunctie(0x36, ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Keys[num11], 0, itm, -1, notUsed, noOutputs);
+                    TreeNode itm = new TreeNode(GlbVar.FncShort[0x36] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.MakeString(0x36, ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Keys[messageIndex], -1), 2, 2);
+                    itm.Tag = new int[] { 0x36, ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Keys[messageIndex] };
+                    emailList.Nodes.Add(itm);
+                    this.ZoekFunctie(0x36, ((TTSortedList<int, TTMessage>)WorkspaceContext.Current.DoipTableManager.DoipTable.messages).Keys[messageIndex], 0, itm, -1, notUsed, noOutputs);
                 }
             }
-            this.RemoveEmptyNodes(node37);
-            TreeNode node40 = new TreeNode(RsmText.GetString("Others"));
-            trView.Nodes.Add(node40);
+            this.RemoveEmptyNodes(emailList);
+            TreeNode otherList = new TreeNode(RsmText.GetString("Others"));
+            trView.Nodes.Add(otherList);
             // Audio sources and other devices are listed for every central unit, with -1 passed as
             // the central unit.
             foreach (KeyValuePair<int, TTAudioSource> source in (TTSortedList<int, TTAudioSource>)WorkspaceContext.Current.DoipTableManager.DoipTable.Audsources)
             {
                 TreeNode itm = new TreeNode(GlbVar.FncShort[0x77] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)source.Value), 2, 2);
                 itm.Tag = new int[] { 0x77, source.Key };
-                node40.Nodes.Add(itm);
+                otherList.Nodes.Add(itm);
                 this.ZoekFunctie(0x77, source.Key, 0, itm, -1, notUsed, noOutputs);
             }
             foreach (KeyValuePair<int, TTOtherDevice> device in (TTSortedList<int, TTOtherDevice>)WorkspaceContext.Current.DoipTableManager.DoipTable.otherdevices)
             {
                 TreeNode itm = new TreeNode(GlbVar.FncShort[0x81] + " " + WorkspaceContext.Current.DoipTableManager.DoipTable.GetDisplayString((TTDevice)device.Value), 2, 2);
                 itm.Tag = new int[] { 0x81, device.Key };
-                node40.Nodes.Add(itm);
+                otherList.Nodes.Add(itm);
                 this.ZoekFunctie(0x81, device.Key, 0, itm, -1, notUsed, noOutputs);
             }
-            this.RemoveEmptyNodes(node40);
+            this.RemoveEmptyNodes(otherList);
         }
     }
 }
