@@ -970,7 +970,7 @@ namespace be.cyladex.prosoft.avsoft
 
         private void dtgv_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if(e.ColumnIndex != 0)
+            if(e.ColumnIndex != 0 || e.RowIndex < 0)
                 return;
             ShowAddMenu(sender, e);
         }

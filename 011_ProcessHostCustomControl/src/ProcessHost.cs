@@ -25,12 +25,12 @@ namespace ProcessHostCustomControl
         /// <summary>
         /// PebBaseAddress
         /// </summary>
-        public int PebBaseAddress;
+        public IntPtr PebBaseAddress;
 
         /// <summary>
         /// AffinityMask
         /// </summary>
-        public int AffinityMask;
+        public IntPtr AffinityMask;
 
         /// <summary>
         /// BasePriority
@@ -40,12 +40,12 @@ namespace ProcessHostCustomControl
         /// <summary>
         /// UniqueProcessId
         /// </summary>
-        public int UniqueProcessId;
+        public IntPtr UniqueProcessId;
 
         /// <summary>
         /// InheritedFromUniqueProcessId
         /// </summary>
-        public int InheritedFromUniqueProcessId;
+        public IntPtr InheritedFromUniqueProcessId;
     }
 
     namespace NativeConstants
@@ -279,7 +279,7 @@ namespace ProcessHostCustomControl
                 // Information class 0 fills PROCESS_BASIC_INFORMATION; its UniqueProcessId is the
                 // id used to match windows in UpdateHwndPointer.
                 NativeMethods.NtQueryInformationProcess(mProc.Handle, 0, out pbi, Marshal.SizeOf(typeof(PROCESS_BASIC_INFORMATION)), out a);
-                mProcID = pbi.UniqueProcessId;
+                mProcID = pbi.UniqueProcessId.ToInt32();
 
                 // Falls back to searching windows by process id when MainWindowHandle stayed zero
                 // during polling.
@@ -346,7 +346,7 @@ namespace ProcessHostCustomControl
                                         PROCESS_BASIC_INFORMATION pbi;
                                         int pbi_l;
                                         NativeMethods.NtQueryInformationProcess(lProcesses[i].Handle, 0, out pbi, Marshal.SizeOf(typeof(PROCESS_BASIC_INFORMATION)), out pbi_l);
-                                        m.Add(pbi.UniqueProcessId, pbi.InheritedFromUniqueProcessId);
+                                        m.Add(pbi.UniqueProcessId.ToInt32(), pbi.InheritedFromUniqueProcessId.ToInt32());
                                     }
                                     catch (Exception)
                                     { }
@@ -376,7 +376,7 @@ namespace ProcessHostCustomControl
                                 // The host's own process id is read, so that a candidate started
                                 // by this host is preferred.
                                 NativeMethods.NtQueryInformationProcess(Process.GetCurrentProcess().Handle, 0, out pbi_x, Marshal.SizeOf(typeof(PROCESS_BASIC_INFORMATION)), out pbi_l_x);
-                                int mVTPro = pbi_x.UniqueProcessId;
+                                int mVTPro = pbi_x.UniqueProcessId.ToInt32();
 
                                 // The first root candidate whose parent is the host wins; with
                                 // several such, the choice is arbitrary.
@@ -436,7 +436,7 @@ namespace ProcessHostCustomControl
                                         PROCESS_BASIC_INFORMATION pbi;
                                         int pbi_l;
                                         NativeMethods.NtQueryInformationProcess(processes[i].Handle, 0, out pbi, Marshal.SizeOf(typeof(PROCESS_BASIC_INFORMATION)), out pbi_l);
-                                        int p = pbi.InheritedFromUniqueProcessId;
+                                        int p = pbi.InheritedFromUniqueProcessId.ToInt32();
                                         if (p == mProcID && processes[i].MainWindowHandle != IntPtr.Zero)
                                         {
                                             mAttachedHwnd = processes[i].MainWindowHandle;

@@ -141,6 +141,26 @@ namespace Tests.Configuration
             }
         }
 
+        [Fact]
+        public void AReceiveThatFailsCanBeTriedAgain()
+        {
+            using (var unit = new CentraleStandIn())
+            {
+                // The central unit holds no configuration.
+                string file = CentraleProject.Save(unit, unit.SshPort);
+                ProgramRun.Run(new[] { file }, (main, run) => CentraleProject.Click(main, "receiveToolStripMenuItem"), run => run.Answer(text => DialogResult.No).On<FormCom>(com =>
+                {
+                    CentraleProject.Connect(com);
+                    for (int attempt = 1; attempt <= 2; attempt++)
+                    {
+                        ProgramRun.Find<Button>(com, "btnTransmit").PerformClick();
+                        CentraleProject.WaitFor(() => run.Messages.Count(m => m == "The configuration could not be received from the central unit.") == attempt, "the failed receive");
+                    }
+                    com.Close();
+                }));
+            }
+        }
+
         [Theory]
         [InlineData(true, "The SD card of the central unit is OK.")]
         [InlineData(false, "No SD card was found in the central unit.")]

@@ -1,7 +1,9 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using be.cyladex.nbtbase.classes;
+using be.cyladex.nbtfile.classes;
 using be.cyladex.nbtfile.doip;
 using NBTTABLE;
 using Xunit;
@@ -74,6 +76,19 @@ namespace Tests.ProjectFiles
             Assert.True(Dialogs.Quiet(() => ProjectFile.Save(manager, mFolder["work"], mFolder["new.nbt"])));
             DoipTable saved = Dialogs.Quiet(() => ProjectFile.Open(mFolder["new.nbt"], mFolder["work"]));
             Assert.Equal(new[] { "Ceiling", "Socket" }, saved.ointerfaces.Values.Single().mRelays.Values.Select(r => r.Name));
+        }
+
+        /// <summary>
+        /// A card file's binder hands every name but the cards' to the binder of the older project
+        /// files, which builds no type that a project does not hold.
+        /// </summary>
+        [Fact]
+        public void ATypeOutsideTheProjectIsNotBuilt()
+        {
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new System.Version(1, 2));
+            stream.Position = 0;
+            Assert.Throws<SerializationException>(() => new BinaryFormatter { Binder = new Vers0ToVers1Bind() }.Deserialize(stream));
         }
     }
 }

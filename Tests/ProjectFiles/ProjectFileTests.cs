@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using be.cyladex.nbtbase.constants;
 using be.cyladex.nbtfile.doip;
 using be.cyladex.nbtfile.users;
 using Xunit;
@@ -36,6 +37,32 @@ namespace Tests.ProjectFiles
             Assert.Equal("", opened.users.Groups[0].Password);
             Assert.Null(opened.users.Users[1].AccessRules[0].Schedule);
             Assert.Equal("", opened.ointerfaces[new BusAdres(1, 1, 106).GetHashCode()].mMotors[3].Name);
+        }
+
+        /// <summary>
+        /// Each input of an AV interface's audio zone keeps its three fields in the option line,
+        /// also when its source is no longer in the table, so the inputs after it stay in place.
+        /// </summary>
+        [Fact]
+        public void AnAudioZoneInputWhoseSourceIsGoneKeepsTheOthersInPlace()
+        {
+            DoipTableManager manager = Installation.Make();
+            DoipTable table = manager.DoipTable;
+            InputInterface av = table.CreateInterface((int)Interfaces.Interface15260, table.Centrales[1]);
+            table.InputInterfaces.Add(av.Address.GetHashCode(), av);
+            TTAudioZone zone = new TTAudioZone("Kitchen", 1, 2);
+            zone.mInputs[0] = new TTAudZoneInput(7, true, 1);
+            zone.mInputs[1] = new TTAudZoneInput(0, true, 1);
+            table.audiozones.Add(zone.GetHashCode(), zone);
+            av.mAudZones.Add(zone.GetHashCode(), 0);
+            av.mIRtable = new be.cyladex.irtable.irtable.SerialTable(av.GetKind());
+            av.mIRtable.mOutputs[0].mDevices.Add(new be.cyladex.irtable.irtable.TTSerialDevice { mBrand = "Amp", mType = "A1", mZones = { zone.GetHashCode() } });
+            string file = mFolder["home.nbt"];
+            Assert.True(Dialogs.Quiet(() => ProjectFile.Save(manager, mFolder["work"], file)));
+
+            DoipTable opened = Dialogs.Quiet(() => ProjectFile.Open(file, mFolder["work"]));
+            Assert.Equal(zone.mInputs.Select(i => i.Nr + "/" + i.Available + "/" + i.CentralNr),
+                opened.audiozones[zone.GetHashCode()].mInputs.Select(i => i.Nr + "/" + i.Available + "/" + i.CentralNr));
         }
 
         [Fact]

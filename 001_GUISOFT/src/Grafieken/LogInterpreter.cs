@@ -757,7 +757,7 @@ namespace GUISOFT.Grafieken
                 for (int n = 0; n < lines.Length; n++)
                 {
                     String[] bits = lines[n].Split(';');//"time;LF;LV;address;value;
-                    if (bits[1] == "L")
+                    if (bits.Length > 1 && bits[1] == "L")
                     {
                         bool valid = false;
                         String[] adres = null;

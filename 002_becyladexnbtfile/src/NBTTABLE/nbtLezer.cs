@@ -1937,7 +1937,41 @@ namespace NBTTABLE
                 }
                 #endregion
 
-                return typeToDeserialize;
+                return Allowed(typeToDeserialize, typeName);
+            }
+
+            /// <summary>
+            /// A file may name the program's own types and, of the framework, only the lists, sorted
+            /// lists with their comparers, bitmaps and colours that the tables hold (with such
+            /// arguments); any other type is refused before the formatter builds it.
+            /// </summary>
+            private static readonly System.Reflection.Assembly[] OwnAssemblies = { typeof(VersionBinder).Assembly, typeof(be.cyladex.nbtbase.classes.FncSet).Assembly };
+            private static readonly string[] FrameworkTypes =
+            {
+                "System.Collections.Generic.List`1", "System.Collections.Generic.SortedList`2",
+                "System.Collections.Generic.SortedList`2+KeyList", "System.Collections.Generic.SortedList`2+ValueList",
+                "System.Collections.Generic.GenericComparer`1", "System.Collections.Generic.ObjectComparer`1",
+                "System.Drawing.Bitmap", "System.Drawing.Color"
+            };
+
+            private static Type Allowed(Type type, string typeName)
+            {
+                if (type == null || !IsAllowed(type))
+                    throw new SerializationException("The file names a type that a project does not hold: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.IsPrimitive || type == typeof(string) || type == typeof(DateTime))
+                    return true;
+                foreach (Type argument in type.GetGenericArguments())
+                    if (!IsAllowed(argument))
+                        return false;
+                Type definition = type.IsGenericType ? type.GetGenericTypeDefinition() : type;
+                return Array.IndexOf(OwnAssemblies, type.Assembly) >= 0 || Array.IndexOf(FrameworkTypes, definition.FullName) >= 0;
             }
         }
 

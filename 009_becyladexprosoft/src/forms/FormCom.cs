@@ -330,7 +330,7 @@ namespace be.cyladex.prosoft.forms
                 // The display is only tracked when ReceiveNbt accepted the request.
                 if (cd.Connection.ReceiveNbt(cd))
                 {
-                    mActiveConnections.Add(cd, null);
+                    mActiveConnections[cd] = null;
                 }
             }
         }

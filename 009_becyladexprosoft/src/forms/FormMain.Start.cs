@@ -55,7 +55,7 @@ namespace be.cyladex.prosoft.forms
                                                                       System.IO.FileAccess.Read);
 
                     System.Runtime.Serialization.IFormatter formatter =
-                        new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new Vers0ToVers1Bind() };
 
                     var b1 = (byte)streamread.ReadByte();
                     var b2 = (byte)streamread.ReadByte();

@@ -174,8 +174,8 @@ namespace be.cyladex.nbtfile.doip.interfaces.audio
 								// central number.
 								if (azone.mInputs[i].Nr > 0)
 								{
-									// A missing source throws inside the try, so that input adds
-									// nothing to the option line and the next input still runs.
+									// A missing source throws inside the try, so that input is
+									// written with its own number and central, as an unconnected one is.
 									TTAudioSource src = tabel.Audsources[TTAudioSource.GenerateLookUpKey((byte)azone.mInputs[i].CentralNr, azone.mInputs[i].Nr)];
 									opt += src.Load + ";" + azone.mInputs[i].Available.ToString() + ";" + src.Centrale + ";";
 								}
@@ -184,6 +184,7 @@ namespace be.cyladex.nbtfile.doip.interfaces.audio
 							}
 							catch (Exception)
 							{
+								opt += azone.mInputs[i].Nr + ";" + azone.mInputs[i].Available.ToString() + ";" + azone.mInputs[i].CentralNr + ";";
 							}
 
 						}
