@@ -5,8 +5,8 @@ using System.Runtime.Serialization;
 namespace be.cyladex.nbtfile.classes
 {
     /// <summary>
-    /// Binds the types of a card file written by an older program version (card file versions
-    /// 16, 17 and 27) to the types of this one: the card types first, the card container
+    /// Binds the types of a card file, also one written by an older program version (card file
+    /// versions 16, 17 and 27), to the types of this one: the card types first, the card container
     /// (ClsCards), the old card (NBTTABLE.Card) and a list of them, then every other type as the
     /// old project files are bound (the old namespaces and assemblies, nbtLezer.VersionBinder),
     /// which refuses a type that a project does not hold.
