@@ -226,7 +226,10 @@ namespace be.cyladex.prosoft.Classes.cloud
             request.AddHeader("Accept", "application/json");
 
             RestClient client = new RestClient(url) { Timeout = TIMEOUT_MS };
-            IRestResponse response = client.Execute(request);
+            // Sent from a pool thread: RestSharp waits for the task that writes a request body,
+            // and under Mono that task may go on through the caller's UI thread, which then
+            // waits for itself (AddCentralUnit is called from the UI thread).
+            IRestResponse response = Task.Run(() => client.Execute(request)).Result;
             if (response.ResponseStatus != ResponseStatus.Completed)
                 throw new CloudServiceException(string.Format("The cloud service cannot be reached. {0}", response.ErrorMessage), 0);
 
