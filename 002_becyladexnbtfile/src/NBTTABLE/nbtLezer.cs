@@ -1940,11 +1940,6 @@ namespace NBTTABLE
                 return Allowed(typeToDeserialize, typeName);
             }
 
-            /// <summary>
-            /// A file may name the program's own types and, of the framework, only the lists, sorted
-            /// lists with their comparers, bitmaps and colours that the tables hold (with such
-            /// arguments); any other type is refused before the formatter builds it.
-            /// </summary>
             private static readonly System.Reflection.Assembly[] OwnAssemblies = { typeof(VersionBinder).Assembly, typeof(be.cyladex.nbtbase.classes.FncSet).Assembly };
             private static readonly string[] FrameworkTypes =
             {
@@ -1954,6 +1949,11 @@ namespace NBTTABLE
                 "System.Drawing.Bitmap", "System.Drawing.Color"
             };
 
+            /// <summary>
+            /// A file may name the program's own types and, of the framework, only the lists, sorted
+            /// lists with their comparers, bitmaps and colours that the tables hold (with such
+            /// arguments); any other type is refused before the formatter builds it.
+            /// </summary>
             private static Type Allowed(Type type, string typeName)
             {
                 if (type == null || !IsAllowed(type))
